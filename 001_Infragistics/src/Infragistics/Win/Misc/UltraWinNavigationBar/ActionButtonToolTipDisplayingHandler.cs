@@ -1,0 +1,21 @@
+using Infragistics.Win.UIActionNotification;
+using System.Runtime.InteropServices;
+
+namespace Infragistics.Win.Misc.UltraWinNavigationBar
+{	
+	/// <summary>
+	/// The method that handles the <see cref="UltraNavigationBarEventIds.ActionButtonToolTipDisplaying"/> event notification.
+	/// </summary>
+	/// <param name="sender">
+	/// The object that raises the notification.  This will be the <see cref="UltraNavigationBar"/> control whose
+	/// <see cref="ActionButtons">action buttons</see> has prompted the notification.
+	/// </param>
+	/// <param name="e">
+	/// Event data passed by the <see cref="UltraNavigationBar"/> control.  Contains information about the 
+	/// <see cref="System.Windows.Forms.ToolTip"/> which is about to be shown.
+	/// </param>
+	/// <seealso cref="ActionButton.ToolTipInfo"/>
+	/// <seealso cref="ActionButton.ToolTipText"/>
+	[ComVisible(true)]
+	public delegate void ActionButtonToolTipDisplayingHandler(object sender, ActionButtonToolTipDisplayingEventArgs e);	
+}

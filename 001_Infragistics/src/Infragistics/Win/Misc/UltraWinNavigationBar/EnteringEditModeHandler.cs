@@ -1,0 +1,20 @@
+using Infragistics.Win.UIActionNotification;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+namespace Infragistics.Win.Misc.UltraWinNavigationBar
+{
+	/// <summary>
+	/// The method that handles the <see cref="UltraNavigationBarEventIds.EnteringEditMode"/> event notification.
+	/// </summary>
+	/// <param name="sender">
+	/// The object that raises the notification.  This will be the <see cref="UltraNavigationBar"/> control which 
+	/// is about to enter edit mode.
+	/// </param>
+	/// <param name="e">
+	/// Event data passed by the <see cref="UltraNavigationBar"/> control.  Contains a reference to the new 
+	/// <see cref="UltraNavigationBar.EditMode"/> value.
+	/// </param>
+    [ComVisible(true)]
+    public delegate void EnteringEditModeHandler(object sender, CancelableEditModeEventArgs e);
+}

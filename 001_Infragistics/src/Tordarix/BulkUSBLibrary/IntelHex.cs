@@ -1,0 +1,150 @@
+namespace Tordarix.BulkUSBLibrary
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Globalization;
+    using System.IO;
+
+    public class IntelHex
+    {
+        private byte fillChar;
+        private uint maxAddress;
+        /// <summary>
+        /// Starts at uint.MaxValue so the first data record always lowers it; with no data records
+        /// MinAddress stays at that value and MaxAddress at 0.
+        /// </summary>
+        private uint minAddress = uint.MaxValue;
+        private List<Record> records = new List<Record>();
+
+        public IntelHex(byte fillChar = 0xff)
+        {
+            this.fillChar = fillChar;
+        }
+
+        /// <summary>
+        /// Records added here do not update MinAddress or MaxAddress.
+        /// </summary>
+        public void Add(uint address, byte[] data)
+        {
+            this.records.Add(new Record(address, data));
+        }
+
+        public void Parse(Stream stream)
+        {
+            StreamReader reader = new StreamReader(stream);
+            long num = 0L;
+            while (!reader.EndOfStream)
+            {
+                string str = reader.ReadLine();
+                Record item = new Record();
+                // An empty line throws IndexOutOfRangeException here, not the format exception.
+                if (str[0] != ':')
+                {
+                    throw new Exception("Stream is not Intel Hex format");
+                }
+                byte[] buffer = SplitBytes(str);
+                // First byte of a record is the data byte count.
+                int index = buffer[0];
+                byte num3 = 0;
+                // Sums every byte except the stored checksum, then takes the two's complement;
+                // lines whose checksum fails are skipped silently.
+                for (int i = 0; i < (buffer.Length - 1); i++)
+                {
+                    num3 = (byte) (num3 + buffer[i]);
+                }
+                num3 = (byte) (~num3 + 1);
+                if (num3 == buffer[buffer.Length - 1])
+                {
+                    switch (((RecordType) buffer[3]))
+                    {
+                        case RecordType.Data:
+                        {
+                            // The 16-bit record offset is added to the current upper address, e.g.
+                            // upper 0x00010000 plus offset 0x0200 gives 0x00010200.
+                            item.Address = (uint) (num + ((buffer[1] << 8) | buffer[2]));
+                            item.Data = new byte[index];
+                            Array.Copy(buffer, 4, item.Data, 0, index);
+                            this.records.Add(item);
+                            if (item.Address < this.minAddress)
+                            {
+                                this.minAddress = item.Address;
+                            }
+                            // maxAddress is exclusive: one past the last data byte.
+                            if (((item.Address + item.Data.Length) > this.maxAddress))
+                            {
+                                this.maxAddress = (uint) (item.Address + item.Data.Length);
+                            }
+                            continue;
+                        }
+                        case RecordType.ExtendedLinearAddress:
+                            // Sets bits 16-31 from the two data bytes and stays in force for
+                            // following data records. Segment address records are ignored.
+                            num = (uint) ((buffer[4] << 0x18) | (buffer[5] << 0x10));
+                            continue;
+                        default:
+                            continue;
+                    }
+                }
+            }
+            reader.Close();
+        }
+
+        private static byte[] SplitBytes(string line)
+        {
+            // Skips the leading colon; a trailing odd character is dropped.
+            int num = (line.Length - 1) / 2;
+            byte[] buffer = new byte[num];
+            int num2 = 1;
+            for (int i = 0; i < num; i++)
+            {
+                buffer[i] = byte.Parse(line.Substring(num2, 2), NumberStyles.HexNumber);
+                num2 += 2;
+            }
+            return buffer;
+        }
+
+        public uint MaxAddress
+        {
+            get
+            {
+                return this.maxAddress;
+            }
+        }
+
+        public uint MinAddress
+        {
+            get
+            {
+                return this.minAddress;
+            }
+        }
+
+        public class Record
+        {
+            public Record()
+            {
+            }
+
+            public Record(uint address, byte[] data)
+            {
+                this.Address = address;
+                this.Data = new byte[data.Length];
+                data.CopyTo(this.Data, 0);
+            }
+
+            public uint Address { get; set; }
+
+            public byte[] Data { get; set; }
+        }
+
+        public enum RecordType : byte
+        {
+            Data = 0,
+            EndOfFile = 1,
+            ExtendedLinearAddress = 4,
+            ExtendedSegmentAddress = 2,
+            StartLinearAddress = 5,
+            StartSegmentAddress = 3
+        }
+    }
+}
