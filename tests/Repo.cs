@@ -10,9 +10,10 @@ namespace DetectorTools.Tests
 
         static string FindRoot()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !Directory.Exists(Path.Combine(dir, "stubs")))
-                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            // CodeBase is where the runner found the tests, before any shadow copy.
+            string dir = Path.GetDirectoryName(new Uri(typeof(Repo).Assembly.CodeBase).LocalPath);
+            while (!Directory.Exists(Path.Combine(dir, "stubs")))
+                dir = Path.GetDirectoryName(dir);
             return dir;
         }
 
