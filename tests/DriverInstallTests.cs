@@ -13,8 +13,8 @@ namespace DetectorTools.Tests
             string log = Path.GetTempFileName();
             Environment.SetEnvironmentVariable("CMD_STANDIN_LOG", log);
             string path = Environment.GetEnvironmentVariable("PATH");
-            if (!path.StartsWith(Repo.Stubs("bin")))
-                Environment.SetEnvironmentVariable("PATH", Repo.Stubs("bin") + ":" + path);
+            if (!path.StartsWith(Repo.Stubs("cmd")))
+                Environment.SetEnvironmentVariable("PATH", Repo.Stubs("cmd") + ":" + path);
             typeof(frmInstall).Assembly.EntryPoint.Invoke(null, new object[] { new[] { installType } });
             string line = File.ReadAllText(log).Trim();
             File.Delete(log);
