@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using NavDarLibrary.SQLite;
 using Tordarix;
+using Tordarix.SerialLibrary;
 
 namespace NavDarLibrary
 {

@@ -18,6 +18,7 @@ namespace Tordarix.BluetoothLE
         {
             DFU_DETACH    = 0, //wValue (wTimeout), wIndex (interface), wLength = 0
             DFU_DOWNLOAD  = 1, // wValue (wBlockNum), wIndex (interface), wLength (length of data)
+            DFU_DNLOAD    = DFU_DOWNLOAD,
             DFU_UPLOAD    = 2, // wValue (wBlockNum), wIndex (interface), wLength (maximum number of bytes)
             DFU_GETSTATUS = 3, // wValue = 0, wIndex (interface), wLength 6
             DFU_CLRSTATUS = 4, // wValue = 0, wIndex (interface), wLength = 0

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Threading;
+using Tordarix.BluetoothLE;
 
 namespace Tordarix.BulkUSBLibrary
 {

@@ -510,9 +510,8 @@ namespace Tordarix.BulkUSBLibrary
 
         public ERROR_CODES Load(byte[] data, uint baudrate = 57600)
         {
-            // No hex data is parsed from the data argument here; the image comes only from the new
-            // IntelHex object.
             IntelHex hex = new IntelHex(255);
+            hex.Parse(new MemoryStream(data));
             byte[] buffer = hex.GetData(hex.MinAddress, hex.MaxAddress);
             uint currAddr = hex.MinAddress;
             int totalBytes = (int)(hex.MaxAddress - hex.MinAddress);

@@ -3,28 +3,6 @@ using System.Runtime.InteropServices;
 
 namespace Tordarix.BulkUSBLibrary
 {
-	/// <summary>
-	/// No StructLayout is given, so this struct uses the C# default for structs, which is
-	/// sequential. Field order must match the native struct that is passed by ref to poll and open.
-	/// </summary>
-	public struct BulkDeviceInfo
-	{
-		public UInt16 wVendorId;
-		public UInt16 wProductId;
-		public UInt16 bcdDevice;
-		public UInt16 wNumInEndpoints;
-		public UInt16 wNumOutEndpoints;
-		public One_Endpoint_struct[] InEndpoints;
-		public One_Endpoint_struct[] OutEndpoints;
-
-		public struct One_Endpoint_struct
-		{
-			public byte bEndpointAddress;
-			public byte bZeroMask;
-			public UInt16 wMaxPacketSize;
-		}
-	}
-
 	class API
 	{
 		internal const int MAX_PACKET_DATA	= 1024;

@@ -89,6 +89,35 @@ namespace Tordarix.BulkUSBLibrary
             reader.Close();
         }
 
+        /// <summary>
+        /// The image from minAddress up to (not including) maxAddress; bytes no record covers
+        /// hold the fill character.
+        /// </summary>
+        public byte[] GetData(uint minAddress, uint maxAddress)
+        {
+            if (maxAddress <= minAddress)
+            {
+                return new byte[0];
+            }
+            byte[] data = new byte[maxAddress - minAddress];
+            for (int i = 0; i < data.Length; i++)
+            {
+                data[i] = this.fillChar;
+            }
+            foreach (Record record in this.records)
+            {
+                for (int i = 0; i < record.Data.Length; i++)
+                {
+                    uint address = (uint) (record.Address + i);
+                    if ((address >= minAddress) && (address < maxAddress))
+                    {
+                        data[address - minAddress] = record.Data[i];
+                    }
+                }
+            }
+            return data;
+        }
+
         private static byte[] SplitBytes(string line)
         {
             // Skips the leading colon; a trailing odd character is dropped.

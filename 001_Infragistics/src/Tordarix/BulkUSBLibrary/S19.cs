@@ -233,5 +233,40 @@ namespace Tordarix.BulkUSBLibrary
 
             return true;
         }//public static bool ValidFile(string[] lines)
+
+        /// <summary>
+        /// Lays the data records (S1, S2, S3) out as one image from the lowest record address,
+        /// which comes back in baseAddress, to the end of the highest record. Bytes no record
+        /// covers hold fill. A data record whose checksum failed throws.
+        /// </summary>
+        public static byte[] BinaryData(S19Record[] records, out uint baseAddress, byte fill)
+        {
+            uint endAddress = 0;
+            baseAddress = uint.MaxValue;
+            foreach (S19Record record in records)
+            {
+                if (record.command < 1 || record.command > 3)
+                    continue;
+                if (!record.valid)
+                    throw new Exception(string.Format("S-Record checksum error @ 0x{0:X8}", record.address));
+                baseAddress = Math.Min(baseAddress, record.address);
+                endAddress = Math.Max(endAddress, record.address + (uint)record.data.Length);
+            }
+            if (endAddress == 0)
+            {
+                baseAddress = 0;
+                return new byte[0];
+            }
+
+            byte[] image = new byte[endAddress - baseAddress];
+            for (int i = 0; i < image.Length; i++)
+                image[i] = fill;
+            foreach (S19Record record in records)
+            {
+                if (record.command >= 1 && record.command <= 3)
+                    Array.Copy(record.data, 0, image, record.address - baseAddress, record.data.Length);
+            }
+            return image;
+        }
     }//public static class S19
 }

@@ -11,6 +11,21 @@ namespace Tordarix.BulkUSBLibrary
         public const UInt16 GETREQ  = 0;
         public const UInt16 GETRESP = 1;
         public const UInt16 SETREQ  = 2;
+        public const UInt16 GET_REQ  = GETREQ;
+        public const UInt16 GET_RESP = GETRESP;
+        public const UInt16 SET_REQ  = SETREQ;
+
+        // Status word of a response (the CSR BCCMD status codes)
+        public const UInt16 STATUS_SUCCESS           = 0;
+        public const UInt16 STATUS_NO_SUCH_VARID     = 1;
+        public const UInt16 STATUS_TOO_BIG           = 2;
+        public const UInt16 STATUS_NO_VALUE          = 3;
+        public const UInt16 STATUS_BAD_REQ           = 4;
+        public const UInt16 STATUS_NO_ACCESS         = 5;
+        public const UInt16 STATUS_READ_ONLY         = 6;
+        public const UInt16 STATUS_WRITE_ONLY        = 7;
+        public const UInt16 STATUS_ERROR             = 8;
+        public const UInt16 STATUS_PERMISSION_DENIED = 9;
 
         public UInt16 Type { get; private set; }
         public UInt16 Length { get; private set; }

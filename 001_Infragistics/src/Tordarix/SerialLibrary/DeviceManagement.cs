@@ -12,6 +12,11 @@ namespace Tordarix.SerialLibrary
     {
         private const string ClassName = "DeviceManagement";
 
+        /// <summary>
+        /// The window message that brings device arrival and removal notices.
+        /// </summary>
+        public const int WM_DEVICECHANGE = 0x0219;
+
         #region Device Event Registration & Handling Methods
 
         public static  bool RegisterForDeviceNotifications(IntPtr hWnd, Guid classGuid, ref IntPtr deviceNotificationHandle)

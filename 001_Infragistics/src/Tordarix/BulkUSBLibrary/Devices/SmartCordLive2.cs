@@ -1,7 +1,5 @@
 namespace Tordarix.BulkUSBLibrary.Devices
 {
-    using Tordarix.BulkUSBLibrary.Common;
-    using Tordarix.BulkUSBLibrary.USB;
 
     internal class SmartCordLive2 : BaseBulkUSB
     {

@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 
 using WS = Detector_Tools.DT_WS;
 using WS_Updates = Detector_Tools.UpdatesWS;
-using Tordarix.DetectorTools.Properties;
 using Detector_Tools;
 using Tordarix;
 using Tordarix.BulkUSBLibrary;
@@ -34,14 +33,6 @@ using System.Windows.Automation.Provider;
 
 
 
-namespace Tordarix.DetectorTools.Resources.UpdateWS
-{
-  [GeneratedCode("System.Web.Services", "4.0.30319.18408")]
-  public delegate void CheckForUpdatesCompletedEventHandler(object sender, CheckForUpdatesCompletedEventArgs e);
-
-  [GeneratedCode("System.Web.Services", "4.0.30319.18408")]
-  public delegate void GetUpdatesCompletedEventHandler(object sender, GetUpdatesCompletedEventArgs e);
-}
 namespace Tordarix.BulkUSBLibrary
 {
   public enum ActualSpeedSetting : uint
@@ -192,7 +183,41 @@ namespace Tordarix.BulkUSBLibrary
     RECEIVER,
     RECEIVER_BOOT,
     XFLASH,
-    BLUETOOTH_LE
+    BLUETOOTH_LE,
+    STM,
+    DSP,
+    PIC,
+    MCU,
+    GPS_MODULE,
+    BT_LE,
+    M5_RAMCODE,
+    M5_MAIN,
+    M5_FLASH,
+    M5_AUDIO_FLASH,
+    M5_ENG,
+    M5_GPS,
+    M5_GPS_FLASH,
+    M5_ENG_FLASH,
+    M5_JAMMER,
+    M5_LIVE_FLASH_BANK,
+    CELL_RADIO,
+    Boot,
+    Audio,
+    Platform,
+    Radar,
+    LCD,
+    Bluetooth,
+    Cord,
+    CSR,
+    XCS,
+    TEXAS,
+    PB,
+    FPGA,
+    NONE,
+    MSP430,
+    HCI,
+    ARM,
+    DEVICEVERSION
   }
   public delegate void BulkUSBProgressDG(string step, int nProgress, int nMax);
   public enum DarkModeSetting : uint
@@ -289,7 +314,41 @@ namespace Tordarix.BulkUSBLibrary
     BLUETOOTH,
     GPS,
     XFLASH,
-    BLUETOOTH_LE
+    BLUETOOTH_LE,
+    STM,
+    DSP,
+    PIC,
+    MCU,
+    GPS_MODULE,
+    BT_LE,
+    M5_RAMCODE,
+    M5_MAIN,
+    M5_FLASH,
+    M5_AUDIO_FLASH,
+    M5_ENG,
+    M5_GPS,
+    M5_GPS_FLASH,
+    M5_ENG_FLASH,
+    M5_JAMMER,
+    M5_LIVE_FLASH_BANK,
+    CELL_RADIO,
+    Boot,
+    Audio,
+    Platform,
+    Radar,
+    LCD,
+    Bluetooth,
+    Cord,
+    CSR,
+    XCS,
+    TEXAS,
+    PB,
+    FPGA,
+    NONE,
+    MSP430,
+    HCI,
+    ARM,
+    DEVICEVERSION
   }
   public enum MarkerEnableSetting : uint
   {
@@ -494,9 +553,40 @@ namespace Tordarix.BulkUSBLibrary
     public ushort major;
     public ushort minor;
   }
+  /// <summary>
+  /// Standard XTEA block cipher (delta 0x9E3779B9) on one 64-bit block, v[0] and v[1], with a
+  /// 128-bit key; further elements of v are left alone.
+  /// </summary>
   public static class XTEA
   {
     internal const int XTEA_ROUNDS = 35;
+    private const uint DELTA = 0x9E3779B9;
+
+    public static void Encrypt(int rounds, ref uint[] v, uint[] key)
+    {
+      uint v0 = v[0], v1 = v[1], sum = 0;
+      for (int i = 0; i < rounds; i++)
+      {
+        v0 += (((v1 << 4) ^ (v1 >> 5)) + v1) ^ (sum + key[sum & 3]);
+        sum += DELTA;
+        v1 += (((v0 << 4) ^ (v0 >> 5)) + v0) ^ (sum + key[(sum >> 11) & 3]);
+      }
+      v[0] = v0;
+      v[1] = v1;
+    }
+
+    public static void Decrypt(int rounds, ref uint[] v, uint[] key)
+    {
+      uint v0 = v[0], v1 = v[1], sum = unchecked(DELTA * (uint)rounds);
+      for (int i = 0; i < rounds; i++)
+      {
+        v1 -= (((v0 << 4) ^ (v0 >> 5)) + v0) ^ (sum + key[(sum >> 11) & 3]);
+        sum -= DELTA;
+        v0 -= (((v1 << 4) ^ (v1 >> 5)) + v1) ^ (sum + key[sum & 3]);
+      }
+      v[0] = v0;
+      v[1] = v1;
+    }
   }
   public enum ZrxModeSetting : uint
   {
@@ -511,6 +601,10 @@ namespace Tordarix.BulkUSBLibrary
 }
 namespace MySql.Data.MySqlClient.Authentication
 {
+  /// <summary>
+  /// Kind of a SecBuffer's contents (the SSPI buffer types); SecBuffer stores it as an int.
+  /// </summary>
+  public enum SecBufferType { }
   public struct SecBuffer : IDisposable
   {
     public int cbBuffer;
