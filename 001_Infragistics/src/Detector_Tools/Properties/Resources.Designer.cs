@@ -94,6 +94,12 @@ namespace Detector_Tools.Properties {
             }
         }
 
+        internal static string AutoPower_Options_Max {
+            get {
+                return ResourceManager.GetString("AutoPower_Options_Max", resourceCulture);
+            }
+        }
+
         internal static string AutoVolume_Box_Label {
             get {
                 return ResourceManager.GetString("AutoVolume_Box_Label", resourceCulture);
@@ -151,6 +157,18 @@ namespace Detector_Tools.Properties {
         internal static string Bands_M3Narrows_Info {
             get {
                 return ResourceManager.GetString("Bands_M3Narrows_Info", resourceCulture);
+            }
+        }
+
+        internal static string Bands_Max_Header {
+            get {
+                return ResourceManager.GetString("Bands_Max_Header", resourceCulture);
+            }
+        }
+
+        internal static string Bands_Max_Info {
+            get {
+                return ResourceManager.GetString("Bands_Max_Info", resourceCulture);
             }
         }
 
@@ -896,6 +914,12 @@ namespace Detector_Tools.Properties {
             }
         }
 
+        internal static string Laser_Status {
+            get {
+                return ResourceManager.GetString("Laser_Status", resourceCulture);
+            }
+        }
+
         internal static string LaserKey_Dash {
             get {
                 return ResourceManager.GetString("LaserKey_Dash", resourceCulture);
@@ -1012,6 +1036,12 @@ namespace Detector_Tools.Properties {
             }
         }
 
+        internal static string Marker_Enables_Header_Max {
+            get {
+                return ResourceManager.GetString("Marker_Enables_Header_Max", resourceCulture);
+            }
+        }
+
         internal static string Marker_Enables_Info {
             get {
                 return ResourceManager.GetString("Marker_Enables_Info", resourceCulture);
@@ -1027,6 +1057,12 @@ namespace Detector_Tools.Properties {
         internal static string marker_Enables_Info_HOV {
             get {
                 return ResourceManager.GetString("marker_Enables_Info_HOV", resourceCulture);
+            }
+        }
+
+        internal static string Marker_Enables_Info_Max {
+            get {
+                return ResourceManager.GetString("Marker_Enables_Info_Max", resourceCulture);
             }
         }
 
@@ -1054,9 +1090,45 @@ namespace Detector_Tools.Properties {
             }
         }
 
+        internal static string Marker_Options_Max {
+            get {
+                return ResourceManager.GetString("Marker_Options_Max", resourceCulture);
+            }
+        }
+
         internal static string Max_Ad_Url {
             get {
                 return ResourceManager.GetString("Max_Ad_Url", resourceCulture);
+            }
+        }
+
+        internal static string Max_AutoPower_Header {
+            get {
+                return ResourceManager.GetString("Max_AutoPower_Header", resourceCulture);
+            }
+        }
+
+        internal static string Max_AutoPower_Info {
+            get {
+                return ResourceManager.GetString("Max_AutoPower_Info", resourceCulture);
+            }
+        }
+
+        internal static string Max_CruiseAlert_Header {
+            get {
+                return ResourceManager.GetString("Max_CruiseAlert_Header", resourceCulture);
+            }
+        }
+
+        internal static string Max_SignalMeter_Header {
+            get {
+                return ResourceManager.GetString("Max_SignalMeter_Header", resourceCulture);
+            }
+        }
+
+        internal static string Max_SignalMeter_Info {
+            get {
+                return ResourceManager.GetString("Max_SignalMeter_Info", resourceCulture);
             }
         }
 
@@ -1072,9 +1144,27 @@ namespace Detector_Tools.Properties {
             }
         }
 
+        internal static string Meter_Options_Max {
+            get {
+                return ResourceManager.GetString("Meter_Options_Max", resourceCulture);
+            }
+        }
+
         internal static string Obtain_File_Title {
             get {
                 return ResourceManager.GetString("Obtain_File_Title", resourceCulture);
+            }
+        }
+
+        internal static string Obtain_Prefs_Error {
+            get {
+                return ResourceManager.GetString("Obtain_Prefs_Error", resourceCulture);
+            }
+        }
+
+        internal static string Obtain_Prefs_Title {
+            get {
+                return ResourceManager.GetString("Obtain_Prefs_Title", resourceCulture);
             }
         }
 
@@ -1144,15 +1234,39 @@ namespace Detector_Tools.Properties {
             }
         }
 
+        internal static string Pilot_Header_GX65_NoKU {
+            get {
+                return ResourceManager.GetString("Pilot_Header_GX65_NoKU", resourceCulture);
+            }
+        }
+
+        internal static string Pilot_Header_Max {
+            get {
+                return ResourceManager.GetString("Pilot_Header_Max", resourceCulture);
+            }
+        }
+
         internal static string Pilot_Info {
             get {
                 return ResourceManager.GetString("Pilot_Info", resourceCulture);
             }
         }
 
+        internal static string Pilot_Info_Max {
+            get {
+                return ResourceManager.GetString("Pilot_Info_Max", resourceCulture);
+            }
+        }
+
         internal static string Pilot_Options {
             get {
                 return ResourceManager.GetString("Pilot_Options", resourceCulture);
+            }
+        }
+
+        internal static string Pilot_Options_Max {
+            get {
+                return ResourceManager.GetString("Pilot_Options_Max", resourceCulture);
             }
         }
 
@@ -1536,6 +1650,24 @@ namespace Detector_Tools.Properties {
             }
         }
 
+        internal static string SpeedLimit_Box_Title {
+            get {
+                return ResourceManager.GetString("SpeedLimit_Box_Title", resourceCulture);
+            }
+        }
+
+        internal static string SpeedLimit_Header {
+            get {
+                return ResourceManager.GetString("SpeedLimit_Header", resourceCulture);
+            }
+        }
+
+        internal static string SpeedLimit_Info {
+            get {
+                return ResourceManager.GetString("SpeedLimit_Info", resourceCulture);
+            }
+        }
+
         internal static string Splash_Checking {
             get {
                 return ResourceManager.GetString("Splash_Checking", resourceCulture);
@@ -1705,6 +1837,12 @@ namespace Detector_Tools.Properties {
             }
         }
 
+        internal static string Update_Action {
+            get {
+                return ResourceManager.GetString("Update_Action", resourceCulture);
+            }
+        }
+
         internal static string Update_Error {
             get {
                 return ResourceManager.GetString("Update_Error", resourceCulture);
@@ -1717,9 +1855,33 @@ namespace Detector_Tools.Properties {
             }
         }
 
+        internal static string Update_Error_Erase {
+            get {
+                return ResourceManager.GetString("Update_Error_Erase", resourceCulture);
+            }
+        }
+
+        internal static string Update_Error_Invalid {
+            get {
+                return ResourceManager.GetString("Update_Error_Invalid", resourceCulture);
+            }
+        }
+
         internal static string Update_Error_Invalidversion {
             get {
                 return ResourceManager.GetString("Update_Error_Invalidversion", resourceCulture);
+            }
+        }
+
+        internal static string Update_Error_Verify {
+            get {
+                return ResourceManager.GetString("Update_Error_Verify", resourceCulture);
+            }
+        }
+
+        internal static string Update_Error_Write {
+            get {
+                return ResourceManager.GetString("Update_Error_Write", resourceCulture);
             }
         }
 
@@ -1738,6 +1900,12 @@ namespace Detector_Tools.Properties {
         internal static string Update_ErrorTitle {
             get {
                 return ResourceManager.GetString("Update_ErrorTitle", resourceCulture);
+            }
+        }
+
+        internal static string Update_Exception {
+            get {
+                return ResourceManager.GetString("Update_Exception", resourceCulture);
             }
         }
 
@@ -1780,6 +1948,18 @@ namespace Detector_Tools.Properties {
         internal static string Update_Status {
             get {
                 return ResourceManager.GetString("Update_Status", resourceCulture);
+            }
+        }
+
+        internal static string Update_Step {
+            get {
+                return ResourceManager.GetString("Update_Step", resourceCulture);
+            }
+        }
+
+        internal static string Update_Step_Complete {
+            get {
+                return ResourceManager.GetString("Update_Step_Complete", resourceCulture);
             }
         }
 
