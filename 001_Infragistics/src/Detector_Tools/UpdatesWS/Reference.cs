@@ -2,6 +2,9 @@ namespace Detector_Tools.UpdatesWS {
     using System.Web.Services;
     using System.Web.Services.Protocols;
     using System.Xml.Serialization;
+    // The event data is the one DTUpdates client's, which IUpdateForm uses.
+    using CheckForUpdatesCompletedEventArgs = Tordarix.DetectorTools.Resources.UpdateWS.CheckForUpdatesCompletedEventArgs;
+    using GetUpdatesCompletedEventArgs = Tordarix.DetectorTools.Resources.UpdateWS.GetUpdatesCompletedEventArgs;
     
     
     /// <remarks/>
