@@ -138,7 +138,7 @@ namespace Tordarix.BulkUSBLibrary
             foreach (Func<PassportStream, BaseBulkUSB> model in Models)
             {
                 BaseBulkUSB device = model(stream);
-                if (serial.StartsWith(device.SERIAL_PREFIX))
+                if (serial.StartsWith(device.SERIAL_PREFIX, StringComparison.Ordinal))
                     return device;
             }
             return null;
