@@ -1,6 +1,8 @@
 // Stand-in for the missing core of the control library: appearances (colours, font, alignment) and the enums they use.
 using System;
+using System.Collections;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Infragistics.Shared;
 
@@ -117,6 +119,13 @@ namespace Infragistics.Win
 		private VAlign textVAlign, imageVAlign;
 		private object image;
 		private Cursor cursor;
+		private GradientStyle backGradientStyle;
+		private GradientAlignment backGradientAlignment;
+		private BackHatchStyle backHatchStyle;
+		private TextTrimming textTrimming;
+		private Image imageBackground;
+		private ImageBackgroundStyle imageBackgroundStyle;
+		private ImageBackgroundOrigin imageBackgroundOrigin;
 
 		protected AppearanceBase()
 		{
@@ -141,6 +150,84 @@ namespace Infragistics.Win
 		public string TextVAlignAsString { get { return this.TextVAlign.ToString(); } set { this.TextVAlign = (VAlign)Enum.Parse( typeof( VAlign ), value, true ); } }
 		public object Image { get { return this.image; } set { this.Set( ref this.image, value, AppearancePropFlags.Image ); } }
 		public Cursor Cursor { get { return this.cursor; } set { this.Set( ref this.cursor, value, AppearancePropFlags.Cursor ); } }
+		public GradientStyle BackGradientStyle { get { return this.backGradientStyle; } set { this.Set( ref this.backGradientStyle, value, AppearancePropFlags.BackGradientStyle ); } }
+		public GradientAlignment BackGradientAlignment { get { return this.backGradientAlignment; } set { this.Set( ref this.backGradientAlignment, value, AppearancePropFlags.BackGradientAlignment ); } }
+		public BackHatchStyle BackHatchStyle { get { return this.backHatchStyle; } set { this.Set( ref this.backHatchStyle, value, AppearancePropFlags.BackHatchStyle ); } }
+		public TextTrimming TextTrimming { get { return this.textTrimming; } set { this.Set( ref this.textTrimming, value, AppearancePropFlags.TextTrimming ); } }
+		public Image ImageBackground { get { return this.imageBackground; } set { this.Set( ref this.imageBackground, value, AppearancePropFlags.ImageBackground ); } }
+		public ImageBackgroundStyle ImageBackgroundStyle { get { return this.imageBackgroundStyle; } set { this.Set( ref this.imageBackgroundStyle, value, AppearancePropFlags.ImageBackgroundStyle ); } }
+		public ImageBackgroundOrigin ImageBackgroundOrigin { get { return this.imageBackgroundOrigin; } set { this.Set( ref this.imageBackgroundOrigin, value, AppearancePropFlags.ImageBackgroundOrigin ); } }
+
+		/// <summary>Copies into the data each requested property this appearance sets, and takes it off the request.</summary>
+		public void MergeData( ref AppearanceData data, ref AppearancePropFlags requestedProps )
+		{
+			AppearancePropFlags r = requestedProps;
+			if ( this.Take( ref r, AppearancePropFlags.BackColor, !this.backColor.IsEmpty ) ) data.BackColor = this.backColor;
+			if ( this.Take( ref r, AppearancePropFlags.BackColor2, !this.backColor2.IsEmpty ) ) data.BackColor2 = this.backColor2;
+			if ( this.Take( ref r, AppearancePropFlags.BackColorAlpha, this.backColorAlpha != Alpha.Default ) ) data.BackColorAlpha = this.backColorAlpha;
+			if ( this.Take( ref r, AppearancePropFlags.BackGradientStyle, this.backGradientStyle != GradientStyle.Default ) ) data.BackGradientStyle = this.backGradientStyle;
+			if ( this.Take( ref r, AppearancePropFlags.BackGradientAlignment, this.backGradientAlignment != GradientAlignment.Default ) ) data.BackGradientAlignment = this.backGradientAlignment;
+			if ( this.Take( ref r, AppearancePropFlags.BackHatchStyle, this.backHatchStyle != BackHatchStyle.Default ) ) data.BackHatchStyle = this.backHatchStyle;
+			if ( this.Take( ref r, AppearancePropFlags.BorderColor, !this.borderColor.IsEmpty ) ) data.BorderColor = this.borderColor;
+			if ( this.Take( ref r, AppearancePropFlags.BorderColor2, !this.borderColor2.IsEmpty ) ) data.BorderColor2 = this.borderColor2;
+			if ( this.Take( ref r, AppearancePropFlags.BorderAlpha, this.borderAlpha != Alpha.Default ) ) data.BorderAlpha = this.borderAlpha;
+			if ( this.Take( ref r, AppearancePropFlags.ForeColor, !this.foreColor.IsEmpty ) ) data.ForeColor = this.foreColor;
+			if ( this.Take( ref r, AppearancePropFlags.ForeColorDisabled, !this.foreColorDisabled.IsEmpty ) ) data.ForeColorDisabled = this.foreColorDisabled;
+			if ( this.Take( ref r, AppearancePropFlags.Cursor, this.cursor != null ) ) data.Cursor = this.cursor;
+			if ( this.Take( ref r, AppearancePropFlags.Image, this.image != null ) ) data.Image = this.image;
+			if ( this.Take( ref r, AppearancePropFlags.ImageAlpha, this.imageAlpha != Alpha.Default ) ) data.ImageAlpha = this.imageAlpha;
+			if ( this.Take( ref r, AppearancePropFlags.ImageHAlign, this.imageHAlign != HAlign.Default ) ) data.ImageHAlign = this.imageHAlign;
+			if ( this.Take( ref r, AppearancePropFlags.ImageVAlign, this.imageVAlign != VAlign.Default ) ) data.ImageVAlign = this.imageVAlign;
+			if ( this.Take( ref r, AppearancePropFlags.ImageBackground, this.imageBackground != null ) ) data.ImageBackground = this.imageBackground;
+			if ( this.Take( ref r, AppearancePropFlags.ImageBackgroundStyle, this.imageBackgroundStyle != ImageBackgroundStyle.Default ) ) data.ImageBackgroundStyle = this.imageBackgroundStyle;
+			if ( this.Take( ref r, AppearancePropFlags.ImageBackgroundOrigin, this.imageBackgroundOrigin != ImageBackgroundOrigin.Default ) ) data.ImageBackgroundOrigin = this.imageBackgroundOrigin;
+			if ( this.Take( ref r, AppearancePropFlags.TextHAlign, this.textHAlign != HAlign.Default ) ) data.TextHAlign = this.textHAlign;
+			if ( this.Take( ref r, AppearancePropFlags.TextVAlign, this.textVAlign != VAlign.Default ) ) data.TextVAlign = this.textVAlign;
+			if ( this.Take( ref r, AppearancePropFlags.TextTrimming, this.textTrimming != TextTrimming.Default ) ) data.TextTrimming = this.textTrimming;
+			if ( this.Take( ref r, AppearancePropFlags.FontBold, this.fontData.Bold != DefaultableBoolean.Default ) ) data.FontData.Bold = this.fontData.Bold;
+			if ( this.Take( ref r, AppearancePropFlags.FontItalic, this.fontData.Italic != DefaultableBoolean.Default ) ) data.FontData.Italic = this.fontData.Italic;
+			if ( this.Take( ref r, AppearancePropFlags.FontUnderline, this.fontData.Underline != DefaultableBoolean.Default ) ) data.FontData.Underline = this.fontData.Underline;
+			if ( this.Take( ref r, AppearancePropFlags.FontStrikeout, this.fontData.Strikeout != DefaultableBoolean.Default ) ) data.FontData.Strikeout = this.fontData.Strikeout;
+			if ( this.Take( ref r, AppearancePropFlags.FontName, !string.IsNullOrEmpty( this.fontData.Name ) ) ) data.FontData.Name = this.fontData.Name;
+			if ( this.Take( ref r, AppearancePropFlags.FontSize, this.fontData.SizeInPoints > 0 ) ) data.FontData.SizeInPoints = this.fontData.SizeInPoints;
+			requestedProps = r;
+		}
+
+		private bool Take( ref AppearancePropFlags requested, AppearancePropFlags prop, bool isSet )
+		{
+			if ( !isSet || ( requested & prop ) == 0 )
+				return false;
+			requested &= ~prop;
+			return true;
+		}
+
+		/// <summary>Sets every property back to its default.</summary>
+		public virtual void Reset()
+		{
+			this.BackColor = this.BackColor2 = this.ForeColor = this.ForeColorDisabled = this.BorderColor = this.BorderColor2 = Color.Empty;
+			this.BackColorAlpha = this.BorderAlpha = this.ImageAlpha = Alpha.Default;
+			this.TextHAlign = this.ImageHAlign = HAlign.Default;
+			this.TextVAlign = this.ImageVAlign = VAlign.Default;
+			this.Image = null;
+			this.Cursor = null;
+			this.BackGradientStyle = GradientStyle.Default;
+			this.BackGradientAlignment = GradientAlignment.Default;
+			this.BackHatchStyle = BackHatchStyle.Default;
+			this.TextTrimming = TextTrimming.Default;
+			this.ImageBackground = null;
+			this.ImageBackgroundStyle = ImageBackgroundStyle.Default;
+			this.ImageBackgroundOrigin = ImageBackgroundOrigin.Default;
+			this.fontData.Reset();
+		}
+
+		/// <summary>True when any property is set.</summary>
+		public bool ShouldSerialize()
+		{
+			AppearanceData data = new AppearanceData();
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
+			this.MergeData( ref data, ref flags );
+			return flags != AppearancePropFlags.AllRender;
+		}
 
 		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
 		{
@@ -235,6 +322,288 @@ namespace Infragistics.Win
 		}
 
 		public string Key { get { return this.key; } set { this.key = value; } }
+	}
+
+	/// <summary>Margins of a stretched background image that are not stretched.</summary>
+	public class ImageBackgroundStretchMargins
+	{
+		public int Left { get; set; }
+		public int Top { get; set; }
+		public int Right { get; set; }
+		public int Bottom { get; set; }
+		public bool IsEmpty { get { return this.Left == 0 && this.Top == 0 && this.Right == 0 && this.Bottom == 0; } }
+	}
+
+	/// <summary>The resolved look of an element: each property, and which of them have been set.</summary>
+	public struct AppearanceData
+	{
+		private AppearancePropFlags setProps;
+		private FontData fontData;
+		private Color backColor, backColor2, borderColor, borderColor2, foreColor, foreColorDisabled;
+		private Alpha backColorAlpha, borderAlpha, imageAlpha, imageBackgroundAlpha, themedElementAlpha;
+		private GradientStyle backGradientStyle;
+		private GradientAlignment backGradientAlignment;
+		private BackHatchStyle backHatchStyle;
+		private Cursor cursor;
+		private object image;
+		private HAlign imageHAlign, textHAlign;
+		private VAlign imageVAlign, textVAlign;
+		private Image imageBackground;
+		private ImageBackgroundOrigin imageBackgroundOrigin;
+		private ImageBackgroundStyle imageBackgroundStyle;
+		private ImageBackgroundStretchMargins imageBackgroundStretchMargins;
+		private TextTrimming textTrimming;
+		private short alphaLevel;
+
+		public FontData FontData
+		{
+			get
+			{
+				if ( this.fontData == null )
+					this.fontData = new FontData();
+				return this.fontData;
+			}
+		}
+
+		public Color BackColor { get { return this.backColor; } set { this.backColor = value; this.setProps |= AppearancePropFlags.BackColor; } }
+		public Color BackColor2 { get { return this.backColor2; } set { this.backColor2 = value; this.setProps |= AppearancePropFlags.BackColor2; } }
+		public Color BorderColor { get { return this.borderColor; } set { this.borderColor = value; this.setProps |= AppearancePropFlags.BorderColor; } }
+		public Color BorderColor2 { get { return this.borderColor2; } set { this.borderColor2 = value; this.setProps |= AppearancePropFlags.BorderColor2; } }
+		public Color ForeColor { get { return this.foreColor; } set { this.foreColor = value; this.setProps |= AppearancePropFlags.ForeColor; } }
+		public Color ForeColorDisabled { get { return this.foreColorDisabled; } set { this.foreColorDisabled = value; this.setProps |= AppearancePropFlags.ForeColorDisabled; } }
+		public Alpha BackColorAlpha { get { return this.backColorAlpha; } set { this.backColorAlpha = value; this.setProps |= AppearancePropFlags.BackColorAlpha; } }
+		public Alpha BorderAlpha { get { return this.borderAlpha; } set { this.borderAlpha = value; this.setProps |= AppearancePropFlags.BorderAlpha; } }
+		public Alpha ImageAlpha { get { return this.imageAlpha; } set { this.imageAlpha = value; this.setProps |= AppearancePropFlags.ImageAlpha; } }
+		public Alpha ImageBackgroundAlpha { get { return this.imageBackgroundAlpha; } set { this.imageBackgroundAlpha = value; this.setProps |= AppearancePropFlags.ImageBackgroundAlpha; } }
+		public Alpha ThemedElementAlpha { get { return this.themedElementAlpha; } set { this.themedElementAlpha = value; this.setProps |= AppearancePropFlags.ThemedElementAlpha; } }
+		public GradientStyle BackGradientStyle { get { return this.backGradientStyle; } set { this.backGradientStyle = value; this.setProps |= AppearancePropFlags.BackGradientStyle; } }
+		public GradientAlignment BackGradientAlignment { get { return this.backGradientAlignment; } set { this.backGradientAlignment = value; this.setProps |= AppearancePropFlags.BackGradientAlignment; } }
+		public BackHatchStyle BackHatchStyle { get { return this.backHatchStyle; } set { this.backHatchStyle = value; this.setProps |= AppearancePropFlags.BackHatchStyle; } }
+		public Cursor Cursor { get { return this.cursor; } set { this.cursor = value; this.setProps |= AppearancePropFlags.Cursor; } }
+		public object Image { get { return this.image; } set { this.image = value; this.setProps |= AppearancePropFlags.Image; } }
+		public HAlign ImageHAlign { get { return this.imageHAlign; } set { this.imageHAlign = value; this.setProps |= AppearancePropFlags.ImageHAlign; } }
+		public VAlign ImageVAlign { get { return this.imageVAlign; } set { this.imageVAlign = value; this.setProps |= AppearancePropFlags.ImageVAlign; } }
+		public HAlign TextHAlign { get { return this.textHAlign; } set { this.textHAlign = value; this.setProps |= AppearancePropFlags.TextHAlign; } }
+		public VAlign TextVAlign { get { return this.textVAlign; } set { this.textVAlign = value; this.setProps |= AppearancePropFlags.TextVAlign; } }
+		public Image ImageBackground { get { return this.imageBackground; } set { this.imageBackground = value; this.setProps |= AppearancePropFlags.ImageBackground; } }
+		public ImageBackgroundOrigin ImageBackgroundOrigin { get { return this.imageBackgroundOrigin; } set { this.imageBackgroundOrigin = value; this.setProps |= AppearancePropFlags.ImageBackgroundOrigin; } }
+		public ImageBackgroundStyle ImageBackgroundStyle { get { return this.imageBackgroundStyle; } set { this.imageBackgroundStyle = value; this.setProps |= AppearancePropFlags.ImageBackgroundStyle; } }
+		public ImageBackgroundStretchMargins ImageBackgroundStretchMargins { get { return this.imageBackgroundStretchMargins; } set { this.imageBackgroundStretchMargins = value; this.setProps |= AppearancePropFlags.ImageBackgroundStretchMargins; } }
+		public TextTrimming TextTrimming { get { return this.textTrimming; } set { this.textTrimming = value; this.setProps |= AppearancePropFlags.TextTrimming; } }
+		public short AlphaLevel { get { return this.alphaLevel; } set { this.alphaLevel = value; this.setProps |= AppearancePropFlags.AlphaLevel; } }
+
+		public Color GetBackColor( bool enabled )
+		{
+			return this.backColor;
+		}
+
+		public Color GetBackColor2( bool enabled )
+		{
+			return this.backColor2;
+		}
+
+		public Image GetImageBackground( bool enabled )
+		{
+			return this.imageBackground;
+		}
+
+		/// <summary>True when each of the given properties has been set.</summary>
+		public bool HasPropertyBeenSet( AppearancePropFlags props )
+		{
+			return ( this.SetProps & props ) == props;
+		}
+
+		private AppearancePropFlags SetProps
+		{
+			get
+			{
+				AppearancePropFlags set = this.setProps;
+				if ( this.fontData != null )
+				{
+					if ( this.fontData.Bold != DefaultableBoolean.Default ) set |= AppearancePropFlags.FontBold;
+					if ( this.fontData.Italic != DefaultableBoolean.Default ) set |= AppearancePropFlags.FontItalic;
+					if ( this.fontData.Underline != DefaultableBoolean.Default ) set |= AppearancePropFlags.FontUnderline;
+					if ( this.fontData.Strikeout != DefaultableBoolean.Default ) set |= AppearancePropFlags.FontStrikeout;
+					if ( !string.IsNullOrEmpty( this.fontData.Name ) ) set |= AppearancePropFlags.FontName;
+					if ( this.fontData.SizeInPoints > 0 ) set |= AppearancePropFlags.FontSize;
+				}
+				return set;
+			}
+		}
+
+		/// <summary>Copies into the target each requested property the source has set, and takes it off the request.</summary>
+		public static void Merge( ref AppearanceData target, ref AppearanceData source, ref AppearancePropFlags requestedProps )
+		{
+			AppearancePropFlags take = requestedProps & source.SetProps;
+			if ( take == 0 )
+				return;
+			if ( ( take & AppearancePropFlags.BackColor ) != 0 ) target.BackColor = source.backColor;
+			if ( ( take & AppearancePropFlags.BackColor2 ) != 0 ) target.BackColor2 = source.backColor2;
+			if ( ( take & AppearancePropFlags.BorderColor ) != 0 ) target.BorderColor = source.borderColor;
+			if ( ( take & AppearancePropFlags.BorderColor2 ) != 0 ) target.BorderColor2 = source.borderColor2;
+			if ( ( take & AppearancePropFlags.ForeColor ) != 0 ) target.ForeColor = source.foreColor;
+			if ( ( take & AppearancePropFlags.ForeColorDisabled ) != 0 ) target.ForeColorDisabled = source.foreColorDisabled;
+			if ( ( take & AppearancePropFlags.BackColorAlpha ) != 0 ) target.BackColorAlpha = source.backColorAlpha;
+			if ( ( take & AppearancePropFlags.BorderAlpha ) != 0 ) target.BorderAlpha = source.borderAlpha;
+			if ( ( take & AppearancePropFlags.ImageAlpha ) != 0 ) target.ImageAlpha = source.imageAlpha;
+			if ( ( take & AppearancePropFlags.ImageBackgroundAlpha ) != 0 ) target.ImageBackgroundAlpha = source.imageBackgroundAlpha;
+			if ( ( take & AppearancePropFlags.ThemedElementAlpha ) != 0 ) target.ThemedElementAlpha = source.themedElementAlpha;
+			if ( ( take & AppearancePropFlags.BackGradientStyle ) != 0 ) target.BackGradientStyle = source.backGradientStyle;
+			if ( ( take & AppearancePropFlags.BackGradientAlignment ) != 0 ) target.BackGradientAlignment = source.backGradientAlignment;
+			if ( ( take & AppearancePropFlags.BackHatchStyle ) != 0 ) target.BackHatchStyle = source.backHatchStyle;
+			if ( ( take & AppearancePropFlags.Cursor ) != 0 ) target.Cursor = source.cursor;
+			if ( ( take & AppearancePropFlags.Image ) != 0 ) target.Image = source.image;
+			if ( ( take & AppearancePropFlags.ImageHAlign ) != 0 ) target.ImageHAlign = source.imageHAlign;
+			if ( ( take & AppearancePropFlags.ImageVAlign ) != 0 ) target.ImageVAlign = source.imageVAlign;
+			if ( ( take & AppearancePropFlags.TextHAlign ) != 0 ) target.TextHAlign = source.textHAlign;
+			if ( ( take & AppearancePropFlags.TextVAlign ) != 0 ) target.TextVAlign = source.textVAlign;
+			if ( ( take & AppearancePropFlags.ImageBackground ) != 0 ) target.ImageBackground = source.imageBackground;
+			if ( ( take & AppearancePropFlags.ImageBackgroundOrigin ) != 0 ) target.ImageBackgroundOrigin = source.imageBackgroundOrigin;
+			if ( ( take & AppearancePropFlags.ImageBackgroundStyle ) != 0 ) target.ImageBackgroundStyle = source.imageBackgroundStyle;
+			if ( ( take & AppearancePropFlags.ImageBackgroundStretchMargins ) != 0 ) target.ImageBackgroundStretchMargins = source.imageBackgroundStretchMargins;
+			if ( ( take & AppearancePropFlags.TextTrimming ) != 0 ) target.TextTrimming = source.textTrimming;
+			if ( ( take & AppearancePropFlags.AlphaLevel ) != 0 ) target.AlphaLevel = source.alphaLevel;
+			if ( ( take & AppearancePropFlags.FontBold ) != 0 ) target.FontData.Bold = source.fontData.Bold;
+			if ( ( take & AppearancePropFlags.FontItalic ) != 0 ) target.FontData.Italic = source.fontData.Italic;
+			if ( ( take & AppearancePropFlags.FontUnderline ) != 0 ) target.FontData.Underline = source.fontData.Underline;
+			if ( ( take & AppearancePropFlags.FontStrikeout ) != 0 ) target.FontData.Strikeout = source.fontData.Strikeout;
+			if ( ( take & AppearancePropFlags.FontName ) != 0 ) target.FontData.Name = source.fontData.Name;
+			if ( ( take & AppearancePropFlags.FontSize ) != 0 ) target.FontData.SizeInPoints = source.fontData.SizeInPoints;
+			requestedProps &= ~take;
+		}
+
+		public static HatchStyle ConvertToHatchStyle( BackHatchStyle style )
+		{
+			switch ( style )
+			{
+				case BackHatchStyle.Vertical: return HatchStyle.Vertical;
+				case BackHatchStyle.Cross: return HatchStyle.Cross;
+				case BackHatchStyle.ForwardDiagonal: return HatchStyle.ForwardDiagonal;
+				case BackHatchStyle.BackwardDiagonal: return HatchStyle.BackwardDiagonal;
+				case BackHatchStyle.DiagonalCross: return HatchStyle.DiagonalCross;
+				default: return HatchStyle.Horizontal;
+			}
+		}
+	}
+
+	/// <summary>Holds an appearance for its owner, made on first use, and passes its changes on.</summary>
+	public class AppearanceHolder : SubObjectBase
+	{
+		private AppearanceBase appearance;
+
+		public AppearanceBase Appearance
+		{
+			get
+			{
+				if ( this.appearance == null )
+					this.Appearance = new Appearance();
+				return this.appearance;
+			}
+			set
+			{
+				if ( this.appearance == value )
+					return;
+				this.appearance = AppearanceBase.Link( this.appearance, value, this.SubObjectPropChangeHandler );
+				this.NotifyPropChange( AppearancePropFlags.AllRender );
+			}
+		}
+
+		public bool HasAppearance { get { return this.appearance != null; } }
+
+		public AppearanceBase RootAppearance { get { return this.appearance; } }
+
+		public bool ShouldSerialize()
+		{
+			return this.appearance != null && this.appearance.ShouldSerialize();
+		}
+
+		public void Reset()
+		{
+			if ( this.appearance != null )
+				this.appearance.Reset();
+		}
+
+		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
+		{
+			this.NotifyPropChange( propChange.PropId, propChange );
+		}
+	}
+
+	/// <summary>Shared appearances, by key.</summary>
+	public class AppearancesCollection : ArrayList
+	{
+	}
+
+	/// <summary>The appearances of an object, one slot per property id; a change of one is reported under its id.</summary>
+	public class AppearancesManager : SubObjectBase
+	{
+		private readonly Enum[] propIds;
+		private readonly AppearanceHolder[] holders;
+
+		public AppearancesManager( Enum[] propIds )
+		{
+			this.propIds = propIds;
+			this.holders = new AppearanceHolder[ propIds.Length ];
+		}
+
+		public AppearancesCollection Appearances { get; set; }
+
+		public AppearanceBase GetAppearance( int index )
+		{
+			return this.Holder( index ).Appearance;
+		}
+
+		public void SetAppearance( int index, AppearanceBase appearance )
+		{
+			this.Holder( index ).Appearance = appearance;
+		}
+
+		public bool HasAppearance( int index )
+		{
+			return this.holders[ index ] != null && this.holders[ index ].HasAppearance;
+		}
+
+		public bool ShouldSerializeAppearance( int index )
+		{
+			return this.holders[ index ] != null && this.holders[ index ].ShouldSerialize();
+		}
+
+		public void ResetAppearance( int index )
+		{
+			if ( this.holders[ index ] != null )
+				this.holders[ index ].Reset();
+		}
+
+		public bool ShouldSerialize()
+		{
+			for ( int i = 0; i < this.holders.Length; i++ )
+				if ( this.ShouldSerializeAppearance( i ) )
+					return true;
+			return false;
+		}
+
+		public void Reset()
+		{
+			for ( int i = 0; i < this.holders.Length; i++ )
+				this.ResetAppearance( i );
+		}
+
+		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
+		{
+			int index = Array.IndexOf( this.holders, propChange.Source );
+			if ( index >= 0 )
+				this.NotifyPropChange( this.propIds[ index ], propChange );
+		}
+
+		private AppearanceHolder Holder( int index )
+		{
+			if ( this.holders[ index ] == null )
+			{
+				this.holders[ index ] = new AppearanceHolder();
+				this.holders[ index ].SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			}
+			return this.holders[ index ];
+		}
 	}
 
 	/// <summary>How a check box or radio button glyph is drawn.</summary>

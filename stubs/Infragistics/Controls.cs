@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
@@ -30,10 +31,12 @@ namespace Infragistics.Win
 	public delegate void PropertyChangedEventHandler( object sender, PropertyChangedEventArgs e );
 
 	/// <summary>Base of the library's controls: initialisation, property-change notification, owner-drawn.</summary>
-	public abstract class UltraControlBase : Control, ISupportInitialize
+	public abstract class UltraControlBase : Control, ISupportInitialize, IUltraControl
 	{
 		private int initializing;
 		private SubObjectPropChangeEventHandler subObjectPropChangeHandler;
+		private ComponentRole componentRole;
+		private UIElement elementUnderMouse;
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
@@ -44,6 +47,80 @@ namespace Infragistics.Win
 		}
 
 		public bool IsInitializing { get { return this.initializing > 0; } }
+
+		/// <summary>The control's link to the application's style library.</summary>
+		public ComponentRole ComponentRole
+		{
+			get
+			{
+				if ( this.componentRole == null )
+					this.componentRole = this.CreateComponentRole();
+				return this.componentRole;
+			}
+		}
+
+		protected virtual ComponentRole CreateComponentRole()
+		{
+			return null;
+		}
+
+		/// <summary>The root of the control's element tree, if it lays out its parts in elements.</summary>
+		protected virtual ControlUIElementBase ControlUIElement { get { return null; } }
+
+		/// <summary>Hands a mouse press to the element under the mouse and then to its ancestors, until one takes it.</summary>
+		protected override void OnMouseDown( MouseEventArgs e )
+		{
+			base.OnMouseDown( e );
+			ControlUIElementBase root = this.ControlUIElement;
+			if ( root == null )
+				return;
+			root.VerifyChildElements( true );
+			UIElement capture = null;
+			for ( UIElement element = root.ElementFromPoint( e.Location ); element != null; element = element.Parent )
+				if ( element.OnMouseDown( e, false, ref capture ) )
+					break;
+			root.ElementWithMouseCapture = capture;
+		}
+
+		/// <summary>Hands a mouse release to the element that captured the press, or else the one under the mouse, and then to its ancestors.</summary>
+		protected override void OnMouseUp( MouseEventArgs e )
+		{
+			base.OnMouseUp( e );
+			ControlUIElementBase root = this.ControlUIElement;
+			if ( root == null )
+				return;
+			UIElement element = root.ElementWithMouseCapture ?? root.ElementFromPoint( e.Location );
+			root.ElementWithMouseCapture = null;
+			for ( ; element != null; element = element.Parent )
+				if ( element.OnMouseUp( e ) )
+					break;
+		}
+
+		/// <summary>Tells elements when the mouse enters and leaves them.</summary>
+		protected override void OnMouseMove( MouseEventArgs e )
+		{
+			base.OnMouseMove( e );
+			ControlUIElementBase root = this.ControlUIElement;
+			if ( root != null )
+				this.SetElementUnderMouse( root.ElementFromPoint( e.Location ) );
+		}
+
+		protected override void OnMouseLeave( EventArgs e )
+		{
+			base.OnMouseLeave( e );
+			this.SetElementUnderMouse( null );
+		}
+
+		private void SetElementUnderMouse( UIElement element )
+		{
+			if ( element == this.elementUnderMouse )
+				return;
+			if ( this.elementUnderMouse != null )
+				this.elementUnderMouse.OnMouseLeave();
+			this.elementUnderMouse = element;
+			if ( element != null )
+				element.OnMouseEnter();
+		}
 
 		public void BeginInit()
 		{
@@ -93,12 +170,36 @@ namespace Infragistics.Win
 				handler( this, e );
 		}
 
+		IUIElementDrawFilter IUltraControl.DrawFilter { get { return null; } }
+		IUIElementCreationFilter IUltraControl.CreationFilter { get { return null; } }
+		IUIElementCursorFilter IUltraControl.CursorFilter { get { return null; } }
+		ISelectionManager IUltraControl.SelectionManager { get { return null; } }
+		bool IUltraControl.IsFlatMode { get { return false; } }
+		bool IUltraControl.SupportThemes { get { return false; } }
+		Cursor IUltraControl.DefaultCursor { get { return this.Cursor; } }
+		ComponentRole IUltraControl.ComponentRole { get { return this.ComponentRole; } }
+
+		void IUltraControl.FireMouseEnterElement( UIElementEventArgs e )
+		{
+		}
+
+		void IUltraControl.FireMouseLeaveElement( UIElementEventArgs e )
+		{
+		}
+
 		/// <summary>Accessible object of the library's controls.</summary>
 		public class UltraControlAccessibleObject : ControlAccessibleObject
 		{
 			public UltraControlAccessibleObject( UltraControlBase owner )
 				: base( owner )
 			{
+			}
+
+			public AccessibleObject GetChildControlAccessibleObject( int x, int y )
+			{
+				Control owner = this.Owner;
+				Control child = owner.GetChildAtPoint( owner.PointToClient( new Point( x, y ) ) );
+				return child == null ? null : child.AccessibilityObject;
 			}
 		}
 	}
@@ -130,6 +231,14 @@ namespace Infragistics.Win.Misc
 	{
 		private AppearanceBase appearance, contentAreaAppearance, headerAppearance;
 		private GroupBoxBorderStyle borderStyle;
+		private GroupBoxHeaderPosition headerPosition;
+		private GroupBoxViewStyle viewStyle;
+		private GroupBoxCaptionAlignment captionAlignment;
+		private GroupBoxVerticalTextOrientation verticalTextOrientation;
+		private DefaultableBoolean useOsThemes;
+		private UltraGroupBoxUIElement uiElement;
+		private bool useMnemonic = true, wrapText;
+		internal UltraLicense license;
 
 		public UltraGroupBox()
 		{
@@ -140,21 +249,151 @@ namespace Infragistics.Win.Misc
 		public AppearanceBase ContentAreaAppearance { get { return this.GetAppearance( ref this.contentAreaAppearance ); } set { this.SetAppearance( ref this.contentAreaAppearance, value ); } }
 		public AppearanceBase HeaderAppearance { get { return this.GetAppearance( ref this.headerAppearance ); } set { this.SetAppearance( ref this.headerAppearance, value ); } }
 
-		public GroupBoxBorderStyle BorderStyle
+		public GroupBoxBorderStyle BorderStyle { get { return this.borderStyle; } set { this.borderStyle = value; this.OnLayoutChanged(); } }
+		public GroupBoxHeaderPosition HeaderPosition { get { return this.headerPosition; } set { this.headerPosition = value; this.OnLayoutChanged(); } }
+		public GroupBoxCaptionAlignment CaptionAlignment { get { return this.captionAlignment; } set { this.captionAlignment = value; this.OnLayoutChanged(); } }
+		public GroupBoxVerticalTextOrientation VerticalTextOrientation { get { return this.verticalTextOrientation; } set { this.verticalTextOrientation = value; this.OnLayoutChanged(); } }
+		public DefaultableBoolean UseOsThemes { get { return this.useOsThemes; } set { this.useOsThemes = value; this.Invalidate(); } }
+		public bool UseMnemonic { get { return this.useMnemonic; } set { this.useMnemonic = value; this.Invalidate(); } }
+		public bool WrapText { get { return this.wrapText; } set { this.wrapText = value; this.OnLayoutChanged(); } }
+
+		public virtual GroupBoxViewStyle ViewStyle
 		{
-			get { return this.borderStyle; }
-			set { this.borderStyle = value; this.PerformLayout(); this.Invalidate(); }
+			get { return this.viewStyle; }
+			set
+			{
+				GroupBoxViewStyle old = this.ViewStyleResolved;
+				this.viewStyle = value;
+				if ( old != this.ViewStyleResolved )
+					this.OnViewStyleChanged( this.ViewStyleResolved );
+				this.OnLayoutChanged();
+			}
 		}
+
+		public GroupBoxViewStyle ViewStyleResolved { get { return this.viewStyle == GroupBoxViewStyle.Default ? GroupBoxViewStyle.Standard : this.viewStyle; } }
 
 		public virtual GroupBoxBorderStyle BorderStyleResolved
 		{
 			get { return this.borderStyle == GroupBoxBorderStyle.Default ? GroupBoxBorderStyle.Rectangular3D : this.borderStyle; }
 		}
 
+		public virtual GroupBoxHeaderPosition HeaderPositionResolved
+		{
+			get { return this.headerPosition == GroupBoxHeaderPosition.Default ? GroupBoxHeaderPosition.Top : this.headerPosition; }
+		}
+
+		public GroupBoxCaptionAlignment CaptionAlignmentResolved
+		{
+			get
+			{
+				if ( this.captionAlignment != GroupBoxCaptionAlignment.Default )
+					return this.captionAlignment;
+				switch ( this.HeaderPositionResolved )
+				{
+					case GroupBoxHeaderPosition.TopCenter: case GroupBoxHeaderPosition.BottomCenter:
+					case GroupBoxHeaderPosition.LeftCenter: case GroupBoxHeaderPosition.RightCenter:
+						return GroupBoxCaptionAlignment.Center;
+					case GroupBoxHeaderPosition.TopRight: case GroupBoxHeaderPosition.BottomRight:
+					case GroupBoxHeaderPosition.LeftBottom: case GroupBoxHeaderPosition.RightBottom:
+						return GroupBoxCaptionAlignment.Far;
+					default:
+						return GroupBoxCaptionAlignment.Near;
+				}
+			}
+		}
+
+		internal GroupBoxVerticalTextOrientation VerticalTextOrientationUnresolved { get { return this.verticalTextOrientation; } }
+
+		public bool HeaderIsOnTop { get { GroupBoxHeaderPosition p = this.HeaderPositionResolved; return p == GroupBoxHeaderPosition.Top || p == GroupBoxHeaderPosition.TopCenter || p == GroupBoxHeaderPosition.TopRight; } }
+		public bool HeaderIsOnBottom { get { GroupBoxHeaderPosition p = this.HeaderPositionResolved; return p == GroupBoxHeaderPosition.BottomLeft || p == GroupBoxHeaderPosition.BottomCenter || p == GroupBoxHeaderPosition.BottomRight; } }
+		public bool HeaderIsOnLeft { get { GroupBoxHeaderPosition p = this.HeaderPositionResolved; return p == GroupBoxHeaderPosition.LeftTop || p == GroupBoxHeaderPosition.LeftCenter || p == GroupBoxHeaderPosition.LeftBottom; } }
+		public bool HeaderIsOnRight { get { return !this.HeaderIsOnTop && !this.HeaderIsOnBottom && !this.HeaderIsOnLeft; } }
+		public bool HeaderIsHorizontal { get { return this.HeaderIsOnTop || this.HeaderIsOnBottom; } }
+		public bool HeaderIsVertical { get { return !this.HeaderIsHorizontal; } }
+
+		/// <summary>The header is a band inside the border (the Header styles).</summary>
+		public bool HeaderIsInsideBorder
+		{
+			get
+			{
+				GroupBoxBorderStyle b = this.BorderStyleResolved;
+				return b == GroupBoxBorderStyle.Header3D || b == GroupBoxBorderStyle.HeaderSolid || b == GroupBoxBorderStyle.HeaderDoubleSolid;
+			}
+		}
+
+		/// <summary>The header sits on the border line, outside the framed area.</summary>
+		public bool HeaderIsOutsideBorder { get { return !this.HeaderIsInsideBorder && this.BorderStyleResolved != GroupBoxBorderStyle.None; } }
+
+		public bool HeaderSpansEntireContentArea { get { return this.HeaderIsInsideBorder; } }
+
+		public UIElementBorderStyle HeaderBorderStyleResolved
+		{
+			get
+			{
+				switch ( this.BorderStyleResolved )
+				{
+					case GroupBoxBorderStyle.Header3D: return UIElementBorderStyle.Etched;
+					case GroupBoxBorderStyle.HeaderSolid: case GroupBoxBorderStyle.HeaderDoubleSolid: return UIElementBorderStyle.Solid;
+					default: return UIElementBorderStyle.None;
+				}
+			}
+		}
+
+		/// <summary>Width of the border line.</summary>
+		public int BorderWidth
+		{
+			get
+			{
+				switch ( this.BorderStyleResolved )
+				{
+					case GroupBoxBorderStyle.None: return 0;
+					case GroupBoxBorderStyle.RectangularSolid: case GroupBoxBorderStyle.HeaderSolid: case GroupBoxBorderStyle.ParallelSolid: return 1;
+					case GroupBoxBorderStyle.RectangularDoubleSolid: case GroupBoxBorderStyle.HeaderDoubleSolid: case GroupBoxBorderStyle.ParallelDoubleSolid: return 3;
+					default: return 2;
+				}
+			}
+		}
+
+		public int HeaderInsideBorderOffset { get { return 1; } }
+		public int HeaderOutsideBorderOffset { get { return 0; } }
+		public int InsideHeaderCaptionPadding { get { return 3; } }
+		public int ExpansionIndicatorOffsetFromBorder { get { return 2; } }
+		public int ExpansionIndicatorOffsetFromCaption { get { return 3; } }
+		public Size ExpansionIndicatorSize { get { return new Size( 12, 12 ); } }
+
+		protected internal virtual bool HasExpansionIndicator { get { return false; } }
+
+		/// <summary>The box is expanded: always, unless it is an expandable group box that is collapsed.</summary>
+		internal bool IsExpanded
+		{
+			get
+			{
+				UltraExpandableGroupBox expandable = this as UltraExpandableGroupBox;
+				return expandable == null || expandable.Expanded;
+			}
+		}
+
+		internal bool IsDesignMode { get { return this.DesignMode; } }
+
+		/// <summary>Set while the box changes its expansion itself, so that no expansion events are raised.</summary>
+		internal bool SuppressExpansionEvents { get; set; }
+
+		public UltraGroupBoxUIElement UIElement
+		{
+			get
+			{
+				if ( this.uiElement == null )
+					this.uiElement = new UltraGroupBoxUIElement( this );
+				return this.uiElement;
+			}
+		}
+
+		protected override ControlUIElementBase ControlUIElement { get { return this.UIElement; } }
+
 		public override string Text
 		{
 			get { return base.Text; }
-			set { base.Text = value; this.PerformLayout(); this.Invalidate(); }
+			set { base.Text = value; this.OnLayoutChanged(); }
 		}
 
 		public override Color BackColor
@@ -169,42 +408,99 @@ namespace Infragistics.Win.Misc
 			get { return AppearanceBase.ResolveFont( this.headerAppearance, AppearanceBase.ResolveFont( this.appearance, this.Font ) ); }
 		}
 
-		/// <summary>Height of the header band across the top.</summary>
+		/// <summary>Thickness of the header band.</summary>
 		internal int HeaderHeight
 		{
-			get { return this.HeaderFont.Height + 2; }
+			get
+			{
+				int height = this.HeaderFont.Height + 2;
+				return this.HasExpansionIndicator ? Math.Max( height, this.ExpansionIndicatorSize.Height + 2 * this.ExpansionIndicatorOffsetFromBorder ) : height;
+			}
 		}
 
-		/// <summary>The area inside the border and below the header, where the child controls sit.</summary>
+		/// <summary>The area inside the border and beside the header, where the child controls sit.</summary>
 		public override Rectangle DisplayRectangle
 		{
 			get
 			{
 				Rectangle r = this.ClientRectangle;
-				int side = this.BorderStyleResolved == GroupBoxBorderStyle.None ? 0 : 3;
-				r = Rectangle.FromLTRB( r.Left + side, r.Top + this.HeaderHeight + 1, r.Right - side, r.Bottom - side );
+				int side = this.BorderWidth + 1;
+				int header = this.HeaderHeight + 1;
+				r = Rectangle.FromLTRB( r.Left + ( this.HeaderIsOnLeft ? header : side ), r.Top + ( this.HeaderIsOnTop ? header : side ),
+					r.Right - ( this.HeaderIsOnRight ? header : side ), r.Bottom - ( this.HeaderIsOnBottom ? header : side ) );
 				Padding p = this.Padding;
 				return Rectangle.FromLTRB( r.Left + p.Left, r.Top + p.Top, Math.Max( r.Left + p.Left, r.Right - p.Right ), Math.Max( r.Top + p.Top, r.Bottom - p.Bottom ) );
 			}
 		}
 
+		/// <summary>Size of the whole control for the given size of its content area.</summary>
+		public Size GetPreferredControlSize( Size contentSize )
+		{
+			Rectangle display = this.DisplayRectangle;
+			return new Size( contentSize.Width + this.Width - display.Width, contentSize.Height + this.Height - display.Height );
+		}
+
+		/// <summary>Resolves the header's look: the header appearance, then the control's appearance.</summary>
+		public void ResolveHeaderAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			this.ResolveHeaderAppearanceInternal( ref appearance, ref requestedProps );
+		}
+
+		internal virtual void ResolveHeaderAppearanceInternal( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			if ( this.headerAppearance != null )
+				this.headerAppearance.MergeData( ref appearance, ref requestedProps );
+			if ( this.appearance != null )
+				this.appearance.MergeData( ref appearance, ref requestedProps );
+		}
+
+		internal bool ShouldHonorHeaderTextHAlign( ref AppearanceData appearance )
+		{
+			return this.captionAlignment == GroupBoxCaptionAlignment.Default;
+		}
+
+		internal virtual void OnViewStyleChanged( GroupBoxViewStyle newValue )
+		{
+		}
+
+		protected internal virtual bool IsPointDesignTimeActive( Point pt )
+		{
+			return false;
+		}
+
+		protected virtual void RefreshPanel()
+		{
+		}
+
+		internal override void OnAppStyleChanged()
+		{
+			this.OnLayoutChanged();
+		}
+
 		protected override void OnFontChanged( EventArgs e )
 		{
 			base.OnFontChanged( e );
-			this.PerformLayout();
+			this.OnLayoutChanged();
 		}
 
 		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
 		{
+			this.OnLayoutChanged();
+		}
+
+		private void OnLayoutChanged()
+		{
+			this.UIElement.DirtyChildElements( false );
 			this.PerformLayout();
 			this.Invalidate();
+			this.RefreshPanel();
 		}
 
 		protected override void OnPaint( PaintEventArgs e )
 		{
 			Graphics g = e.Graphics;
-			Rectangle client = this.ClientRectangle;
-			int header = this.HeaderHeight;
+			this.UIElement.VerifyChildElements( true );
+			Rectangle header = this.UIElement.Header.Rect;
 			if ( this.contentAreaAppearance != null )
 			{
 				Color content = AppearanceBase.ResolveBackColor( this.contentAreaAppearance, Color.Empty );
@@ -215,9 +511,15 @@ namespace Infragistics.Win.Misc
 
 			Font font = this.HeaderFont;
 			Size textSize = TextRenderer.MeasureText( g, this.Text, font );
-			Rectangle textRect = new Rectangle( 8, ( header - textSize.Height ) / 2, this.Text.Length > 0 ? textSize.Width : 0, textSize.Height );
+			int indent = this.HasExpansionIndicator ? 4 + this.ExpansionIndicatorSize.Width + this.ExpansionIndicatorOffsetFromCaption : 8;
+			int x = this.CaptionAlignmentResolved == GroupBoxCaptionAlignment.Center ? header.Left + ( header.Width - textSize.Width ) / 2 :
+				this.CaptionAlignmentResolved == GroupBoxCaptionAlignment.Far ? header.Right - indent - textSize.Width : header.Left + indent;
+			Rectangle textRect = this.HeaderIsHorizontal && this.Text.Length > 0 ? new Rectangle( x, header.Top + ( header.Height - textSize.Height ) / 2, textSize.Width, textSize.Height ) : Rectangle.Empty;
 			Color border = this.appearance != null && !this.appearance.BorderColor.IsEmpty ? this.appearance.BorderColor : SystemColors.ControlDark;
-			Rectangle frame = Rectangle.FromLTRB( client.Left, client.Top + header / 2, client.Right, client.Bottom );
+			Rectangle client = this.ClientRectangle;
+			Rectangle frame = Rectangle.FromLTRB( client.Left + ( this.HeaderIsOnLeft ? header.Width / 2 : 0 ), client.Top + ( this.HeaderIsOnTop ? header.Height / 2 : 0 ),
+				client.Right - ( this.HeaderIsOnRight ? header.Width / 2 : 0 ), client.Bottom - ( this.HeaderIsOnBottom ? header.Height / 2 : 0 ) );
+			Border3DSide parallel = this.HeaderIsHorizontal ? Border3DSide.Top | Border3DSide.Bottom : Border3DSide.Left | Border3DSide.Right;
 			Region clip = g.Clip;
 			g.ExcludeClip( textRect );
 			switch ( this.BorderStyleResolved )
@@ -231,22 +533,35 @@ namespace Infragistics.Win.Misc
 					ControlPaint.DrawBorder( g, frame, border, ButtonBorderStyle.Solid );
 					ControlPaint.DrawBorder( g, Rectangle.Inflate( frame, -2, -2 ), border, ButtonBorderStyle.Solid ); break;
 				case GroupBoxBorderStyle.Header3D:
+					ControlPaint.DrawBorder3D( g, client, Border3DStyle.Etched );
+					ControlPaint.DrawBorder3D( g, header, Border3DStyle.Etched ); break;
 				case GroupBoxBorderStyle.HeaderSolid:
 				case GroupBoxBorderStyle.HeaderDoubleSolid:
-					ControlPaint.DrawBorder3D( g, new Rectangle( client.Left, client.Top + header - 2, client.Width, 2 ), Border3DStyle.Etched, Border3DSide.Top ); break;
+					ControlPaint.DrawBorder( g, client, border, ButtonBorderStyle.Solid );
+					ControlPaint.DrawBorder( g, header, border, ButtonBorderStyle.Solid ); break;
 				case GroupBoxBorderStyle.Parallel3D:
-					ControlPaint.DrawBorder3D( g, frame, Border3DStyle.Etched, Border3DSide.Top | Border3DSide.Bottom ); break;
+					ControlPaint.DrawBorder3D( g, frame, Border3DStyle.Etched, parallel ); break;
 				case GroupBoxBorderStyle.ParallelSolid:
 				case GroupBoxBorderStyle.ParallelDoubleSolid:
-					using ( Pen pen = new Pen( border ) )
-					{
-						g.DrawLine( pen, frame.Left, frame.Top, frame.Right, frame.Top );
-						g.DrawLine( pen, frame.Left, frame.Bottom - 1, frame.Right, frame.Bottom - 1 );
-					}
+					ControlPaint.DrawBorder( g, frame, border, 1, this.HeaderIsVertical ? ButtonBorderStyle.Solid : ButtonBorderStyle.None, border, 1, this.HeaderIsHorizontal ? ButtonBorderStyle.Solid : ButtonBorderStyle.None,
+						border, 1, this.HeaderIsVertical ? ButtonBorderStyle.Solid : ButtonBorderStyle.None, border, 1, this.HeaderIsHorizontal ? ButtonBorderStyle.Solid : ButtonBorderStyle.None );
 					break;
 			}
 			g.Clip = clip;
-			Color fore = AppearanceBase.ResolveForeColor( this.headerAppearance, AppearanceBase.ResolveForeColor( this.appearance, this.ForeColor ) );
+			if ( this.HasExpansionIndicator )
+			{
+				Rectangle indicator = new Rectangle( header.Left + 4, header.Top + ( header.Height - this.ExpansionIndicatorSize.Height ) / 2, this.ExpansionIndicatorSize.Width, this.ExpansionIndicatorSize.Height );
+				g.FillRectangle( SystemBrushes.Window, indicator );
+				g.DrawRectangle( SystemPens.ControlDark, indicator.X, indicator.Y, indicator.Width - 1, indicator.Height - 1 );
+				int mid = indicator.Top + indicator.Height / 2;
+				g.DrawLine( SystemPens.ControlText, indicator.Left + 3, mid, indicator.Right - 4, mid );
+				if ( !this.IsExpanded )
+					g.DrawLine( SystemPens.ControlText, indicator.Left + indicator.Width / 2, indicator.Top + 3, indicator.Left + indicator.Width / 2, indicator.Bottom - 4 );
+			}
+			AppearanceData data = new AppearanceData();
+			AppearancePropFlags flags = AppearancePropFlags.ForeColor;
+			this.ResolveHeaderAppearance( ref data, ref flags );
+			Color fore = data.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) ? data.ForeColor : this.ForeColor;
 			TextRenderer.DrawText( g, this.Text, font, textRect, this.Enabled ? fore : SystemColors.GrayText, TextFormatFlags.Left | TextFormatFlags.NoPadding );
 			base.OnPaint( e );
 		}
@@ -262,6 +577,15 @@ namespace Infragistics.Win.Misc
 		{
 			field = AppearanceBase.Link( field, value, this.SubObjectPropChangeHandler );
 			this.OnSubObjectPropChanged( null );
+		}
+
+		/// <summary>Accessible object of a group box.</summary>
+		public class GroupBoxAccessibleObject : UltraControlAccessibleObject
+		{
+			public GroupBoxAccessibleObject( UltraGroupBox groupBox )
+				: base( groupBox )
+			{
+			}
 		}
 	}
 
@@ -309,6 +633,42 @@ namespace Infragistics.Win.Misc
 		{
 			get { return AppearanceBase.ResolveBackColor( this.appearance, base.BackColor ); }
 			set { base.BackColor = value; }
+		}
+
+		/// <summary>Size the button needs for its text and image within the proposed size.</summary>
+		protected virtual Size CalculatePreferredSize( Size proposedSize )
+		{
+			Size text = TextRenderer.MeasureText( this.Text, this.Font, new Size( Math.Max( 1, this.CalculateWidthAvailable( proposedSize.Width ) ), 0 ), TextFormatFlags.WordBreak );
+			Image image = this.appearance != null ? this.appearance.Image as Image : null;
+			int imageWidth = image == null ? 0 : image.Width + ( text.Width > 0 ? 2 : 0 );
+			return new Size( text.Width + imageWidth + 8, Math.Max( text.Height, image == null ? 0 : image.Height ) + 8 );
+		}
+
+		/// <summary>Width left for the text inside the button's borders.</summary>
+		protected virtual int CalculateWidthAvailable( int width )
+		{
+			return width <= 0 ? int.MaxValue / 2 : width - 8;
+		}
+
+		public override Size GetPreferredSize( Size proposedSize )
+		{
+			return this.CalculatePreferredSize( proposedSize );
+		}
+
+		/// <summary>The button's mnemonic was pressed: it clicks.</summary>
+		internal virtual void OnMnemonicPressed()
+		{
+			this.PerformClick();
+		}
+
+		protected override bool ProcessMnemonic( char charCode )
+		{
+			if ( this.CanSelect && Control.IsMnemonic( charCode, this.Text ) )
+			{
+				this.OnMnemonicPressed();
+				return true;
+			}
+			return false;
 		}
 
 		public void NotifyDefault( bool value )

@@ -2,6 +2,8 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Drawing.Design;
+using System.Globalization;
 using System.Runtime.Serialization;
 
 namespace Infragistics.Shared
@@ -85,7 +87,7 @@ namespace Infragistics.Shared
 		{
 		}
 
-		protected virtual string TagSerializationName { get { return "Tag"; } }
+		protected const string TagSerializationName = "Tag";
 
 		protected bool ShouldSerializeTag()
 		{
@@ -95,7 +97,7 @@ namespace Infragistics.Shared
 		protected void SerializeTag( SerializationInfo info )
 		{
 			if ( this.ShouldSerializeTag() )
-				info.AddValue( this.TagSerializationName, this.tag );
+				info.AddValue( TagSerializationName, this.tag );
 		}
 
 		protected void DeserializeTag( SerializationEntry entry )
@@ -137,6 +139,141 @@ namespace Infragistics.Shared
 		public static UltraLicense ValidateLicense( Type type, object instance )
 		{
 			return (UltraLicense)LicenseManager.Validate( type, instance );
+		}
+	}
+
+	/// <summary>A description looked up by resource name; the stand-in shows the name.</summary>
+	[AttributeUsage( AttributeTargets.All )]
+	public class LocalizedDescriptionAttribute : DescriptionAttribute
+	{
+		public LocalizedDescriptionAttribute( string resourceName )
+			: base( resourceName )
+		{
+		}
+	}
+
+	/// <summary>A category looked up by resource name; the stand-in shows the name.</summary>
+	[AttributeUsage( AttributeTargets.All )]
+	public class LocalizedCategoryAttribute : CategoryAttribute
+	{
+		public LocalizedCategoryAttribute( string resourceName )
+			: base( resourceName )
+		{
+		}
+	}
+
+	/// <summary>Names a product a component is licensed with.</summary>
+	public abstract class UltraProductInfoBase
+	{
+	}
+
+	public class UltraProductInfo : UltraProductInfoBase
+	{
+		public UltraProductInfo( string productName, string registryFolder, string productCode, Guid guid, bool allowTrial, ProductType productType, int majorVersion, int minorVersion )
+		{
+		}
+	}
+
+	/// <summary>Names the products a licensed component is licensed with.</summary>
+	[AttributeUsage( AttributeTargets.Class )]
+	public abstract class UltraLicenseBaseAttribute : Attribute
+	{
+		private readonly string componentName;
+
+		protected UltraLicenseBaseAttribute( string componentName )
+		{
+			this.componentName = componentName;
+		}
+
+		public string ComponentName { get { return this.componentName; } }
+
+		public abstract UltraProductInfoBase[] GetLicensedWithProducts();
+	}
+
+	/// <summary>Tells the designer to show an extra property page for the class.</summary>
+	public abstract class UltraPropertyPageAttribute : Attribute
+	{
+		private readonly string tabCaption;
+		private readonly string typeName;
+
+		protected UltraPropertyPageAttribute( string tabCaption, Type ultraPropControlType )
+			: this( tabCaption, ultraPropControlType.AssemblyQualifiedName )
+		{
+		}
+
+		protected UltraPropertyPageAttribute( string tabCaption, string ultraPropControlType )
+		{
+			this.tabCaption = tabCaption;
+			this.typeName = ultraPropControlType;
+		}
+
+		public virtual string TabCaption { get { return this.tabCaption; } }
+
+		public string UltraPropControlTypeName { get { return this.typeName; } }
+	}
+
+	/// <summary>The about box shown from the designer's About property.</summary>
+	public class AboutDialogEditor : UITypeEditor
+	{
+	}
+
+	/// <summary>Looks up the library's localized strings; the stand-in has none, so each name stands for itself.</summary>
+	public static class SR
+	{
+		public static string GetString( string name )
+		{
+			return name;
+		}
+
+		public static string GetUncustomizedString( CultureInfo culture, string name )
+		{
+			return name;
+		}
+	}
+
+	public static class UtilityHelper
+	{
+		public static string GetUncustomizedString( CultureInfo culture, string name )
+		{
+			return SR.GetUncustomizedString( culture, name );
+		}
+	}
+
+	public static class ResourceFinder
+	{
+		public static string GetUncustomizedString( CultureInfo culture, string name )
+		{
+			return SR.GetUncustomizedString( culture, name );
+		}
+	}
+}
+
+namespace Infragistics.Shared.Serialization
+{
+	using System;
+	using System.ComponentModel;
+	using System.Runtime.Serialization;
+
+	/// <summary>Writes and reads property values of serialized objects.</summary>
+	public static class Utils
+	{
+		public static void SerializeProperty( SerializationInfo info, string name, object value )
+		{
+			info.AddValue( name, value );
+		}
+
+		/// <summary>The entry's value as the given type, converted where it was stored as another type.</summary>
+		public static object DeserializeProperty( SerializationEntry entry, Type type, object defaultValue )
+		{
+			object value = entry.Value;
+			if ( value == null || type.IsInstanceOfType( value ) )
+				return value ?? defaultValue;
+			if ( type.IsEnum )
+				return value is string ? Enum.Parse( type, (string)value ) : Enum.ToObject( type, value );
+			TypeConverter converter = TypeDescriptor.GetConverter( type );
+			if ( converter.CanConvertFrom( value.GetType() ) )
+				return converter.ConvertFrom( value );
+			return Convert.ChangeType( value, type );
 		}
 	}
 }

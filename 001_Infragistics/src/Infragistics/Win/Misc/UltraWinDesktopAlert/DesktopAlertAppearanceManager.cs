@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinTabControl;
+using ApplicationStylingUtilities = Infragistics.Win.Misc.UltraWinNavigationBar.ApplicationStylingUtilities;
 
 namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 {

@@ -14,7 +14,8 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
         DropDownButtonDown,
         DropDownButtonRight,
         PreviousLocationsDropDown,
-        PreviousLocationsDropDownEditMode
+        PreviousLocationsDropDownEditMode,
+        VistaDownArrowNormal, VistaDownArrowLight, VistaDownArrowDark, PreviousLocationsDropDownArrow, PreviousLocationsDropDownArrowEditMode
     }
     #endregion
 }

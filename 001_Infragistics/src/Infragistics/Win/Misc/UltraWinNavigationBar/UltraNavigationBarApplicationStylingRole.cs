@@ -22,6 +22,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
         NavigationBarSelectedLocationImageArea,
         NavigationBarActionButton,
         NavigationBarControlArea,
+        NavigationBarLocationListItemText, None,
     }
     #endregion
 }
