@@ -311,18 +311,18 @@ namespace Infragistics.Win.Misc
 		public bool HeaderIsHorizontal { get { return this.HeaderIsOnTop || this.HeaderIsOnBottom; } }
 		public bool HeaderIsVertical { get { return !this.HeaderIsHorizontal; } }
 
-		/// <summary>The header is a band inside the border (the Header styles).</summary>
+		/// <summary>The header is a band inside the border (the Header styles set on the box).</summary>
 		public bool HeaderIsInsideBorder
 		{
 			get
 			{
-				GroupBoxBorderStyle b = this.BorderStyleResolved;
+				GroupBoxBorderStyle b = this.borderStyle;
 				return b == GroupBoxBorderStyle.Header3D || b == GroupBoxBorderStyle.HeaderSolid || b == GroupBoxBorderStyle.HeaderDoubleSolid;
 			}
 		}
 
 		/// <summary>The header sits on the border line, outside the framed area.</summary>
-		public bool HeaderIsOutsideBorder { get { return !this.HeaderIsInsideBorder && this.BorderStyleResolved != GroupBoxBorderStyle.None; } }
+		public bool HeaderIsOutsideBorder { get { return !this.HeaderIsInsideBorder && this.borderStyle != GroupBoxBorderStyle.None; } }
 
 		public bool HeaderSpansEntireContentArea { get { return this.HeaderIsInsideBorder; } }
 
@@ -510,11 +510,8 @@ namespace Infragistics.Win.Misc
 			}
 
 			Font font = this.HeaderFont;
-			Size textSize = TextRenderer.MeasureText( g, this.Text, font );
-			int indent = this.HasExpansionIndicator ? 4 + this.ExpansionIndicatorSize.Width + this.ExpansionIndicatorOffsetFromCaption : 8;
-			int x = this.CaptionAlignmentResolved == GroupBoxCaptionAlignment.Center ? header.Left + ( header.Width - textSize.Width ) / 2 :
-				this.CaptionAlignmentResolved == GroupBoxCaptionAlignment.Far ? header.Right - indent - textSize.Width : header.Left + indent;
-			Rectangle textRect = this.HeaderIsHorizontal && this.Text.Length > 0 ? new Rectangle( x, header.Top + ( header.Height - textSize.Height ) / 2, textSize.Width, textSize.Height ) : Rectangle.Empty;
+			GroupBoxHeaderUIElement headerElement = this.UIElement.Header;
+			Rectangle textRect = this.HeaderIsHorizontal && this.Text.Length > 0 ? headerElement.CaptionElem.Rect : Rectangle.Empty;
 			Color border = this.appearance != null && !this.appearance.BorderColor.IsEmpty ? this.appearance.BorderColor : SystemColors.ControlDark;
 			Rectangle client = this.ClientRectangle;
 			Rectangle frame = Rectangle.FromLTRB( client.Left + ( this.HeaderIsOnLeft ? header.Width / 2 : 0 ), client.Top + ( this.HeaderIsOnTop ? header.Height / 2 : 0 ),
@@ -548,9 +545,9 @@ namespace Infragistics.Win.Misc
 					break;
 			}
 			g.Clip = clip;
-			if ( this.HasExpansionIndicator )
+			if ( this.HasExpansionIndicator && headerElement.ExpansionElem != null )
 			{
-				Rectangle indicator = new Rectangle( header.Left + 4, header.Top + ( header.Height - this.ExpansionIndicatorSize.Height ) / 2, this.ExpansionIndicatorSize.Width, this.ExpansionIndicatorSize.Height );
+				Rectangle indicator = headerElement.ExpansionElem.Rect;
 				g.FillRectangle( SystemBrushes.Window, indicator );
 				g.DrawRectangle( SystemPens.ControlDark, indicator.X, indicator.Y, indicator.Width - 1, indicator.Height - 1 );
 				int mid = indicator.Top + indicator.Height / 2;
@@ -562,7 +559,7 @@ namespace Infragistics.Win.Misc
 			AppearancePropFlags flags = AppearancePropFlags.ForeColor;
 			this.ResolveHeaderAppearance( ref data, ref flags );
 			Color fore = data.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) ? data.ForeColor : this.ForeColor;
-			TextRenderer.DrawText( g, this.Text, font, textRect, this.Enabled ? fore : SystemColors.GrayText, TextFormatFlags.Left | TextFormatFlags.NoPadding );
+			TextRenderer.DrawText( g, this.Text, font, textRect, this.Enabled ? fore : SystemColors.GrayText, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding );
 			base.OnPaint( e );
 		}
 

@@ -283,3 +283,17 @@ namespace Infragistics.Win.Accessibility { }
 namespace Infragistics.Win.Design { }
 namespace Infragistics.Win.UIElementDrawFilters { }
 namespace Infragistics.Win.UltraWinTree { }
+
+/// <summary>Names the component a class is built as, in the assembly identity strings of AssemblyRef.</summary>
+[System.AttributeUsage( System.AttributeTargets.Class )]
+internal sealed class AssemblyRefAttribute : System.Attribute
+{
+	private readonly string componentName;
+
+	public AssemblyRefAttribute( string componentName )
+	{
+		this.componentName = componentName;
+	}
+
+	public string ComponentName { get { return this.componentName; } }
+}

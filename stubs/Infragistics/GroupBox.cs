@@ -91,6 +91,23 @@ namespace Infragistics.Win.Misc
 
 		public bool HotTracking { get; set; }
 
+		/// <summary>A left press on the indicator, released on it, toggles the expansion as a header click does.</summary>
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			if ( e.Button != MouseButtons.Left )
+				return false;
+			captureMouseForElement = this;
+			return true;
+		}
+
+		protected internal override bool OnMouseUp( MouseEventArgs e )
+		{
+			GroupBoxHeaderUIElement header = this.Parent as GroupBoxHeaderUIElement;
+			if ( header != null && e.Button == MouseButtons.Left && this.Rect.Contains( e.Location ) )
+				header.DoHeaderClickAction();
+			return true;
+		}
+
 		public ImageUIElement ImageElem
 		{
 			get

@@ -256,10 +256,10 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 				UltraNavigationBarApplicationStylingRole identifier = (UltraNavigationBarApplicationStylingRole)roles.GetValue( i );
 
 				string roleName = UltraNavigationBarRoleInfo.ToName( identifier );
-				// Any role without a case keeps base "Base", null states and no supported
+				// Any role without a case keeps base "Base", the Normal state and no supported
 				// properties.
 				string baseRoleName = "Base";
-				RoleState[] roleStates = null;
+				RoleState[] roleStates = new RoleState[] { RoleState.Normal };
 				SupportedRoleProperties supportedRoleProperties = SupportedRoleProperties.None;
 
 				switch ( identifier )
