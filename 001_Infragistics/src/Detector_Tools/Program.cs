@@ -100,6 +100,7 @@ namespace Detector_Tools
                         credUpdate = new NetworkCredential(Properties.Resources.WSCredsUser, Properties.Resources.WSCredsPass);
 
                         Console.WriteLine("strURL: {0}", strURL.ToString());
+                        m_frmUpdate.CheckForUpdates(strURL, credUpdate);
 
                         if (m_frmUpdate.UpdatesAvailable)
                         {

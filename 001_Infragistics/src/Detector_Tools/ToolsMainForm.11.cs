@@ -1,11 +1,8 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinToolbars;
-using Galrilor.Protocol70;
 using Microsoft.Win32;
 using System.Management;
-using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.Misc;
 
 namespace Detector_Tools

@@ -7,7 +7,6 @@ using Detector_Tools.Properties;
 using Tordarix.BulkUSBLibrary;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
-using IniLib;
 using Microsoft.Win32;
 
 namespace Detector_Tools

@@ -9,14 +9,8 @@ using System.Data.SQLite;
 using System.Threading;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinProgressBar;
-using Infragistics.Win.UltraWinToolbars;
 using Tordarix;
-using Tordarix.ET;
 using Tordarix.Messaging;
-using Tordarix.VersionInfo;
-using Reader_Tools;
 using PassportLibrary;
 
 using System.Net.NetworkInformation;

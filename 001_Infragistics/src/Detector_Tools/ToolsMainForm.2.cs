@@ -16,7 +16,6 @@ using Ionic.Zip;
 using Ionic.Zlib;
 using Tordarix.Messaging;
 using NavDarLibrary;
-using Tordarix.CutterLibrary.Resources;
 
 using Tordarix.DetectorTools.Resources;
 

@@ -13,7 +13,6 @@ using Microsoft.VisualBasic;
 using Microsoft.Win32;
 using Tordarix;
 using Tordarix.BulkUSBLibrary;
-using Tordarix.Database;
 using Tordarix.Messaging;
 using PassportLibrary;
 using Detector_Tools.Properties;
@@ -21,7 +20,6 @@ using Detector_Tools.DT_WS;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.Misc;
 
 namespace Detector_Tools

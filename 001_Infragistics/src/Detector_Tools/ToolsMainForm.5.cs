@@ -10,12 +10,8 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Tordarix;
-using Tordarix.ClassLibrary;
 using Tordarix.SerialLibrary;
 using Tordarix.DetectorTools.Resources;
-using Tordarix.DetectorTools.Resources.BaseForms;
-using Tordarix.DetectorTools.Resources.StatusBar;
-using Tordarix.WinSetupLibrary;
 using Tordarix.Messaging;
 
 using Detector_Tools.DT_WS;

@@ -9,19 +9,10 @@ using System.Security.Cryptography;
 using System.Reflection;
 
 using Infragistics.Win;
-using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinComboDropDownButton;
-using ZedGraph;
 using Microsoft.Win32;
-using Tordarix.SetupData;
 using Tordarix.Messaging;
-using SearchEngine;
-using ScanNet_API;
 using System.Diagnostics.Eventing.Reader;
 using System.Windows.Automation;
 

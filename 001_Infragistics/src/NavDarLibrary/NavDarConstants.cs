@@ -36,5 +36,11 @@ namespace NavDarLibrary
         /// part's form (navigation has five parts, Defender is a MM-dd-yy date).
         /// </summary>
         public static readonly string[] IQ_DEFAULT_VERSIONS = { "0.0", "0.0.0.0.0", "0.0", "01-01-00", "0.0", "0.0", "0.0" };
+
+        /// <summary>
+        /// The files of the navigation folder that hold the user's settings; the settings backup
+        /// saves and restores them together. The sources do not list them; these are this build's own.
+        /// </summary>
+        public static readonly string[] IQ_SAVE_SETTINGS_FILE_NAMES = { "Settings.ini", "Favorites.dat", "Recent.dat", "UserPOI.dat" };
     }
 }

@@ -89,6 +89,10 @@ namespace Tordarix.BulkUSBLibrary
     // 0x00000004
     EightHours = ((uint)5),
     // 0x00000005
+    OnOneMinute = ((uint)6),
+    OnThirtyMinutes = ((uint)7),
+    OnSixtyMinutes = ((uint)8),
+    OnNinetyMinutes = ((uint)9),
     Undefined = ((uint)255),
   }
   public enum AutoVolumeSetting : uint
@@ -386,6 +390,9 @@ namespace Tordarix.BulkUSBLibrary
     // 0x00000002
     Simple = ((uint)3),
     // 0x00000003
+    Full = ((uint)4),
+    Compact = ((uint)5),
+    FullMono = ((uint)6),
     Undefined = ((uint)255),
   }
   public struct PFlashInfo
@@ -452,6 +459,10 @@ namespace Tordarix.BulkUSBLibrary
     SpeakerVolume,
     HeadsetVolume,
     UserMode,
+    // The preferences of the other bulk models (the form's bulk settings); their numbers are this build's own.
+    AlertToneMode, AutoMuteSilentMode, Beeps, BogeyLock, BulkTimeout, CruiseAlertSpeed, DefaultMode, Diagnostic,
+    DistanceUnit, GPS, GpsMinSpeed, LaserPriority, Mute, Passport, Power, PriorityArrow, Profile, Quiet, Safety,
+    SensAuto, Sound, SpeedAlertMode, SpeedLimit, SpeedLimitSpeed, Tones, VctInterval, VoiceAlertMode, Volume,
     BandEnables = 128,
     MarkerEnables = 132
   }

@@ -1,0 +1,523 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Media;
+using System.Net;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinEditors;
+using NavDarLibrary;
+using PassportLibrary;
+using Tordarix.BulkUSBLibrary;
+using Tordarix.DetectorTools.Resources;
+using Tordarix.SerialLibrary;
+
+namespace Detector_Tools
+{
+    /// <summary>
+    /// The main window's construction, state, device arrival and the page, progress, settings and
+    /// encryption helpers the job code calls.
+    /// </summary>
+    public partial class ToolsMainForm : Form
+    {
+        private static string ModuleName = "Detector Tools";
+        private const int MAX_RETRIES = 10;
+
+        // The workers run one at a time; the record workers name it through the class.
+        private static BackgroundWorker backgroundWorker;
+
+        // The unit links. They are made before the window so its messages can reach them.
+        private ISerialDevice cSerial = new ISerialDevice();
+        private IBulkUSBDevice cBulkUSB = new IBulkUSBDevice();
+        private NavDarDevice NavDar = new NavDarDevice();
+        private PassportDevice Passport = new PassportDevice();
+        private ConnectForm ConnectForm = new ConnectForm();
+
+        // The connected unit: its device type (the last one used while none is connected), its
+        // serial number, and the state of the job running on it.
+        private byte DeviceType;
+        private string m_strCompleteSN = string.Empty;
+        private bool PassportBusy;
+        private int m_nDBValidationType;
+        private string m_strCurrentDBDate = string.Empty;
+        private byte LastDatabaseType;
+        private Progress m_stProgress = new Progress();
+        private byte[] m_baCrap = new byte[0];
+        private Control.ControlCollection m_cCtrls;
+
+        // A HID unit's processors, and the newest version of each processor type.
+        private ProcessorInfo[] Processors = new ProcessorInfo[0];
+        private CStructs.VersionInfo[] CurrentVersion = new CStructs.VersionInfo[8];
+
+        // Versions by part: the newest available (Current) and, for the PASSPORT iQ, the unit's own.
+        private Hashtable m_htCurrentQiVer = new Hashtable();
+        private Hashtable m_htCurrentBulkUSBVer = new Hashtable();
+        private Hashtable m_htCurrentIQVer = new Hashtable();
+        private Hashtable m_htIQVer = new Hashtable();
+
+        // The location records of a HID unit's flash: bytes per record, records per page and
+        // pages of records; the link sets them from the unit's flash.
+        private int PackedRecordSize;
+        private int RecordsPerPage;
+        private int NumRecordPages;
+
+        // The antenna's loader, sent ahead of fast programming. It is a binary the sources do not
+        // hold; empty until it is supplied.
+        private static readonly byte[] AntennaLoadFunction = new byte[0];
+
+        private DeviceSettings UnitSettings;
+
+        // The settings page by model: which option groups are shown (in this order) and which
+        // bands are on by default (shown bold).
+        private UltraGroupBox[] Options_All, Options_GX65, Options_Diablo, Options_GX65NoKU, Options_STiRPlus,
+            Options_STiRPlusMtr, Options_GX998, Options_BulkUSB;
+        private UltraCheckEditor[] BandSettings_All, BandDefaults_GX65, BandDefaults_Diablo, BandDefaults_GX65NoKU,
+            BandDefaults_STiRPlus, BandDefaults_STiRPlusNA, BandDefaults_STiRPlusMtr, BandDefaults_GX998,
+            BandDefaults_BulkUSB, BandDefaults_Passport;
+
+        public ToolsMainForm()
+        {
+            InitializeComponent();
+            components = new Container();
+            components.Add(cSerial);
+            components.Add(cBulkUSB);
+            components.Add(NavDar);
+            components.Add(ConnectForm);
+
+            Options_All = new[] { pilotGroupBox, markerGroupBox, speedAlertGroupBox, autoLearnGroupBox, meterGroupBox,
+                autoVolumeGroupBox, autoMuteGroupBox, autoPowerGroupBox, unitsGroupBox, voiceGroupBox, bandsGroupBox, gpsGroupBox,
+                powerOnGroupBox, brightnessGroupBox, languageGroupBox, sensitivityGroupBox, shifterModeGroupBox, userAlertsGroupBox,
+                cruiseAlertGroupBox, speedLimitGroupBox, displayColorGroupBox, alertTonesGroupBox, barGraphEnableGroupBox,
+                detectorBrandGroupBox };
+            Options_GX65 = new[] { pilotGroupBox, markerGroupBox, autoLearnGroupBox, meterGroupBox, autoMuteGroupBox,
+                autoPowerGroupBox, unitsGroupBox, voiceGroupBox, bandsGroupBox, gpsGroupBox, brightnessGroupBox, sensitivityGroupBox,
+                cruiseAlertGroupBox, speedLimitGroupBox };
+            Options_GX65NoKU = Options_GX65;
+            Options_Diablo = new[] { pilotGroupBox, markerGroupBox, autoLearnGroupBox, meterGroupBox, autoMuteGroupBox,
+                unitsGroupBox, voiceGroupBox, bandsGroupBox, gpsGroupBox, brightnessGroupBox, languageGroupBox, sensitivityGroupBox };
+            Options_STiRPlus = new[] { pilotGroupBox, markerGroupBox, speedAlertGroupBox, autoLearnGroupBox, meterGroupBox,
+                autoMuteGroupBox, unitsGroupBox, voiceGroupBox, bandsGroupBox, gpsGroupBox, brightnessGroupBox, sensitivityGroupBox,
+                shifterModeGroupBox, userAlertsGroupBox, cruiseAlertGroupBox, speedLimitGroupBox };
+            Options_STiRPlusMtr = new[] { pilotGroupBox, markerGroupBox, speedAlertGroupBox, autoLearnGroupBox, meterGroupBox,
+                autoMuteGroupBox, unitsGroupBox, voiceGroupBox, bandsGroupBox, gpsGroupBox, brightnessGroupBox, languageGroupBox,
+                sensitivityGroupBox, shifterModeGroupBox, userAlertsGroupBox, cruiseAlertGroupBox, speedLimitGroupBox,
+                displayColorGroupBox };
+            Options_GX998 = new[] { pilotGroupBox, markerGroupBox, autoLearnGroupBox, meterGroupBox, autoMuteGroupBox,
+                autoPowerGroupBox, unitsGroupBox, voiceGroupBox, bandsGroupBox, gpsGroupBox, brightnessGroupBox, sensitivityGroupBox,
+                shifterModeGroupBox };
+            Options_BulkUSB = new UltraGroupBox[0];
+
+            BandSettings_All = new[] { xBandCheckBox, kuBandCheckBox, kBandCheckBox, kBandN1CheckBox, kBandN2CheckBox,
+                kBandN3CheckBox, kBandMCheckBox, kPulseCheckBox, strelkaCheckBox, kaBandCheckBox, kaSuperWideCheckBox,
+                kaBandN1CheckBox, kaBandN2CheckBox, kaBandN3CheckBox, kaBandN4CheckBox, kaBandN5CheckBox, kaBandN6CheckBox,
+                kaBandN7CheckBox, kaBandN8CheckBox, kaBandN9CheckBox, kaBandN10CheckBox, popCheckBox, swsCheckBox, tsrCheckBox,
+                laserCheckBox, rdrCheckBox, kBandMtr_CTCheckBox, mtrctCheckBox, gatsoCheckBox };
+            UltraCheckEditor[] kaNarrows = { kaBandN1CheckBox, kaBandN2CheckBox, kaBandN3CheckBox, kaBandN4CheckBox,
+                kaBandN5CheckBox, kaBandN6CheckBox, kaBandN7CheckBox, kaBandN8CheckBox, kaBandN9CheckBox, kaBandN10CheckBox };
+            UltraCheckEditor[] kNarrows = { kBandN1CheckBox, kBandN2CheckBox, kBandN3CheckBox };
+            BandDefaults_GX65 = new[] { xBandCheckBox, kBandCheckBox, kaBandCheckBox, laserCheckBox, tsrCheckBox };
+            BandDefaults_GX65NoKU = new[] { xBandCheckBox, kBandCheckBox, kaBandCheckBox, laserCheckBox };
+            BandDefaults_Diablo = new[] { xBandCheckBox, kBandCheckBox, kaBandCheckBox, popCheckBox, swsCheckBox, laserCheckBox };
+            BandDefaults_STiRPlusNA = Join(new[] { xBandCheckBox, kBandCheckBox, kaBandCheckBox, laserCheckBox }, kaNarrows);
+            BandDefaults_STiRPlus = Join(BandDefaults_STiRPlusNA, kNarrows);
+            BandDefaults_STiRPlusMtr = Join(Join(new[] { xBandCheckBox, kBandCheckBox, kBandMCheckBox, mtrctCheckBox,
+                kaBandCheckBox, laserCheckBox, gatsoCheckBox }, kNarrows), kaNarrows);
+            BandDefaults_GX998 = new[] { xBandCheckBox, kBandCheckBox, kaBandN5CheckBox, kaBandN6CheckBox, kaBandN7CheckBox,
+                kaBandCheckBox, kaBandN1CheckBox, kaBandN2CheckBox, kaBandN3CheckBox, kaBandN4CheckBox, popCheckBox,
+                laserCheckBox, rdrCheckBox };
+            BandDefaults_BulkUSB = new UltraCheckEditor[0];
+            BandDefaults_Passport = new UltraCheckEditor[0];
+
+            cSerial.OnDeviceArrived += DeviceArrived;
+            cSerial.OnDeviceRemoved += DeviceRemoved;
+            cBulkUSB.OnDeviceArrived += DeviceArrived;
+            cBulkUSB.OnDeviceRemoved += DeviceRemoved;
+            NavDar.OnDeviceArrived += DeviceArrived;
+            NavDar.OnDeviceRemoved += DeviceRemoved;
+        }
+
+        private static UltraCheckEditor[] Join(UltraCheckEditor[] first, UltraCheckEditor[] second)
+        {
+            UltraCheckEditor[] joined = new UltraCheckEditor[first.Length + second.Length];
+            first.CopyTo(joined, 0);
+            second.CopyTo(joined, first.Length);
+            return joined;
+        }
+
+        /// <summary>
+        /// Registers the window with the links, which connects a unit that is already there (no
+        /// arrival message comes for it), and sets the window up for that unit or for none.
+        /// </summary>
+        private void ToolsMainForm_Load(object sender, EventArgs e)
+        {
+            cSerial.RegisterHandle(this.Handle);
+            cBulkUSB.RegisterHandle(this);
+            NavDar.RegisterHandle(this.Handle);
+
+            if (cSerial.Connected || cBulkUSB.Connected || NavDar.Connected)
+                DeviceArrived(this, EventArgs.Empty);
+            else
+                NoDeviceFound();
+        }
+
+        /// <summary>Hands device change messages on to the links that watch for them.</summary>
+        protected override void WndProc(ref Message m)
+        {
+            cSerial.ParseMessages(ref m);
+            NavDar.ParseMessages(ref m);
+            base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// A unit was connected: the pages are laid out for it and its serial number is checked.
+        /// </summary>
+        private void DeviceArrived(object sender, EventArgs e)
+        {
+            WaitMouseCursor(true);
+            IdentifyDevice();
+            Properties.Settings.Default.LastDeviceType = DeviceType;
+
+            serialNumberLabel.Text = "S/N: " + m_strCompleteSN;
+            serialNumberLabel.Visible = true;
+            ConnectForm.deviceInfoLabel.Appearance.ForeColor = Color.Black;
+            ConnectForm.deviceInfoLabel.Text = GetUnitName(DeviceType);
+            ConnectForm.okButton.Enabled = true;
+
+            InitPreferences(DeviceType);
+            InitTabs(DeviceType);
+            InitializeSettings(DeviceType);
+            if (cBulkUSB.Connected)
+                InitializeBulkUSBSettings();
+            DefaultTabView(DeviceType);
+
+            ValidateSerialNumber();
+            WaitMouseCursor(false);
+        }
+
+        private void DeviceRemoved(object sender, EventArgs e)
+        {
+            NoDeviceFound();
+        }
+
+        #region Jobs the pages start
+
+        /// <summary>
+        /// Location database update: the newest database for the unit's subscription goes to the
+        /// update worker of the unit's link.
+        /// </summary>
+        private void updateDatabaseButton_Click(object sender, EventArgs e)
+        {
+            if (backgroundWorker != null && backgroundWorker.IsBusy)
+                return;
+            try
+            {
+                ChangeButtonEnables(false);
+                WaitMouseCursor(true);
+                byte[] database = GetDatabaseFile();
+
+                backgroundWorker = new BackgroundWorker();
+                backgroundWorker.WorkerReportsProgress = true;
+                backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(UpdateProgressBar);
+                if (DeviceType == (byte)Tordarix.ETP.DEVICE_TYPES_SUPPORTED.PATRIOT)
+                {
+                    backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(UpdateSQLiteDatabaseCompleted);
+                    backgroundWorker.DoWork += new DoWorkEventHandler(UpdateSQLiteDatabase);
+                }
+                else if (cSerial.Connected && cSerial.HasDatabase)
+                {
+                    backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(UpdateQiDatabaseCompleted);
+                    backgroundWorker.DoWork += new DoWorkEventHandler(UpdateQiDatabase);
+                }
+                else if (cBulkUSB.Connected && cBulkUSB.HasDatabase)
+                {
+                    backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(UpdateBulkUSBDatabaseCompleted);
+                    backgroundWorker.DoWork += new DoWorkEventHandler(UpdateBulkUSBDatabase);
+                }
+                else
+                {
+                    backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(UpdateDatabaseCompleted);
+                    backgroundWorker.DoWork += new DoWorkEventHandler(UpdateDatabase);
+                }
+                PassportBusy = true;
+                backgroundWorker.RunWorkerAsync(database);
+            }
+            catch (Exception exc)
+            {
+                Tordarix.Messaging.IMessage.SendToDesktop(Tordarix.Messaging.IMessage.HandleException(m_strCompleteSN, ModuleName, exc), true);
+                MessageBox.Show(this, GetResourceValue("UpdateDatabase_ErrorDownloading") + GetResourceValue("Update_ErrorRestart"),
+                    GetResourceValue("UpdateDatabase_ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ChangeButtonEnables(true);
+                WaitMouseCursor(false);
+            }
+        }
+
+        /// <summary>Restores the locations of a location file to the unit.</summary>
+        private void uploadButton_Click(object sender, EventArgs e)
+        {
+            if (backgroundWorker != null && backgroundWorker.IsBusy)
+                return;
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Title = GetResourceValue("Upload_FileTitle");
+            openFileDialog.Filter = GetResourceValue("FileFilter_TrueLock");
+            openFileDialog.InitialDirectory = InitialDirectory;
+            if (openFileDialog.ShowDialog(this) == DialogResult.OK
+                && MessageBox.Show(this, GetResourceValue("Upload_Question"), GetResourceValue("Upload_QuestionCaption"),
+                    MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                backgroundWorker = new BackgroundWorker();
+                backgroundWorker.WorkerReportsProgress = true;
+                backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(UpdateProgressBar);
+                backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(UploadCompleted);
+                backgroundWorker.DoWork += new DoWorkEventHandler(UploadRecords);
+                PassportBusy = true;
+                ChangeButtonEnables(false);
+                WaitMouseCursor(true);
+                backgroundWorker.RunWorkerAsync(openFileDialog.FileName);
+            }
+        }
+
+        private void importSettingsButton_Click(object sender, EventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region Pages and buttons
+
+        /// <summary>
+        /// Shows the tabs of the jobs the unit has: the PASSPORT iQ has its own settings page and
+        /// no preferences page, police data is read from HID units, and Bluetooth devices are
+        /// cleared on Bluetooth units. With no known unit every tab is shown.
+        /// </summary>
+        private void InitTabs(byte Device)
+        {
+            bool known = Device != 0;
+            bool iq = Device == (byte)Tordarix.ETP.DEVICE_TYPES_SUPPORTED.PATRIOT;
+
+            mainTabPageControl.Tabs["Preferences"].Visible = !iq;
+            mainTabPageControl.Tabs["PoliceData"].Visible = !known || (!iq && !cSerial.Connected && !cBulkUSB.Connected && Device != 51);
+            mainTabPageControl.Tabs["IQSettings"].Visible = !known || iq;
+            mainTabPageControl.Tabs["Bluetooth"].Visible = !known || (cSerial.Connected && cSerial.HasBluetooth) || cBulkUSB.Connected;
+        }
+
+        /// <summary>Opens the window on the firmware update page.</summary>
+        private void DefaultTabView(byte Device)
+        {
+            mainTabPageControl.SelectedTab = mainTabPageControl.Tabs["SoftwareUpdate"];
+        }
+
+        /// <summary>Enables or disables every job button, so no second job starts while one runs.</summary>
+        private void ChangeButtonEnables(bool Enable)
+        {
+            foreach (UltraButton button in new[] { updateButton, btnForceUpdates, updateDatabaseButton, downloadButton,
+                uploadButton, eraseButton, downloadSettingsButton, uploadSettingsButton, exportSettingsButton,
+                importSettingsButton, resetSettingsButton, policeDataDownloadButton, policeDataEraseButton, settingsButton,
+                settingsRestoreButton, btnClearTrusted })
+            {
+                button.Enabled = Enable;
+            }
+        }
+
+        /// <summary>The unit's model name, or "Unknown Device" for a device type no model has.</summary>
+        private string GetUnitName(byte Device)
+        {
+            if (Device == (byte)Tordarix.ETP.DEVICE_TYPES_SUPPORTED.PATRIOT)
+                return "PASSPORT iQ";
+            if (cSerial.Connected && !string.IsNullOrEmpty(cSerial.DevicePublicName))
+                return cSerial.DevicePublicName;
+            if (Enum.IsDefined(typeof(Connection.GXUSBProductID), Device))
+                return ((Connection.GXUSBProductID)Device).ToString().Replace('_', ' ');
+            return "Unknown Device";
+        }
+
+        /// <summary>Sounds the system beep before an error message.</summary>
+        public static bool MessageBeep(uint uType)
+        {
+            SystemSounds.Beep.Play();
+            return true;
+        }
+
+        #endregion
+
+        #region Progress
+
+        /// <summary>A worker's progress: the bar's position and, when it sends one, the step shown in the status bar.</summary>
+        private void UpdateProgressBar(object sender, ProgressChangedEventArgs e)
+        {
+            progressBar.Value = Math.Max(progressBar.Minimum, Math.Min(progressBar.Maximum, e.ProgressPercentage));
+            if (e.UserState != null)
+            {
+                statusBarLabel.Text = e.UserState.ToString();
+                statusBarLabel.Refresh();
+            }
+        }
+
+        /// <summary>A serial unit's progress, as a count of its total.</summary>
+        private void BackgroundProgress(int nProgress, int nMax)
+        {
+            if (nMax > 0 && progressBar.Maximum != nMax)
+                progressBar.Maximum = nMax;
+            backgroundWorker.ReportProgress(nProgress);
+        }
+
+        /// <summary>A bulk unit's progress, scaled to the bar the worker set up, with the worker's step.</summary>
+        private void BulkUSBProgress(string step, int nProgress, int nMax)
+        {
+            int value = nMax > 0 ? (int)((long)nProgress * progressBar.Maximum / nMax) : 0;
+            backgroundWorker.ReportProgress(value, m_stProgress.Status);
+        }
+
+        #endregion
+
+        #region Settings
+
+        /// <summary>
+        /// Puts the settings page to its defaults: each option takes its bold (default) item, each
+        /// band its bold state, each marker is on, and cruise alert is off. The unit's own defaults
+        /// are then written from the page.
+        /// </summary>
+        private void SetDefaults()
+        {
+            foreach (UltraGroupBox group in Options_All)
+            {
+                foreach (Control control in group.Controls)
+                {
+                    UltraOptionSet options = control as UltraOptionSet;
+                    if (options == null || options.Items.Count == 0)
+                        continue;
+                    options.CheckedIndex = 0;
+                    for (int i = 0; i < options.Items.Count; i++)
+                    {
+                        if (options.Items[i].Appearance.FontData.Bold == DefaultableBoolean.True)
+                        {
+                            options.CheckedIndex = i;
+                            break;
+                        }
+                    }
+                }
+            }
+
+            foreach (UltraCheckEditor band in BandSettings_All)
+                band.CheckState = band.Appearance.FontData.Bold == DefaultableBoolean.True ? CheckState.Checked : CheckState.Unchecked;
+            foreach (UltraCheckEditor marker in new[] { speedTrapCheckEditor, speedCameraCheckEditor, redLightCameraCheckEditor,
+                otherCheckEditor, averageSpeedCamerasCheckEditor, redLightSpeedCameraCheckEditor, hovLaneCameraCheckEditor })
+            {
+                marker.Checked = marker.Visible;
+            }
+
+            if (cruiseAlertComboEditor.Items.Count > 0)
+                cruiseAlertComboEditor.SelectedIndex = 0;
+            if (speedLimitComboEditor.Items.Count > 9)
+                speedLimitComboEditor.SelectedIndex = 9;
+        }
+
+        /// <summary>Reads (Read true) or writes a serial unit's settings bytes; 0 on success.</summary>
+        private int SerialSettings(bool Read, ref byte[] Settings)
+        {
+            return Read ? cSerial.GetSettings(ref Settings) : cSerial.SetSettings(Settings);
+        }
+
+        /// <summary>Starts the link to the unit again after it stopped answering.</summary>
+        private void ResetUnit()
+        {
+            if (cSerial.Connected)
+                cSerial.ResetConnection();
+            else if (cBulkUSB.Connected)
+            {
+                cBulkUSB.Disconnect();
+                cBulkUSB.Connect();
+            }
+        }
+
+        #endregion
+
+        #region Versions and images
+
+        /// <summary>
+        /// Compares a processor's version on the unit with the newest one: the major number first,
+        /// then the minor. A unit newer in either is "newer".
+        /// </summary>
+        private UPDATE_OPTIONS IsProcessorUpToDate(CStructs.VersionInfo Device, CStructs.VersionInfo Newest)
+        {
+            if (Device.Major < Newest.Major)
+                return UPDATE_OPTIONS.DeviceMajorOlder;
+            if (Device.Major > Newest.Major || Device.Minor > Newest.Minor)
+                return UPDATE_OPTIONS.DeviceMinorNewer;
+            return Device.Minor < Newest.Minor ? UPDATE_OPTIONS.DeviceMinorOlder : UPDATE_OPTIONS.Current;
+        }
+
+        /// <summary>
+        /// Sizes a firmware image to the flash of the chip whose signature is given: the second
+        /// signature byte 0x9n means 2^n KB. An image for an unknown chip is left as it is.
+        /// </summary>
+        private void ResizeFirmware(byte[] Signature, ref byte[] Firmware)
+        {
+            if (Signature != null && Signature.Length > 1 && (Signature[1] & 0xF0) == 0x90)
+                Array.Resize(ref Firmware, 1024 << (Signature[1] & 0x0F));
+        }
+
+        /// <summary>Writes a 16-bit number low byte first at the offset.</summary>
+        private void WriteNumberToBuffer(ref byte[] Buffer, int Offset, short Number)
+        {
+            Buffer[Offset] = (byte)(Number & 0xFF);
+            Buffer[Offset + 1] = (byte)((Number >> 8) & 0xFF);
+        }
+
+        #endregion
+
+        #region Encryption and web services
+
+        // The web services take the serial number and their text arguments encrypted with the
+        // string key, and send their errors back the same way.
+        private string EncryptSerial(string SerialNumber)
+        {
+            return IEncryption.EncryptString(SerialNumber, Tordarix.DetectorTools.Constants.STRING_PASSWORD);
+        }
+
+        private string EncryptString(string Text)
+        {
+            return IEncryption.EncryptString(Text, Tordarix.DetectorTools.Constants.STRING_PASSWORD);
+        }
+
+        private string DecryptString(string Text)
+        {
+            return IEncryption.DecryptString(Text, Tordarix.DetectorTools.Constants.STRING_PASSWORD);
+        }
+
+        /// <summary>Encrypts a PASSPORT iQ settings archive with the settings file key.</summary>
+        private byte[] EncryptIQFile(byte[] Data, string Key)
+        {
+            return IEncryption.EncryptFile(Data, Key);
+        }
+
+        private byte[] DecryptIQFile(byte[] Data, string Key)
+        {
+            return IEncryption.DecryptFile(Data, Key);
+        }
+
+        /// <summary>The tools web service.</summary>
+        private DT_WS.DTInterim GetWSConnection
+        {
+            get { return WSConnection(Properties.Resources.URL_Tool_WS, Properties.Resources.WSCredsPass); }
+        }
+
+        /// <summary>The tools web service of the second division, which checks subscriptions.</summary>
+        private DT_WS.DTInterim GetBelWSConnection
+        {
+            get { return WSConnection(Properties.Resources.URL_Tool_WS_BEL, Properties.Resources.WSBCredsPass); }
+        }
+
+        private static DT_WS.DTInterim WSConnection(string url, string password)
+        {
+            DT_WS.DTInterim ws = new DT_WS.DTInterim();
+            ws.Url = url + Properties.Resources.WS_Tool;
+            ws.Credentials = new NetworkCredential(Properties.Resources.WSCredsUser, password);
+            ws.PreAuthenticate = true;
+            return ws;
+        }
+
+        #endregion
+    }
+}
