@@ -8,8 +8,11 @@ using Infragistics.Win.AppStyling.Definitions;
 namespace Infragistics.Win.AppStyling
 {
 	/// <summary>Loads the application's style library. The stand-in reads the library but styles nothing with it.</summary>
-	public static class StyleManager
+	public class StyleManager
 	{
+		/// <summary>Counts the changes of the loaded styles, so caches can tell when to refresh.</summary>
+		public int Version { get { return 0; } }
+
 		/// <summary>Loads the style library file. A file that is not there loads nothing: the controls keep their own look.</summary>
 		public static void Load( string fileName )
 		{
@@ -28,7 +31,7 @@ namespace Infragistics.Win.AppStyling
 
 	public enum ResolutionOrder { Default, ControlOnly, ApplicationOnly, ControlThenApplication, ApplicationThenControl }
 
-	public enum ViewStyle { Default, Standard, Office2000, OfficeXP, Office2003, VisualStudio2005, Office2007, Scenic }
+	public enum ViewStyle { Default, Standard, Office2000, OfficeXP, Office2003, VisualStudio2005, Office2007, Scenic, Office2010 }
 
 	[Flags]
 	public enum SupportedComponentProperties
@@ -94,6 +97,7 @@ namespace Infragistics.Win.AppStyling
 		public Component Component { get { return this.component; } }
 		public string ComponentName { get { return this.componentName; } }
 		public ResolutionOrder ResolutionOrder { get { return ResolutionOrder.Default; } }
+		public UIElementButtonStyle ButtonStyle { get { return UIElementButtonStyle.Default; } }
 		public DefaultableBoolean UseFlatMode { get { return DefaultableBoolean.Default; } }
 		public DefaultableBoolean UseOsThemes { get { return DefaultableBoolean.Default; } }
 		public ViewStyle ViewStyle { get { return ViewStyle.Default; } }
@@ -107,6 +111,15 @@ namespace Infragistics.Win.AppStyling
 				this.cache = new object[ value ];
 				this.cached = new bool[ value ];
 			}
+		}
+
+		/// <summary>The style manager whose library styles the component; none is loaded, so none.</summary>
+		public StyleManager StyleManager { get { return null; } }
+
+		/// <summary>The role of the given name in the style library; none is loaded, so none.</summary>
+		public UIRole GetRole( string roleName )
+		{
+			return null;
 		}
 
 		/// <summary>The role of the given index in the style library; none is loaded, so none.</summary>
@@ -271,6 +284,7 @@ namespace Infragistics.Win.AppStyling.Definitions
 		public Type EditorType { get; set; }
 		public string[] RelatedRoles { get; set; }
 		public AppStyleProperty[] CustomProperties { get; set; }
+		public string[] SharedObjects { get; set; }
 		public bool UsesScrollbars { get; set; }
 		public bool UsesToolTips { get; set; }
 		public SupportedComponentProperties SupportedProperties { get; set; }

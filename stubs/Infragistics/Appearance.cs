@@ -30,9 +30,9 @@ namespace Infragistics.Win
 		ImageBackground = 1L << 20, ImageHAlign = 1L << 21, ImageVAlign = 1L << 22, TextHAlign = 1L << 23,
 		TextVAlign = 1L << 24, TextTrimming = 1L << 25, AlphaLevel = 1L << 26, ThemedElementAlpha = 1L << 27,
 		ImageBackgroundStyle = 1L << 28, ImageBackgroundOrigin = 1L << 29, ImageBackgroundAlpha = 1L << 30,
-		ImageBackgroundStretchMargins = 1L << 31,
+		ImageBackgroundStretchMargins = 1L << 31, BackColorDisabled = 1L << 32, BorderColor3DBase = 1L << 33,
 		FontData = FontBold | FontItalic | FontName | FontSize | FontStrikeout | FontUnderline,
-		AllRender = ( 1L << 32 ) - 1
+		AllRender = ( 1L << 34 ) - 1
 	}
 
 	/// <summary>The font part of an appearance: each setting left at its default keeps the control's own font.</summary>
@@ -220,6 +220,22 @@ namespace Infragistics.Win
 			this.fontData.Reset();
 		}
 
+		/// <summary>A new appearance with this one's settings.</summary>
+		public AppearanceBase Clone()
+		{
+			Appearance clone = new Appearance();
+			clone.BackColor = this.backColor; clone.BackColor2 = this.backColor2; clone.ForeColor = this.foreColor;
+			clone.ForeColorDisabled = this.foreColorDisabled; clone.BorderColor = this.borderColor; clone.BorderColor2 = this.borderColor2;
+			clone.BackColorAlpha = this.backColorAlpha; clone.BorderAlpha = this.borderAlpha; clone.ImageAlpha = this.imageAlpha;
+			clone.TextHAlign = this.textHAlign; clone.ImageHAlign = this.imageHAlign; clone.TextVAlign = this.textVAlign; clone.ImageVAlign = this.imageVAlign;
+			clone.Image = this.image; clone.Cursor = this.cursor; clone.BackGradientStyle = this.backGradientStyle;
+			clone.BackGradientAlignment = this.backGradientAlignment; clone.BackHatchStyle = this.backHatchStyle; clone.TextTrimming = this.textTrimming;
+			clone.ImageBackground = this.imageBackground; clone.ImageBackgroundStyle = this.imageBackgroundStyle; clone.ImageBackgroundOrigin = this.imageBackgroundOrigin;
+			clone.FontData.Bold = this.fontData.Bold; clone.FontData.Italic = this.fontData.Italic; clone.FontData.Underline = this.fontData.Underline;
+			clone.FontData.Strikeout = this.fontData.Strikeout; clone.FontData.Name = this.fontData.Name; clone.FontData.SizeInPoints = this.fontData.SizeInPoints;
+			return clone;
+		}
+
 		/// <summary>True when any property is set.</summary>
 		public bool ShouldSerialize()
 		{
@@ -339,7 +355,7 @@ namespace Infragistics.Win
 	{
 		private AppearancePropFlags setProps;
 		private FontData fontData;
-		private Color backColor, backColor2, borderColor, borderColor2, foreColor, foreColorDisabled;
+		private Color backColor, backColor2, borderColor, borderColor2, foreColor, foreColorDisabled, backColorDisabled, borderColor3DBase;
 		private Alpha backColorAlpha, borderAlpha, imageAlpha, imageBackgroundAlpha, themedElementAlpha;
 		private GradientStyle backGradientStyle;
 		private GradientAlignment backGradientAlignment;
@@ -365,12 +381,16 @@ namespace Infragistics.Win
 			}
 		}
 
+		public bool HasFontData { get { return this.fontData != null; } }
+
 		public Color BackColor { get { return this.backColor; } set { this.backColor = value; this.setProps |= AppearancePropFlags.BackColor; } }
 		public Color BackColor2 { get { return this.backColor2; } set { this.backColor2 = value; this.setProps |= AppearancePropFlags.BackColor2; } }
 		public Color BorderColor { get { return this.borderColor; } set { this.borderColor = value; this.setProps |= AppearancePropFlags.BorderColor; } }
 		public Color BorderColor2 { get { return this.borderColor2; } set { this.borderColor2 = value; this.setProps |= AppearancePropFlags.BorderColor2; } }
 		public Color ForeColor { get { return this.foreColor; } set { this.foreColor = value; this.setProps |= AppearancePropFlags.ForeColor; } }
 		public Color ForeColorDisabled { get { return this.foreColorDisabled; } set { this.foreColorDisabled = value; this.setProps |= AppearancePropFlags.ForeColorDisabled; } }
+		public Color BackColorDisabled { get { return this.backColorDisabled; } set { this.backColorDisabled = value; this.setProps |= AppearancePropFlags.BackColorDisabled; } }
+		public Color BorderColor3DBase { get { return this.borderColor3DBase; } set { this.borderColor3DBase = value; this.setProps |= AppearancePropFlags.BorderColor3DBase; } }
 		public Alpha BackColorAlpha { get { return this.backColorAlpha; } set { this.backColorAlpha = value; this.setProps |= AppearancePropFlags.BackColorAlpha; } }
 		public Alpha BorderAlpha { get { return this.borderAlpha; } set { this.borderAlpha = value; this.setProps |= AppearancePropFlags.BorderAlpha; } }
 		public Alpha ImageAlpha { get { return this.imageAlpha; } set { this.imageAlpha = value; this.setProps |= AppearancePropFlags.ImageAlpha; } }
@@ -443,6 +463,8 @@ namespace Infragistics.Win
 			if ( ( take & AppearancePropFlags.BorderColor2 ) != 0 ) target.BorderColor2 = source.borderColor2;
 			if ( ( take & AppearancePropFlags.ForeColor ) != 0 ) target.ForeColor = source.foreColor;
 			if ( ( take & AppearancePropFlags.ForeColorDisabled ) != 0 ) target.ForeColorDisabled = source.foreColorDisabled;
+			if ( ( take & AppearancePropFlags.BackColorDisabled ) != 0 ) target.BackColorDisabled = source.backColorDisabled;
+			if ( ( take & AppearancePropFlags.BorderColor3DBase ) != 0 ) target.BorderColor3DBase = source.borderColor3DBase;
 			if ( ( take & AppearancePropFlags.BackColorAlpha ) != 0 ) target.BackColorAlpha = source.backColorAlpha;
 			if ( ( take & AppearancePropFlags.BorderAlpha ) != 0 ) target.BorderAlpha = source.borderAlpha;
 			if ( ( take & AppearancePropFlags.ImageAlpha ) != 0 ) target.ImageAlpha = source.imageAlpha;
@@ -486,6 +508,15 @@ namespace Infragistics.Win
 		}
 	}
 
+	/// <summary>A property change handler as some pieces name it; it converts to the SubObjectPropChanged event's handler type.</summary>
+	public sealed class PropChangeEventHandler : Infragistics.Shared.PropChangeEventHandler
+	{
+		public PropChangeEventHandler( SubObjectPropChangeEventHandler handler )
+			: base( handler )
+		{
+		}
+	}
+
 	/// <summary>Holds an appearance for its owner, made on first use, and passes its changes on.</summary>
 	public class AppearanceHolder : SubObjectBase
 	{
@@ -511,6 +542,9 @@ namespace Infragistics.Win
 		public bool HasAppearance { get { return this.appearance != null; } }
 
 		public AppearanceBase RootAppearance { get { return this.appearance; } }
+
+		/// <summary>The shared appearances the held appearance may come from.</summary>
+		public AppearancesCollection Collection { get; set; }
 
 		public bool ShouldSerialize()
 		{

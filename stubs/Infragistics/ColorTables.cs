@@ -96,9 +96,25 @@ namespace Infragistics.Win
 		}
 	}
 
+	/// <summary>How DrawUtility.DrawString draws text; the stand-in draws it with GDI+ always.</summary>
+	[Flags]
+	public enum GdiDrawStringFlags { None = 0 }
+
 	public partial class DrawUtility
 	{
 		private const double squareRootOfTwo = 1.4142135623730951;
+
+		/// <summary>How an element's text is drawn.</summary>
+		public static GdiDrawStringFlags GetGdiDrawStringFlags( UIElement element )
+		{
+			return GdiDrawStringFlags.None;
+		}
+
+		/// <summary>Draws the text at the point with the brush.</summary>
+		public static void DrawString( Graphics g, string text, Font font, Brush brush, float x, float y, GdiDrawStringFlags flags )
+		{
+			g.DrawString( text, font, brush, x, y );
+		}
 
 		public static ISynchronizeInvoke SynchronizingObject { get { return null; } }
 

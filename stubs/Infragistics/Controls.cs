@@ -31,12 +31,14 @@ namespace Infragistics.Win
 	public delegate void PropertyChangedEventHandler( object sender, PropertyChangedEventArgs e );
 
 	/// <summary>Base of the library's controls: initialisation, property-change notification, owner-drawn.</summary>
-	public abstract class UltraControlBase : Control, ISupportInitialize, IUltraControl
+	public abstract partial class UltraControlBase : Control, ISupportInitialize, IUltraControl
 	{
 		private int initializing;
 		private SubObjectPropChangeEventHandler subObjectPropChangeHandler;
 		private ComponentRole componentRole;
 		private UIElement elementUnderMouse;
+		private AppearancesCollection appearances;
+		private Infragistics.Win.Touch.GestureManager gestureManager;
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
@@ -47,6 +49,35 @@ namespace Infragistics.Win
 		}
 
 		public bool IsInitializing { get { return this.initializing > 0; } }
+
+		/// <summary>The appearances the control's objects may share.</summary>
+		public AppearancesCollection Appearances
+		{
+			get
+			{
+				if ( this.appearances == null )
+					this.appearances = new AppearancesCollection();
+				return this.appearances;
+			}
+		}
+
+		public DefaultableBoolean UseOsThemes { get; set; }
+
+		/// <summary>The stand-in draws no operating-system themes.</summary>
+		public bool UseOsThemesResolved { get { return false; } }
+
+		public bool UseFlatModeResolved { get { return false; } }
+
+		/// <summary>The control's gesture manager, made on first use.</summary>
+		internal Infragistics.Win.Touch.GestureManager GestureManager
+		{
+			get
+			{
+				if ( this.gestureManager == null && !this.IsDisposed )
+					this.gestureManager = Infragistics.Win.Touch.GestureManager.Create( this );
+				return this.gestureManager;
+			}
+		}
 
 		/// <summary>The control's link to the application's style library.</summary>
 		public ComponentRole ComponentRole
@@ -72,7 +103,7 @@ namespace Infragistics.Win
 		{
 			base.OnMouseDown( e );
 			ControlUIElementBase root = this.ControlUIElement;
-			if ( root == null )
+			if ( root == null || root.ProcessPreMouseDown( e ) )
 				return;
 			root.VerifyChildElements( true );
 			UIElement capture = null;
@@ -94,6 +125,15 @@ namespace Infragistics.Win
 			for ( ; element != null; element = element.Parent )
 				if ( element.OnMouseUp( e ) )
 					break;
+		}
+
+		/// <summary>Performs the action the control's key mappings give the key.</summary>
+		protected override void OnKeyDown( KeyEventArgs e )
+		{
+			base.OnKeyDown( e );
+			ControlUIElementBase root = this.ControlUIElement;
+			if ( !e.Handled && root != null && root.ProcessKeyDown( e ) )
+				e.Handled = true;
 		}
 
 		/// <summary>Tells elements when the mouse enters and leaves them.</summary>

@@ -133,12 +133,12 @@ namespace Infragistics.Win
 	}
 
 	/// <summary>Base of the editors that edit a value inside an owner such as a grid cell.</summary>
-	public abstract class EmbeddableEditorBase
+	public abstract partial class EmbeddableEditorBase
 	{
 	}
 
 	/// <summary>Base of the owners of embeddable editors.</summary>
-	public abstract class EmbeddableEditorOwnerBase
+	public abstract partial class EmbeddableEditorOwnerBase
 	{
 		public virtual object GetExternalContext( object ownerContext )
 		{
@@ -182,6 +182,15 @@ namespace Infragistics.Win
 		public static bool IsThemeActive { get { return false; } }
 
 		public static ThemedPart Button { get { return new ThemedPart(); } }
+
+		/// <summary>The themed trackbar parts; with no theme active nothing is drawn themed.</summary>
+		public static class TrackBar
+		{
+			public static bool DrawTrack( Orientation orientation, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle invalidRect )
+			{
+				return false;
+			}
+		}
 
 		public class ThemedPart
 		{
@@ -241,6 +250,35 @@ namespace Infragistics.Win
 				throw new InvalidEnumArgumentException( "value", value, enumType );
 		}
 
+		/// <summary>True when the property is requested and not yet set.</summary>
+		public static bool ShouldSetAppearanceProperty( ref AppearanceData appearance, ref AppearancePropFlags requestedProps, AppearancePropFlags prop )
+		{
+			return ( requestedProps & prop ) != 0 && !appearance.HasPropertyBeenSet( prop );
+		}
+
+		/// <summary>The value rounded to a whole number: halves away from zero, or to even when asked.</summary>
+		public static double Round( double value, bool toEven )
+		{
+			return Math.Round( value, toEven ? MidpointRounding.ToEven : MidpointRounding.AwayFromZero );
+		}
+
+		public static SolidBrush CreateSolidBrush( Color color )
+		{
+			return new SolidBrush( color );
+		}
+
+		public static void FocusControl( Control control )
+		{
+			control.Focus();
+		}
+
+		/// <summary>True when the control's form is the active form.</summary>
+		public static bool IsControlOnActiveForm( Control control )
+		{
+			Form form = control == null ? null : control.FindForm();
+			return form != null && form == Form.ActiveForm;
+		}
+
 		/// <summary>Validates the licence of a licensed component through its LicenseProvider.</summary>
 		public static UltraLicense ValidateLicense( Type type, object instance )
 		{
@@ -296,4 +334,52 @@ internal sealed class AssemblyRefAttribute : System.Attribute
 	}
 
 	public string ComponentName { get { return this.componentName; } }
+}
+
+namespace Infragistics.Win
+{
+	/// <summary>How the mouse pans a control's contents.</summary>
+	public enum MousePanning { Default }
+
+	/// <summary>An integer setting that may be left at its default.</summary>
+	public struct DefaultableInteger
+	{
+		private readonly int value;
+		private readonly bool isSet;
+
+		public static readonly DefaultableInteger Default = new DefaultableInteger();
+
+		public DefaultableInteger( int value )
+		{
+			this.value = value;
+			this.isSet = true;
+		}
+
+		public bool IsDefault { get { return !this.isSet; } }
+		public int Value { get { return this.value; } }
+
+		public static implicit operator DefaultableInteger( int value ) { return new DefaultableInteger( value ); }
+		public static explicit operator int( DefaultableInteger value ) { return value.value; }
+		public static bool operator ==( DefaultableInteger a, DefaultableInteger b ) { return a.isSet == b.isSet && a.value == b.value; }
+		public static bool operator !=( DefaultableInteger a, DefaultableInteger b ) { return !( a == b ); }
+		public override bool Equals( object obj ) { return obj is DefaultableInteger && this == (DefaultableInteger)obj; }
+		public override int GetHashCode() { return this.isSet ? this.value : int.MinValue; }
+		public override string ToString() { return this.isSet ? this.value.ToString() : "Default"; }
+	}
+
+	/// <summary>A component that offers an image list.</summary>
+	public interface IImageListProvider
+	{
+		ImageList ImageList { get; }
+	}
+}
+
+namespace Infragistics.Win.UltraImageEditor
+{
+	public class AfterImageEditedEventArgs : EventArgs { }
+	public class BeforeImageEditedEventArgs : EventArgs { }
+	public class ColorSelectedEventArgs : EventArgs { }
+	public class DrawingFontChangedEventArgs : EventArgs { }
+	public class DuringImageEditEventArgs : EventArgs { }
+	public class MouseVirtualPositionChangedEventArgs : EventArgs { }
 }

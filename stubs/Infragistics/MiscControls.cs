@@ -1,4 +1,4 @@
-// Stand-in for the missing core of the control library: the drop-down button's elements, the splitter, panel, popup container, formatted link label and print preview bases.
+// Stand-in for the missing core of the control library: the drop-down button's elements, the splitter, panel, popup container and formatted link label.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -120,25 +120,5 @@ namespace Infragistics.Win.FormattedLinkLabel
 			: base( parent )
 		{
 		}
-	}
-}
-
-namespace Infragistics.Win.Printing
-{
-	/// <summary>Base of the print preview controls.</summary>
-	public abstract class UltraPrintPreviewControlBase : UltraControlBase
-	{
-		internal void OnAppStyleChanged()
-		{
-			this.Invalidate();
-		}
-	}
-
-	public class UltraPrintPreviewControl : UltraPrintPreviewControlBase
-	{
-	}
-
-	public class UltraPrintPreviewThumbnail : UltraPrintPreviewControlBase
-	{
 	}
 }

@@ -6,3 +6,11 @@ namespace Infragistics.Win.UltraWinTabs { }
 namespace Infragistics.Win.UltraWinComboDropDownButton { }
 namespace Infragistics.Win.Printing { }
 namespace Infragistics.Win.UltraWinProgressBar { }
+namespace Infragistics.Util { }
+namespace Infragistics.Win.Editors { }
+namespace Infragistics.Win.Touch.Design { }
+namespace Infragistics.Win.UIAutomationProviders { }
+namespace Infragistics.Win.UltraWinMonthCalendar { }
+namespace Infragistics.Win.UltraWinMonthCalendarCombo { }
+namespace Infragistics.Win.UltraWinToolTip { }
+namespace Infragistics.Win.Design.UltraDataGridView { }

@@ -27,6 +27,22 @@ namespace Infragistics.Shared
 		public PropChangeInfo Trigger { get { return this.trigger; } }
 	}
 
+	/// <summary>A property change handler as some pieces name it: it wraps a SubObjectPropChangeEventHandler and converts to one, so it subscribes to SubObjectPropChanged.</summary>
+	public class PropChangeEventHandler
+	{
+		private readonly SubObjectPropChangeEventHandler handler;
+
+		public PropChangeEventHandler( SubObjectPropChangeEventHandler handler )
+		{
+			this.handler = handler;
+		}
+
+		public static implicit operator SubObjectPropChangeEventHandler( PropChangeEventHandler handler )
+		{
+			return handler == null ? null : handler.handler;
+		}
+	}
+
 	/// <summary>Base of the objects that report their property changes to an owner.</summary>
 	public abstract class SubObjectBase
 	{
@@ -92,6 +108,11 @@ namespace Infragistics.Shared
 		protected bool ShouldSerializeTag()
 		{
 			return this.tag != null && this.tag.GetType().IsSerializable;
+		}
+
+		protected void ResetTag()
+		{
+			this.tag = null;
 		}
 
 		protected void SerializeTag( SerializationInfo info )

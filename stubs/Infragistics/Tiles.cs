@@ -254,11 +254,6 @@ namespace Infragistics.Win.Misc.CommonControls
 	}
 }
 
-namespace Infragistics.Win.UltraWinScrollBar
-{
-	public enum ScrollBarLook { Default, Classic, Office2007, Windows7 }
-}
-
 namespace Infragistics.Win.Serialization
 {
 	using System.Runtime.Serialization;

@@ -161,9 +161,46 @@ namespace Infragistics.Win
 
 		protected virtual bool ClipSelf { get { return false; } }
 
+		protected virtual bool ClipChildren { get { return false; } }
+
+		protected virtual Rectangle ClipRectChildren { get { return this.ClipRect; } }
+
+		public virtual Border3DSide BorderSides { get { return Border3DSide.All; } }
+
+		/// <summary>The cursor of the element's resolved appearance.</summary>
+		public Cursor Cursor
+		{
+			get
+			{
+				AppearanceData appearance = new AppearanceData();
+				AppearancePropFlags requested = AppearancePropFlags.Cursor;
+				this.InitAppearance( ref appearance, ref requested );
+				return appearance.Cursor;
+			}
+		}
+
+		/// <summary>The root element of the control the element is in.</summary>
+		public ControlUIElementBase ControlElement
+		{
+			get
+			{
+				UIElement e = this;
+				while ( e.parent != null )
+					e = e.parent;
+				return e as ControlUIElementBase;
+			}
+		}
+
+		/// <summary>The component role of the control the element is in.</summary>
+		public ComponentRole GetComponentRole()
+		{
+			IUltraControl control = this.Control as IUltraControl;
+			return control == null ? null : control.ComponentRole;
+		}
+
 		public object PrimaryContext { get { return this.primaryContext; } set { this.primaryContext = value; } }
 
-		public AccessibleObject AccessibilityInstance
+		public virtual AccessibleObject AccessibilityInstance
 		{
 			get
 			{
@@ -265,7 +302,13 @@ namespace Infragistics.Win
 		/// <summary>The context object of the given type of this element or its nearest ancestor that has one.</summary>
 		public virtual object GetContext( Type type )
 		{
-			for ( UIElement e = this; e != null; e = e.parent )
+			return this.GetContext( type, true );
+		}
+
+		/// <summary>The context object of the given type of this element, or else of its nearest ancestor that has one when asked to look there.</summary>
+		public virtual object GetContext( Type type, bool checkParentElementContexts )
+		{
+			for ( UIElement e = this; e != null; e = checkParentElementContexts ? e.parent : null )
 				if ( e.primaryContext != null && ( type == null || type.IsInstanceOfType( e.primaryContext ) ) )
 					return e.primaryContext;
 			return null;
@@ -336,6 +379,15 @@ namespace Infragistics.Win
 		{
 		}
 
+		protected virtual void DrawForeground( ref UIElementDrawParams drawParams )
+		{
+		}
+
+		protected virtual bool DrawTheme( ref UIElementDrawParams drawParams )
+		{
+			return false;
+		}
+
 		protected virtual void OnAfterDraw( ref UIElementDrawParams drawParams )
 		{
 		}
@@ -379,6 +431,48 @@ namespace Infragistics.Win
 		public IUltraControl UltraControl { get { return this.ultraControl; } }
 
 		public UIElement ElementWithMouseCapture { get; set; }
+
+		/// <summary>The key mappings of the control; null when it maps no keys.</summary>
+		protected virtual KeyActionMappingsBase KeyActionMappings { get { return null; } }
+
+		/// <summary>The control's state flags the key mappings are checked against.</summary>
+		protected virtual long CurrentState { get { return 0; } }
+
+		protected virtual bool PerformKeyAction( Enum actionCode, bool shiftKeyDown, bool ctlKeyDown )
+		{
+			return false;
+		}
+
+		/// <summary>Called before a mouse press is handed to the elements; true stops it there.</summary>
+		protected virtual bool OnPreMouseDown( ref MouseMessageInfo msgInfo )
+		{
+			return false;
+		}
+
+		internal bool ProcessPreMouseDown( MouseEventArgs e )
+		{
+			MouseMessageInfo msgInfo = new MouseMessageInfo( e );
+			return this.OnPreMouseDown( ref msgInfo );
+		}
+
+		/// <summary>Performs the action the key mappings give the key in the control's current state; true if one was performed.</summary>
+		internal bool ProcessKeyDown( KeyEventArgs e )
+		{
+			KeyActionMappingsBase mappings = this.KeyActionMappings;
+			if ( mappings == null )
+				return false;
+			SpecialKeys specialKeys = ( e.Shift ? SpecialKeys.Shift : SpecialKeys.None ) | ( e.Control ? SpecialKeys.Ctrl : SpecialKeys.None ) |
+				( e.Alt ? SpecialKeys.Alt : SpecialKeys.None );
+			KeyActionMappingBase mapping = mappings.FindMapping( e.KeyCode, this.CurrentState, specialKeys );
+			return mapping != null && this.PerformKeyAction( mapping.ActionCode, e.Shift, e.Control );
+		}
+
+		/// <summary>Sends the mouse to the element until the button is released.</summary>
+		public void CaptureMouseForElement( UIElement element )
+		{
+			this.ElementWithMouseCapture = element;
+			this.control.Capture = element != null;
+		}
 
 		public override void VerifyChildElements( bool recursive )
 		{
@@ -481,6 +575,44 @@ namespace Infragistics.Win
 		public Graphics Graphics { get { return this.graphics; } }
 		public Rectangle InvalidRect { get { return this.invalidRect; } }
 		public UIElement Element { get { return this.element; } }
+		public ControlUIElementBase ControlElement { get { return this.element == null ? null : this.element.ControlElement; } }
+		public AlphaBlendMode AlphaBlendMode { get { return AlphaBlendMode.Optimized; } }
+
+		/// <summary>The font of the appearance, applied to the control's font.</summary>
+		public Font Font
+		{
+			get
+			{
+				Control control = this.element == null ? null : this.element.Control;
+				Font baseFont = control == null ? Control.DefaultFont : control.Font;
+				return this.AppearanceData.FontData.Resolve( baseFont );
+			}
+		}
+
+		public SolidBrush CreateSolidBrush( Color color )
+		{
+			return new SolidBrush( color );
+		}
+
+		public void DrawBackColor( Rectangle rect )
+		{
+			this.DrawBackColor( ref this.AppearanceData, rect, this.invalidRect, this.element == null || this.element.Enabled );
+		}
+
+		/// <summary>Draws the sides of a border in the appearance's border colour.</summary>
+		public void DrawBorders( UIElementBorderStyle borderStyle, Border3DSide sides, Rectangle rect )
+		{
+			if ( borderStyle == UIElementBorderStyle.None || rect.Width <= 0 || rect.Height <= 0 )
+				return;
+			Color color = this.AppearanceData.BorderColor.IsEmpty ? SystemColors.ControlDark : this.AppearanceData.BorderColor;
+			ButtonBorderStyle style = borderStyle == UIElementBorderStyle.Dotted ? ButtonBorderStyle.Dotted :
+				borderStyle == UIElementBorderStyle.Dashed ? ButtonBorderStyle.Dashed : ButtonBorderStyle.Solid;
+			ControlPaint.DrawBorder( this.graphics, rect,
+				color, 1, ( sides & Border3DSide.Left ) != 0 ? style : ButtonBorderStyle.None,
+				color, 1, ( sides & Border3DSide.Top ) != 0 ? style : ButtonBorderStyle.None,
+				color, 1, ( sides & Border3DSide.Right ) != 0 ? style : ButtonBorderStyle.None,
+				color, 1, ( sides & Border3DSide.Bottom ) != 0 ? style : ButtonBorderStyle.None );
+		}
 
 		public void DrawBackColor( ref AppearanceData appearance, Rectangle rect, Rectangle invalidRect, bool enabled )
 		{
@@ -495,6 +627,101 @@ namespace Infragistics.Win
 		public void DrawImageBackground( ref AppearanceData appearance, Rectangle rect, Rectangle invalidRect, bool enabled )
 		{
 			DrawUtility.DrawImageBackground( this.graphics, ref appearance, AlphaBlendMode.Optimized, invalidRect, this.element == null ? null : this.element.Control, rect, null, enabled );
+		}
+	}
+
+	/// <summary>A mouse message as the control received it.</summary>
+	public struct MouseMessageInfo
+	{
+		private readonly MouseEventArgs args;
+
+		public MouseMessageInfo( MouseEventArgs args )
+		{
+			this.args = args;
+		}
+
+		public MouseEventArgs MouseEventArgs { get { return this.args; } }
+	}
+
+	/// <summary>The control a root element belongs to.</summary>
+	public interface IUltraControlElement
+	{
+		ControlUIElementBase MainUIElement { get; }
+	}
+
+	/// <summary>A push button element: a press and release inside it raises ElementClick.</summary>
+	public class ButtonUIElement : ButtonUIElementBase
+	{
+		protected readonly UIElement parentElement;
+
+		public event UIElementEventHandler ElementClick;
+
+		public ButtonUIElement( UIElement parent )
+			: base( parent )
+		{
+			this.parentElement = parent;
+		}
+
+		public string Text { get; set; }
+
+		protected virtual void InitControlAppearance( ref AppearanceData appData, ref AppearancePropFlags flags )
+		{
+		}
+
+		protected virtual void InitializeDefaultAppearance( ref AppearanceData appData, ref AppearancePropFlags flags )
+		{
+		}
+
+		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			this.InitControlAppearance( ref appearance, ref requestedProps );
+			this.InitializeDefaultAppearance( ref appearance, ref requestedProps );
+		}
+
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			if ( e.Button != MouseButtons.Left )
+				return false;
+			captureMouseForElement = this;
+			return true;
+		}
+
+		protected internal override bool OnMouseUp( MouseEventArgs e )
+		{
+			if ( e.Button == MouseButtons.Left && this.Rect.Contains( e.Location ) )
+			{
+				UIElementEventHandler handler = this.ElementClick;
+				if ( handler != null )
+					handler( this, new UIElementEventArgs( this ) );
+			}
+			return true;
+		}
+	}
+
+	/// <summary>An element the user can move or size with the mouse; the stand-in sizes nothing.</summary>
+	public abstract class AdjustableUIElement : UIElement
+	{
+		private readonly bool supportsLeftRightAdjustments, supportsUpDownAdjustments;
+
+		protected AdjustableUIElement( UIElement parent, bool supportsLeftRightAdjustments, bool supportsUpDownAdjustments )
+			: base( parent )
+		{
+			this.supportsLeftRightAdjustments = supportsLeftRightAdjustments;
+			this.supportsUpDownAdjustments = supportsUpDownAdjustments;
+		}
+
+		public virtual bool Adjustable { get { return true; } }
+		public virtual bool CancelCaptureOnEscape { get { return true; } }
+		protected virtual bool DrawAdjustmentBarWhileSizing { get { return true; } }
+		protected virtual bool SupportsLeftRightAdjustmentsFromLeftBorder { get { return false; } }
+		protected virtual bool SupportsUpDownAdjustmentsFromTopBorder { get { return false; } }
+
+		protected internal virtual void OnMouseMove( MouseEventArgs e )
+		{
+		}
+
+		protected internal virtual void OnCaptureAborted()
+		{
 		}
 	}
 }

@@ -46,7 +46,7 @@ namespace Infragistics.Win.Printing
 		{
 			get 
 			{ 
-				return Infragistics.Win.Misc.StyleUtils.GetRole( this.Control as Infragistics.Win.Misc.UltraControlBase, Infragistics.Win.Misc.StyleUtils.Role.PrintPreviewRulerAreaIntersection );
+				return Infragistics.Win.Misc.StyleUtils.GetRole( this.Control as Infragistics.Win.UltraControlBase, Infragistics.Win.Misc.StyleUtils.Role.PrintPreviewRulerAreaIntersection );
 			}
 		}
 		#endregion // UIRole

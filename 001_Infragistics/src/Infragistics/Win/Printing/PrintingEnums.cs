@@ -163,6 +163,11 @@ namespace Infragistics.Win.Printing
         HasNextView = 256,
         HasPreviousPage = 512,
         HasNextPage = 1024,
+        None = 0,
+        BackHistoryAvailable = HasPreviousView,
+        ForwardHistoryAvailable = HasNextView,
+        PreviousPageAvailable = HasPreviousPage,
+        NextPageAvailable = HasNextPage,
     }
 
     /// <summary>
@@ -204,6 +209,9 @@ namespace Infragistics.Win.Printing
         Pages = 1,
         HasPreviousPage = 2,
         HasNextPage = 4,
+        None = 0,
+        PreviousPageAvailable = HasPreviousPage,
+        NextPageAvailable = HasNextPage,
     }
 
     /// <summary>

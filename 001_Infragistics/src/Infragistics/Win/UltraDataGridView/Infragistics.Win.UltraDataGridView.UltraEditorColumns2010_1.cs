@@ -9,6 +9,7 @@ using Infragistics.Win.UltraWinEditors;
 using System;
 
 using System.Windows.Forms;
+using Orientation = System.Windows.Forms.Orientation;
 using System.Runtime.InteropServices;
 using System.Drawing.Design;
 using Infragistics.Shared.Serialization;

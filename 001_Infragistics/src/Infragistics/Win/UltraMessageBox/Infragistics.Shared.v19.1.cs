@@ -913,7 +913,9 @@ namespace Infragistics.Win.UltraWinScrollBar {
 		MouseEnterElement,
 		MouseLeaveElement,
 		ValueChanged,
-		Scroll
+		Scroll,
+		ScrollBegun,
+		ScrollEnded
 	}
 	[ComVisible(true)]
 	public enum ScrollBarArrowStyle {

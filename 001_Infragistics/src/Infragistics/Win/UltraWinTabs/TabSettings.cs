@@ -184,7 +184,7 @@ namespace Infragistics.Win.UltraWinTabs
                 if (this.tabAreaAppearanceHolder == null)
                 {
                     this.tabAreaAppearanceHolder = new AppearanceHolder();
-                    this.tabAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.tabAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 // The collection is reassigned on every read so the holder follows whatever
@@ -205,7 +205,7 @@ namespace Infragistics.Win.UltraWinTabs
                     if (this.tabAreaAppearanceHolder == null)
                     {
                         this.tabAreaAppearanceHolder = new AppearanceHolder();
-                        this.tabAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.tabAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     // The collection is assigned before the appearance so the holder resolves the
