@@ -517,7 +517,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	/// <summary>Holds an appearance for its owner, made on first use, and passes its changes on.</summary>
+	/// <summary>Holds an appearance for its owner, made on first use, and passes its changes on with the appearance as their source.</summary>
 	public class AppearanceHolder : SubObjectBase
 	{
 		private AppearanceBase appearance;
@@ -559,7 +559,7 @@ namespace Infragistics.Win
 
 		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
 		{
-			this.NotifyPropChange( propChange.PropId, propChange );
+			this.RelayPropChange( propChange );
 		}
 	}
 
@@ -624,7 +624,7 @@ namespace Infragistics.Win
 
 		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
 		{
-			int index = Array.IndexOf( this.holders, propChange.Source );
+			int index = Array.FindIndex( this.holders, h => h != null && ( h == propChange.Source || h.RootAppearance == propChange.Source ) );
 			if ( index >= 0 )
 				this.NotifyPropChange( this.propIds[ index ], propChange );
 		}

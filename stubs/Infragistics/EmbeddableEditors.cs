@@ -24,19 +24,6 @@ namespace Infragistics.Win
 	/// <summary>A list of values to choose from.</summary>
 	public class ValueList : SubObjectBase, IValueList
 	{
-		private readonly ValueListItemsCollection items = new ValueListItemsCollection();
-
-		public ValueList()
-		{
-			this.items.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-		}
-
-		public ValueListItemsCollection ValueListItems { get { return this.items; } }
-
-		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
-		{
-			this.NotifyPropChange( "ValueListItems", propChange );
-		}
 	}
 
 	/// <summary>A control that hands its editor to others.</summary>

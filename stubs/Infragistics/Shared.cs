@@ -88,6 +88,14 @@ namespace Infragistics.Shared
 				handler( new PropChangeInfo( this, propId, trigger ) );
 		}
 
+		/// <summary>Hands a change on to the listeners as it is, keeping its source.</summary>
+		internal void RelayPropChange( PropChangeInfo propChange )
+		{
+			SubObjectPropChangeEventHandler handler = this.SubObjectPropChanged;
+			if ( handler != null )
+				handler( propChange );
+		}
+
 		public virtual void Dispose()
 		{
 			if ( this.disposed )

@@ -16,6 +16,7 @@ namespace DetectorTools.Tests
             Assert.Throws<LicenseException>(() => new AnimationControl());
             Assert.Throws<LicenseException>(() => new UltraFlowLayoutManager());
             Assert.Throws<LicenseException>(() => new UltraGridBagLayoutManager());
+            Assert.Throws<LicenseException>(() => new Infragistics.Win.UltraWinEditors.UltraTextEditor());
         }
     }
 }

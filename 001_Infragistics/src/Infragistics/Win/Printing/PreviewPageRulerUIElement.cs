@@ -75,9 +75,8 @@ namespace Infragistics.Win.Printing
 
 			RulerInfo ri = control.Metrics.RulerInfo;
 
-			// Text sizes are measured into RulerInfo only when IsTextSizeCalculated is true, so
-			// this check decides whether the label extents used below get filled in.
-			if (ri.IsTextSizeCalculated)
+			// Text sizes are measured into RulerInfo once, so the label extents used below are filled in.
+			if (!ri.IsTextSizeCalculated)
 				ri.CalculateTextSizes(font, g);
 
 			// Clip regions are excluded below for each label, so the original clip is saved here

@@ -316,10 +316,8 @@ namespace Infragistics.Win.Printing
 				if ( this.Control is UltraPrintPreviewControl ) 
 					return (int)((UltraPrintPreviewControl)this.Control).CurrentState;
 
-                // The thumbnail branch casts to UltraPrintPreviewControl, not
-                // UltraPrintPreviewThumbnail.
                 if (this.Control is UltraPrintPreviewThumbnail)
-                    return (int)((UltraPrintPreviewControl)this.Control).CurrentState;
+                    return (int)((UltraPrintPreviewThumbnail)this.Control).CurrentState;
 
 
 				// Otherwise, return the base's state flags.
@@ -345,10 +343,8 @@ namespace Infragistics.Win.Printing
 				if ( this.Control is UltraPrintPreviewControl ) 
 					return ((UltraPrintPreviewControl)this.Control).KeyActionMappings;
 
-                // The thumbnail branch casts to UltraPrintPreviewControl, not
-                // UltraPrintPreviewThumbnail.
                 if (this.Control is UltraPrintPreviewThumbnail)
-                    return ((UltraPrintPreviewControl)this.Control).KeyActionMappings;
+                    return ((UltraPrintPreviewThumbnail)this.Control).KeyActionMappings;
 				
 				
 				

@@ -92,7 +92,7 @@ namespace Infragistics.Win.Touch
                 if ( manager == null )
                     return base.UIRole;
 
-                return manager.DragSelectionRectangleRole;
+                return manager.PressAndHoldIndicatorRole;
             }
         }
         #endregion // UIRole
