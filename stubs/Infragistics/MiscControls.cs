@@ -122,3 +122,17 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 	}
 }
+
+namespace Infragistics.Win.Misc
+{
+	/// <summary>The Misc controls' own helpers; they hand on to Infragistics.Win.Utilities.</summary>
+	internal static class Utilities
+	{
+		public static Control GetParent( Control control ) { return Infragistics.Win.Utilities.GetParent( control ); }
+		public static void VerifyIsValidEnum( Type enumType, int value ) { Infragistics.Win.Utilities.VerifyIsValidEnum( enumType, value ); }
+		public static bool ShouldSetAppearanceProperty( ref AppearanceData appearance, ref AppearancePropFlags requestedProps, AppearancePropFlags prop ) { return Infragistics.Win.Utilities.ShouldSetAppearanceProperty( ref appearance, ref requestedProps, prop ); }
+		public static double Round( double value, bool toEven ) { return Infragistics.Win.Utilities.Round( value, toEven ); }
+		public static void FocusControl( Control control ) { Infragistics.Win.Utilities.FocusControl( control ); }
+		public static Infragistics.Shared.UltraLicense ValidateLicense( Type type, object instance ) { return Infragistics.Win.Utilities.ValidateLicense( type, instance ); }
+	}
+}

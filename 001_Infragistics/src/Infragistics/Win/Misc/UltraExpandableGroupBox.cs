@@ -10,7 +10,6 @@ namespace Infragistics.Win.Misc
 	using Infragistics.Shared;
 	using Infragistics.Win.Design;
 	using Infragistics.Win.UIElementDrawFilters;
-	using Utilities = Infragistics.Win.Utilities;
 
 	/// <summary>
 	/// Windows Forms UltraExpandableGroupBox control.

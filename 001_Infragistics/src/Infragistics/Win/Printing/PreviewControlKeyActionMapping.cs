@@ -41,7 +41,7 @@ namespace Infragistics.Win.Printing
             set
             {
 				// Rejects values outside the preview action enum before they are stored.
-				Utilities.VerifyIsValidEnum(	typeof(UltraPrintPreviewControlAction), (int)value);
+				Misc.Utilities.VerifyIsValidEnum(	typeof(UltraPrintPreviewControlAction), (int)value);
 
                 base.ActionCode = value;
             }

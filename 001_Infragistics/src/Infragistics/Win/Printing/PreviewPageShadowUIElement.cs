@@ -41,7 +41,7 @@ namespace Infragistics.Win.Printing
 			if ( ( roi.UseStyleBefore || roi.UseStyleAfter ) && null != role )
 				role.ResolveAppearance( ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal );
 
-			if (Infragistics.Win.Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor))
+			if (Infragistics.Win.Misc.Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor))
 			{	
 				appearance.BackColor = System.Drawing.Color.Black;
 

@@ -72,9 +72,9 @@ namespace Infragistics.Win.Printing
 
 				mb = ppControl.Metrics.ConvertToDisplaySize(mb, (float)ppControl.Metrics.VisibleZoom);
 				
-				Rectangle m = new Rectangle((int)Infragistics.Win.Utilities.Round(mb.Left, false),
-					(int)Infragistics.Win.Utilities.Round(mb.Top, false), 
-					(int)Infragistics.Win.Utilities.Round(mb.Width, false), (int)Infragistics.Win.Utilities.Round(mb.Height, false));
+				Rectangle m = new Rectangle((int)Infragistics.Win.Misc.Utilities.Round(mb.Left, false),
+					(int)Infragistics.Win.Misc.Utilities.Round(mb.Top, false), 
+					(int)Infragistics.Win.Misc.Utilities.Round(mb.Width, false), (int)Infragistics.Win.Misc.Utilities.Round(mb.Height, false));
 				
 				Rectangle ib = this.RectInsideBorders;
 				m.Offset(ib.Location);

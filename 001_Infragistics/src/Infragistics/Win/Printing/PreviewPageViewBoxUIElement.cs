@@ -87,7 +87,7 @@ namespace Infragistics.Win.Printing
 
 			// If the cursor is not resolved set it here.
 			//
-			if (Infragistics.Win.Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.Cursor))
+			if (Infragistics.Win.Misc.Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.Cursor))
 			{
 				// While dragging, the cursor is a closed hand. Otherwise an open hand appears only
 				// when the box can move: in Free mode, or in RestrictWithinPage mode when the box

@@ -41,7 +41,7 @@ namespace Infragistics.Win.Printing
             set
             {
 				// Rejects values outside the thumbnail action enum before they are stored.
-				Utilities.VerifyIsValidEnum(	typeof(UltraPrintPreviewThumbnailAction), (int)value);
+				Misc.Utilities.VerifyIsValidEnum(	typeof(UltraPrintPreviewThumbnailAction), (int)value);
 
                 base.ActionCode = value;
             }

@@ -253,7 +253,7 @@ namespace Infragistics.Win.Printing
 				// Controls with the same public key as this library are focused through the
 				// utility helper; other types use the plain Focus call.
 				if (Infragistics.Shared.DisposableObject.HasSamePublicKey(this.PreviewControl.GetType()))
-						Utilities.FocusControl(this.PreviewControl);
+						Misc.Utilities.FocusControl(this.PreviewControl);
 					else
 						this.PreviewControl.Focus();
 				}
@@ -285,7 +285,7 @@ namespace Infragistics.Win.Printing
 
             // When the 3D border base color is still wanted and the back color is ControlDark, the
             // border base is set to Control.
-            if ( Utilities.ShouldSetAppearanceProperty( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor3DBase )
+            if ( Misc.Utilities.ShouldSetAppearanceProperty( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor3DBase )
                 && appearance.BackColor == SystemColors.ControlDark )
             {
                 appearance.BorderColor3DBase = SystemColors.Control;
