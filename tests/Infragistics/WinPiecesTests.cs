@@ -32,6 +32,10 @@ namespace DetectorTools.Tests
             Assert.False(maps.IsActionAllowed(UltraPrintPreviewControlAction.PreviousView, UltraPrintPreviewControlStates.Pages));
             Assert.True(maps.IsActionAllowed(UltraPrintPreviewControlAction.PreviousView,
                 UltraPrintPreviewControlStates.Pages | UltraPrintPreviewControlStates.HasPreviousView));
+            // On the first page only the moves forward are allowed.
+            var firstPage = UltraPrintPreviewControlStates.Pages | UltraPrintPreviewControlStates.HasNextPage;
+            Assert.False(maps.IsActionAllowed(UltraPrintPreviewControlAction.ScrollToPreviousPage, firstPage));
+            Assert.True(maps.IsActionAllowed(UltraPrintPreviewControlAction.ScrollToNextPage, firstPage));
 
             // The preview element of a thumbnail asks the thumbnail for its mappings and state.
             using (var thumbnail = new UltraPrintPreviewThumbnail())

@@ -169,8 +169,8 @@ namespace Infragistics.Win.Printing
         protected override KeyActionMappingsBase.ActionStateMappingsCollection CreateActionStateMappingsCollection()
         {
 			// Every action needs Pages. Previous and next view also need the matching history
-			// state. The first and previous page moves need NextPageAvailable, and the last and
-			// next page moves need PreviousPageAvailable.
+			// state. The first and previous page moves need PreviousPageAvailable, and the last and
+			// next page moves need NextPageAvailable.
 			ActionStateMapping[] pageActionStates = new ActionStateMapping[]{
 				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollPageUp,         (long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages),
 				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollPageDown,       (long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages),
@@ -189,10 +189,10 @@ namespace Infragistics.Win.Printing
 				new ActionStateMapping( UltraPrintPreviewControlAction.PreviousView,         (long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.BackHistoryAvailable),
 				new ActionStateMapping( UltraPrintPreviewControlAction.NextView,             (long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.ForwardHistoryAvailable),
 				new ActionStateMapping( UltraPrintPreviewControlAction.ClearViewHistory,     (long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages),
-				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollToFirstPage,		(long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.NextPageAvailable),
-				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollToLastPage,		(long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.PreviousPageAvailable),
-				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollToPreviousPage,  (long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.NextPageAvailable),
-				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollToNextPage,      (long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.PreviousPageAvailable)
+				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollToFirstPage,		(long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.PreviousPageAvailable),
+				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollToLastPage,		(long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.NextPageAvailable),
+				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollToPreviousPage,  (long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.PreviousPageAvailable),
+				new ActionStateMapping( UltraPrintPreviewControlAction.ScrollToNextPage,      (long)UltraPrintPreviewControlStates.None, (long)UltraPrintPreviewControlStates.Pages | (long)UltraPrintPreviewControlStates.NextPageAvailable)
                 
 			};
 

@@ -172,7 +172,7 @@ namespace Infragistics.Win.Printing
         {
             // These rules decide whether an action is allowed no matter which key triggered it.
             // Every action needs Pages. Moving to the first or previous page needs
-            // NextPageAvailable, and moving to the last or next page needs PreviousPageAvailable.
+            // PreviousPageAvailable, and moving to the last or next page needs NextPageAvailable.
             ActionStateMapping[] pageActionStates = new ActionStateMapping[]{
                 new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollPageUp,     (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages),
                 new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollPageDown,   (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages),
@@ -186,10 +186,10 @@ namespace Infragistics.Win.Printing
                 new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollToRight,    (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages),
                 new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollLeft,       (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages),
                 new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollRight,      (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages),
-                new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollToFirstPage,(long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages | (long)UltraPrintPreviewThumbnailStates.NextPageAvailable),
-                new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollToLastPage, (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages | (long)UltraPrintPreviewThumbnailStates.PreviousPageAvailable),
-                new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollToPreviousPage, (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages | (long)UltraPrintPreviewThumbnailStates.NextPageAvailable),
-                new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollToNextPage, (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages | (long)UltraPrintPreviewThumbnailStates.PreviousPageAvailable),
+                new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollToFirstPage,(long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages | (long)UltraPrintPreviewThumbnailStates.PreviousPageAvailable),
+                new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollToLastPage, (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages | (long)UltraPrintPreviewThumbnailStates.NextPageAvailable),
+                new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollToPreviousPage, (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages | (long)UltraPrintPreviewThumbnailStates.PreviousPageAvailable),
+                new ActionStateMapping( UltraPrintPreviewThumbnailAction.ScrollToNextPage, (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages | (long)UltraPrintPreviewThumbnailStates.NextPageAvailable),
                 new ActionStateMapping( UltraPrintPreviewThumbnailAction.ZoomIn,			 (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages),
                 new ActionStateMapping( UltraPrintPreviewThumbnailAction.ZoomOut,			 (long)UltraPrintPreviewThumbnailStates.None, (long)UltraPrintPreviewThumbnailStates.Pages)
 
