@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.IO.Ports;
 using System.Windows.Forms;
 
-using Tordarix.SerialLibrary.Interfaces;
 
 namespace Tordarix.SerialLibrary
 {

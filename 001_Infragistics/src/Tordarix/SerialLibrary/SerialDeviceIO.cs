@@ -31,7 +31,7 @@ namespace Tordarix.SerialLibrary
             cPort.DtrEnable = true;
             cPort.RtsEnable = true;
             cPort.Handshake = System.IO.Ports.Handshake.None;
-            cPort.DiscardNull = false;
+            // DiscardNull keeps its default (false): Mono's setter throws NotImplementedException.
             // These timeouts bound each retry loop below: ReadByte gives up after at most 3 x 750
             // ms, WriteByte after at most 10 x 500 ms.
             cPort.ReadTimeout = 750;

@@ -218,7 +218,34 @@ namespace Tordarix.SerialLibrary
             ANTENNA = 4,
             XFLASH = 5,
             AUDIO = 6,
-            BLUETOOTH = 7
+            BLUETOOTH = 7,
+            TMA = 8
+        }
+
+        /// <summary>
+        /// Results of the device classes' own operations. Where SmartRadar returns a bare number for
+        /// the same case, the value is that number, so both read the same through ErrorCode().
+        /// </summary>
+        public enum ERROR
+        {
+            SUCCESS = 0,
+            BT_PS_FAILED = 4,
+            BT_CONFIGURE_FAILED = 17,
+            INVALID_ACCESS = 18,
+            MODULE_FAILED = 18,
+            SEND_FAILED = 19,
+            RESPONSE_FAILED = 19,
+            RECEIVE_FAILED = 21,
+            FAILED = 21,
+            INVALID_SIZE = 22,
+            INVALID = 23,
+            NOT_SUPPORTED = 23,
+        }
+
+        // Single-byte acknowledgements of the GPS module (USB_COMMANDS.USB_OK).
+        public enum RESPONSES
+        {
+            CR = 0x0D,
         }
 
         // Return Codes
@@ -436,6 +463,15 @@ namespace Tordarix.SerialLibrary
 
             [MarshalAs(UnmanagedType.I4)]
             public int PacketPerSector;
+
+            /// <summary>
+            /// Banks of NumPages pages each (2 on the 8500ci family, 1 on the cords); 1 while the
+            /// geometry is unknown.
+            /// </summary>
+            public int NumBanks
+            {
+                get { return (NumPages > 0) ? (NumSectors * PagePerSector) / NumPages : 1; }
+            }
         }
 
         public struct GPS_Information
@@ -461,7 +497,10 @@ namespace Tordarix.SerialLibrary
             ANTENNA_TEST = 5,
             DISPLAY = 6,
             GPS = 7,
-            BLUETOOTH = 8
+            BLUETOOTH = 8,
+            LCD = 9,
+            REPROG = 10,
+            RAMTEST = 11
         }
     }
 }

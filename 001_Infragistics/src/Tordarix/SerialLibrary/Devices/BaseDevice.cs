@@ -3,7 +3,6 @@ using System.Runtime;
 
 using Microsoft.Win32.SafeHandles;
 
-using Tordarix.SerialLibrary.Interfaces;
 
 namespace Tordarix.SerialLibrary.Devices
 {

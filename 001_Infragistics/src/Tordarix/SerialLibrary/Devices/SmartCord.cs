@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Collections;
-using Original.SecurityTransceiver;
 using System.Transactions;
-using Original.BCSP;
-using Original.HCI;
 using Tordarix.SerialLibrary.Devices;
 
 namespace Tordarix.SerialLibrary.Devices

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Tordarix.SerialLibrary.Serial;
 
 namespace Tordarix.SerialLibrary.Devices
 {
