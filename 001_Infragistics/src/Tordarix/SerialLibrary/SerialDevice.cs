@@ -53,7 +53,8 @@
 //   l                 -> DOWNLOAD[00]*; then the Intel HEX image as plain text up to its end
 //                     record, then [00]*
 //   The antenna module sends a sign-on line (<text>[00]*) after its start reply.
-// ANTENNA_TEST module (5): Y -> [<version> ...]; it sends a sign-on line like the antenna module.
+// ANTENNA_TEST module (5): Y -> [<version> ...]. After its start reply it sends a sign-on line of
+//   plain text (no '[' and no space).
 // BLUETOOTH module (8): passes SLIP-framed BCSP (BcspLibrary.cs) to the Bluetooth chip;
 //   "JM Bldr" outside a frame leaves it.
 
