@@ -3,32 +3,24 @@ using System;
 namespace Tordarix.SerialLibrary
 {
     /// <summary>
-    /// Standard XTEA (64-bit blocks, 128-bit key, delta 0x9E3779B9) as the serial link uses it.
-    /// rounds is the cycle count of the reference code (32 there, DEFAULT_XTEA_ROUNDS here).
-    /// Each 8-byte block is read as two big-endian words and deciphered on its own; a tail
-    /// shorter than 8 bytes is copied unchanged. The host only ever deciphers: what it sends is
-    /// passed through Decrypt and the unit enciphers it back, and what the unit sends it
-    /// enciphered.
+    /// The byte-array form of XTEA the serial link uses, over the block cipher of
+    /// Tordarix.BulkUSBLibrary.XTEA. rounds is the cycle count of the reference code (32 there,
+    /// DEFAULT_XTEA_ROUNDS here). Each 8-byte block is read as two big-endian words and
+    /// deciphered on its own; a tail shorter than 8 bytes is copied unchanged. The host only ever
+    /// deciphers: what it sends is passed through Decrypt and the unit enciphers it back, and what
+    /// the unit sends it enciphered.
     /// </summary>
     internal static class XTEA
     {
-        private const uint DELTA = 0x9E3779B9;
-
         public static byte[] Decrypt(uint rounds, byte[] data, uint[] key)
         {
             byte[] result = (byte[])data.Clone();
             for (int n = 0; n + 8 <= result.Length; n += 8)
             {
-                uint v0 = ReadWord(result, n), v1 = ReadWord(result, n + 4);
-                uint sum = unchecked(DELTA * rounds);
-                for (uint i = 0; i < rounds; i++)
-                {
-                    v1 -= (((v0 << 4) ^ (v0 >> 5)) + v0) ^ (sum + key[(sum >> 11) & 3]);
-                    sum -= DELTA;
-                    v0 -= (((v1 << 4) ^ (v1 >> 5)) + v1) ^ (sum + key[sum & 3]);
-                }
-                WriteWord(result, n, v0);
-                WriteWord(result, n + 4, v1);
+                uint[] block = { ReadWord(result, n), ReadWord(result, n + 4) };
+                Tordarix.BulkUSBLibrary.XTEA.Decrypt((int)rounds, ref block, key);
+                WriteWord(result, n, block[0]);
+                WriteWord(result, n + 4, block[1]);
             }
             return result;
         }
