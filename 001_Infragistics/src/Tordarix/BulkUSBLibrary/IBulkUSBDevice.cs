@@ -200,13 +200,22 @@ namespace Tordarix.BulkUSBLibrary
 
         /// <summary>
         /// Replaces the unit's location database: erases its database area, then writes data.
+        /// Returns the SerialLibrary.Constants.UPDATE_CODES value the database job's result switch reads.
         /// </summary>
         public int LoadDefender(byte[] data, BulkUSBProgressDG progress)
         {
             ERROR_CODES result = m_cDevice.EraseLocations(false, Progress(progress));
             if (result == ERROR_CODES.OK)
                 result = m_cDevice.LoadLocations(false, data, Progress(progress));
-            return (int)result;
+            switch (result)
+            {
+                case ERROR_CODES.OK: return (int)SerialLibrary.Constants.UPDATE_CODES.UPDATE_SUCCESSFUL;
+                case ERROR_CODES.FAIL_ERASE:
+                case ERROR_CODES.FAIL_WRITE: return (int)SerialLibrary.Constants.UPDATE_CODES.ERROR_WRITING_PASSPORT;
+                case ERROR_CODES.FAIL_VERIFY: return (int)SerialLibrary.Constants.UPDATE_CODES.ERROR_VERIFY_FAILED;
+                case ERROR_CODES.INVALID_DATA: return (int)SerialLibrary.Constants.UPDATE_CODES.ERROR_DATABASE_INVALID;
+                default: return (int)SerialLibrary.Constants.UPDATE_CODES.ERROR_UNKNOWN;
+            }
         }
 
         /// <summary>
