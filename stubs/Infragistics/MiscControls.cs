@@ -1,4 +1,4 @@
-// Stand-in for the missing core of the control library: the drop-down button's elements, the splitter, panel, popup container, formatted link label and print preview bases.
+// Stand-in for the missing core of the control library: the drop-down button's elements, the splitter, panel, popup container and formatted link label.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -123,22 +123,16 @@ namespace Infragistics.Win.FormattedLinkLabel
 	}
 }
 
-namespace Infragistics.Win.Printing
+namespace Infragistics.Win.Misc
 {
-	/// <summary>Base of the print preview controls.</summary>
-	public abstract class UltraPrintPreviewControlBase : UltraControlBase
+	/// <summary>The Misc controls' own helpers; they hand on to Infragistics.Win.Utilities.</summary>
+	internal static class Utilities
 	{
-		internal void OnAppStyleChanged()
-		{
-			this.Invalidate();
-		}
-	}
-
-	public class UltraPrintPreviewControl : UltraPrintPreviewControlBase
-	{
-	}
-
-	public class UltraPrintPreviewThumbnail : UltraPrintPreviewControlBase
-	{
+		public static Control GetParent( Control control ) { return Infragistics.Win.Utilities.GetParent( control ); }
+		public static void VerifyIsValidEnum( Type enumType, int value ) { Infragistics.Win.Utilities.VerifyIsValidEnum( enumType, value ); }
+		public static bool ShouldSetAppearanceProperty( ref AppearanceData appearance, ref AppearancePropFlags requestedProps, AppearancePropFlags prop ) { return Infragistics.Win.Utilities.ShouldSetAppearanceProperty( ref appearance, ref requestedProps, prop ); }
+		public static double Round( double value, bool toEven ) { return Infragistics.Win.Utilities.Round( value, toEven ); }
+		public static void FocusControl( Control control ) { Infragistics.Win.Utilities.FocusControl( control ); }
+		public static Infragistics.Shared.UltraLicense ValidateLicense( Type type, object instance ) { return Infragistics.Win.Utilities.ValidateLicense( type, instance ); }
 	}
 }
