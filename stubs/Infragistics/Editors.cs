@@ -537,7 +537,8 @@ namespace Infragistics.Win.UltraWinEditors
 
 		private void OnItemsChanged( PropChangeInfo propChange )
 		{
-			ValueListItem selected = this.SelectedItem;
+			// The shown list still holds the items from before the change.
+			ValueListItem selected = base.SelectedItem as ValueListItem;
 			this.BeginUpdate();
 			base.Items.Clear();
 			foreach ( ValueListItem item in this.items )

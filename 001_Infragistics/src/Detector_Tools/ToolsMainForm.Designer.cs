@@ -100,15 +100,12 @@ namespace Detector_Tools
             Infragistics.Win.ValueListItem valueListItem55 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem56 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem57 = new Infragistics.Win.ValueListItem();
-            Infragistics.Win.Appearance appearance16 = new Infragistics.Win.Appearance();
             Infragistics.Win.ValueListItem valueListItem58 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem59 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem60 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem61 = new Infragistics.Win.ValueListItem();
-            Infragistics.Win.Appearance appearance17 = new Infragistics.Win.Appearance();
             Infragistics.Win.ValueListItem valueListItem62 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem63 = new Infragistics.Win.ValueListItem();
-            Infragistics.Win.Appearance appearance18 = new Infragistics.Win.Appearance();
             Infragistics.Win.ValueListItem valueListItem64 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem65 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem66 = new Infragistics.Win.ValueListItem();
@@ -118,9 +115,27 @@ namespace Detector_Tools
             Infragistics.Win.ValueListItem valueListItem70 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem71 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem72 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.Appearance appearance16 = new Infragistics.Win.Appearance();
             Infragistics.Win.ValueListItem valueListItem73 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem74 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.ValueListItem valueListItem75 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem76 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.Appearance appearance17 = new Infragistics.Win.Appearance();
+            Infragistics.Win.ValueListItem valueListItem77 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem78 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.Appearance appearance18 = new Infragistics.Win.Appearance();
+            Infragistics.Win.ValueListItem valueListItem79 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem80 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem81 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem82 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem83 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem84 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem85 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem86 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem87 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem88 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem89 = new Infragistics.Win.ValueListItem();
+            Infragistics.Win.ValueListItem valueListItem90 = new Infragistics.Win.ValueListItem();
             Infragistics.Win.Appearance appearance19 = new Infragistics.Win.Appearance();
             Infragistics.Win.UltraWinTabControl.UltraTab ultraTab1 = new Infragistics.Win.UltraWinTabControl.UltraTab();
             Infragistics.Win.UltraWinTabControl.UltraTab ultraTab2 = new Infragistics.Win.UltraWinTabControl.UltraTab();
@@ -1810,6 +1825,52 @@ namespace Detector_Tools
             // cruiseAlertComboEditor
             // 
             this.cruiseAlertComboEditor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            valueListItem42.DataValue = 0u;
+            valueListItem42.DisplayText = "Off";
+            valueListItem43.DataValue = 30u;
+            valueListItem43.DisplayText = "30";
+            valueListItem44.DataValue = 35u;
+            valueListItem44.DisplayText = "35";
+            valueListItem45.DataValue = 40u;
+            valueListItem45.DisplayText = "40";
+            valueListItem46.DataValue = 45u;
+            valueListItem46.DisplayText = "45";
+            valueListItem47.DataValue = 50u;
+            valueListItem47.DisplayText = "50";
+            valueListItem48.DataValue = 55u;
+            valueListItem48.DisplayText = "55";
+            valueListItem49.DataValue = 60u;
+            valueListItem49.DisplayText = "60";
+            valueListItem50.DataValue = 65u;
+            valueListItem50.DisplayText = "65";
+            valueListItem51.DataValue = 70u;
+            valueListItem51.DisplayText = "70";
+            valueListItem52.DataValue = 75u;
+            valueListItem52.DisplayText = "75";
+            valueListItem53.DataValue = 80u;
+            valueListItem53.DisplayText = "80";
+            valueListItem54.DataValue = 85u;
+            valueListItem54.DisplayText = "85";
+            valueListItem55.DataValue = 90u;
+            valueListItem55.DisplayText = "90";
+            valueListItem56.DataValue = 95u;
+            valueListItem56.DisplayText = "95";
+            this.cruiseAlertComboEditor.Items.AddRange(new Infragistics.Win.ValueListItem[] {
+                        valueListItem42,
+                        valueListItem43,
+                        valueListItem44,
+                        valueListItem45,
+                        valueListItem46,
+                        valueListItem47,
+                        valueListItem48,
+                        valueListItem49,
+                        valueListItem50,
+                        valueListItem51,
+                        valueListItem52,
+                        valueListItem53,
+                        valueListItem54,
+                        valueListItem55,
+                        valueListItem56});
             this.cruiseAlertComboEditor.Location = new System.Drawing.Point(12, 30);
             this.cruiseAlertComboEditor.Size = new System.Drawing.Size(120, 21);
             this.cruiseAlertComboEditor.TabIndex = 95;
@@ -1850,52 +1911,52 @@ namespace Detector_Tools
             // speedLimitComboEditor
             // 
             this.speedLimitComboEditor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            valueListItem42.DataValue = 0u;
-            valueListItem42.DisplayText = "Off";
-            valueListItem43.DataValue = 30u;
-            valueListItem43.DisplayText = "30";
-            valueListItem44.DataValue = 35u;
-            valueListItem44.DisplayText = "35";
-            valueListItem45.DataValue = 40u;
-            valueListItem45.DisplayText = "40";
-            valueListItem46.DataValue = 45u;
-            valueListItem46.DisplayText = "45";
-            valueListItem47.DataValue = 50u;
-            valueListItem47.DisplayText = "50";
-            valueListItem48.DataValue = 55u;
-            valueListItem48.DisplayText = "55";
-            valueListItem49.DataValue = 60u;
-            valueListItem49.DisplayText = "60";
-            valueListItem50.DataValue = 65u;
-            valueListItem50.DisplayText = "65";
-            valueListItem51.DataValue = 70u;
-            valueListItem51.DisplayText = "70";
-            valueListItem52.DataValue = 75u;
-            valueListItem52.DisplayText = "75";
-            valueListItem53.DataValue = 80u;
-            valueListItem53.DisplayText = "80";
-            valueListItem54.DataValue = 85u;
-            valueListItem54.DisplayText = "85";
-            valueListItem55.DataValue = 90u;
-            valueListItem55.DisplayText = "90";
-            valueListItem56.DataValue = 95u;
-            valueListItem56.DisplayText = "95";
+            valueListItem57.DataValue = 0u;
+            valueListItem57.DisplayText = "Off";
+            valueListItem58.DataValue = 30u;
+            valueListItem58.DisplayText = "30";
+            valueListItem59.DataValue = 35u;
+            valueListItem59.DisplayText = "35";
+            valueListItem60.DataValue = 40u;
+            valueListItem60.DisplayText = "40";
+            valueListItem61.DataValue = 45u;
+            valueListItem61.DisplayText = "45";
+            valueListItem62.DataValue = 50u;
+            valueListItem62.DisplayText = "50";
+            valueListItem63.DataValue = 55u;
+            valueListItem63.DisplayText = "55";
+            valueListItem64.DataValue = 60u;
+            valueListItem64.DisplayText = "60";
+            valueListItem65.DataValue = 65u;
+            valueListItem65.DisplayText = "65";
+            valueListItem66.DataValue = 70u;
+            valueListItem66.DisplayText = "70";
+            valueListItem67.DataValue = 75u;
+            valueListItem67.DisplayText = "75";
+            valueListItem68.DataValue = 80u;
+            valueListItem68.DisplayText = "80";
+            valueListItem69.DataValue = 85u;
+            valueListItem69.DisplayText = "85";
+            valueListItem70.DataValue = 90u;
+            valueListItem70.DisplayText = "90";
+            valueListItem71.DataValue = 95u;
+            valueListItem71.DisplayText = "95";
             this.speedLimitComboEditor.Items.AddRange(new Infragistics.Win.ValueListItem[] {
-                        valueListItem42,
-                        valueListItem43,
-                        valueListItem44,
-                        valueListItem45,
-                        valueListItem46,
-                        valueListItem47,
-                        valueListItem48,
-                        valueListItem49,
-                        valueListItem50,
-                        valueListItem51,
-                        valueListItem52,
-                        valueListItem53,
-                        valueListItem54,
-                        valueListItem55,
-                        valueListItem56});
+                        valueListItem57,
+                        valueListItem58,
+                        valueListItem59,
+                        valueListItem60,
+                        valueListItem61,
+                        valueListItem62,
+                        valueListItem63,
+                        valueListItem64,
+                        valueListItem65,
+                        valueListItem66,
+                        valueListItem67,
+                        valueListItem68,
+                        valueListItem69,
+                        valueListItem70,
+                        valueListItem71});
             this.speedLimitComboEditor.Location = new System.Drawing.Point(12, 30);
             this.speedLimitComboEditor.Size = new System.Drawing.Size(120, 21);
             this.speedLimitComboEditor.TabIndex = 97;
@@ -1934,20 +1995,20 @@ namespace Detector_Tools
             // displayColorOptions
             // 
             appearance16.FontData.BoldAsString = "True";
-            valueListItem57.Appearance = appearance16;
-            valueListItem57.DataValue = ((byte)(0));
-            valueListItem57.DisplayText = "Blue";
-            valueListItem58.DataValue = ((byte)(1));
-            valueListItem58.DisplayText = "Green";
-            valueListItem59.DataValue = ((byte)(2));
-            valueListItem59.DisplayText = "Red";
-            valueListItem60.DataValue = ((byte)(3));
-            valueListItem60.DisplayText = "Amber";
+            valueListItem72.Appearance = appearance16;
+            valueListItem72.DataValue = ((byte)(0));
+            valueListItem72.DisplayText = "Blue";
+            valueListItem73.DataValue = ((byte)(1));
+            valueListItem73.DisplayText = "Green";
+            valueListItem74.DataValue = ((byte)(2));
+            valueListItem74.DisplayText = "Red";
+            valueListItem75.DataValue = ((byte)(3));
+            valueListItem75.DisplayText = "Amber";
             this.displayColorOptions.Items.AddRange(new Infragistics.Win.ValueListItem[] {
-                        valueListItem57,
-                        valueListItem58,
-                        valueListItem59,
-                        valueListItem60});
+                        valueListItem72,
+                        valueListItem73,
+                        valueListItem74,
+                        valueListItem75});
             this.displayColorOptions.Location = new System.Drawing.Point(12, 24);
             this.displayColorOptions.Size = new System.Drawing.Size(200, 70);
             this.displayColorOptions.TabIndex = 99;
@@ -1967,14 +2028,14 @@ namespace Detector_Tools
             // alertTonesOptions
             // 
             appearance17.FontData.BoldAsString = "True";
-            valueListItem61.Appearance = appearance17;
-            valueListItem61.DataValue = ((byte)(0));
-            valueListItem61.DisplayText = "Standard";
-            valueListItem62.DataValue = ((byte)(1));
-            valueListItem62.DisplayText = "Mild";
+            valueListItem76.Appearance = appearance17;
+            valueListItem76.DataValue = ((byte)(0));
+            valueListItem76.DisplayText = "Standard";
+            valueListItem77.DataValue = ((byte)(1));
+            valueListItem77.DisplayText = "Mild";
             this.alertTonesOptions.Items.AddRange(new Infragistics.Win.ValueListItem[] {
-                        valueListItem61,
-                        valueListItem62});
+                        valueListItem76,
+                        valueListItem77});
             this.alertTonesOptions.Location = new System.Drawing.Point(12, 24);
             this.alertTonesOptions.Size = new System.Drawing.Size(200, 59);
             this.alertTonesOptions.TabIndex = 101;
@@ -1994,14 +2055,14 @@ namespace Detector_Tools
             // barGraphOptions
             // 
             appearance18.FontData.BoldAsString = "True";
-            valueListItem63.Appearance = appearance18;
-            valueListItem63.DataValue = ((byte)(0));
-            valueListItem63.DisplayText = LanguageResource.GetResourceString("Turned_Off");
-            valueListItem64.DataValue = ((byte)(1));
-            valueListItem64.DisplayText = LanguageResource.GetResourceString("Turned_On");
+            valueListItem78.Appearance = appearance18;
+            valueListItem78.DataValue = ((byte)(0));
+            valueListItem78.DisplayText = LanguageResource.GetResourceString("Turned_Off");
+            valueListItem79.DataValue = ((byte)(1));
+            valueListItem79.DisplayText = LanguageResource.GetResourceString("Turned_On");
             this.barGraphOptions.Items.AddRange(new Infragistics.Win.ValueListItem[] {
-                        valueListItem63,
-                        valueListItem64});
+                        valueListItem78,
+                        valueListItem79});
             this.barGraphOptions.Location = new System.Drawing.Point(12, 24);
             this.barGraphOptions.Size = new System.Drawing.Size(200, 63);
             this.barGraphOptions.TabIndex = 103;
@@ -2020,42 +2081,42 @@ namespace Detector_Tools
             // 
             // detectorBrandOptionSet
             // 
-            valueListItem65.DataValue = ((byte)(0));
-            valueListItem65.DisplayText = "Brand 0";
-            valueListItem66.DataValue = ((byte)(1));
-            valueListItem66.DisplayText = "Brand 1";
-            valueListItem67.DataValue = ((byte)(2));
-            valueListItem67.DisplayText = "Brand 2";
-            valueListItem68.DataValue = ((byte)(3));
-            valueListItem68.DisplayText = "Brand 3";
-            valueListItem69.DataValue = ((byte)(4));
-            valueListItem69.DisplayText = "Brand 4";
-            valueListItem70.DataValue = ((byte)(5));
-            valueListItem70.DisplayText = "Brand 5";
-            valueListItem71.DataValue = ((byte)(6));
-            valueListItem71.DisplayText = "Brand 6";
-            valueListItem72.DataValue = ((byte)(7));
-            valueListItem72.DisplayText = "Brand 7";
-            valueListItem73.DataValue = ((byte)(8));
-            valueListItem73.DisplayText = "Brand 8";
-            valueListItem74.DataValue = ((byte)(9));
-            valueListItem74.DisplayText = "Brand 9";
+            valueListItem80.DataValue = ((byte)(0));
+            valueListItem80.DisplayText = "Brand 0";
+            valueListItem81.DataValue = ((byte)(1));
+            valueListItem81.DisplayText = "Brand 1";
+            valueListItem82.DataValue = ((byte)(2));
+            valueListItem82.DisplayText = "Brand 2";
+            valueListItem83.DataValue = ((byte)(3));
+            valueListItem83.DisplayText = "Brand 3";
+            valueListItem84.DataValue = ((byte)(4));
+            valueListItem84.DisplayText = "Brand 4";
+            valueListItem85.DataValue = ((byte)(5));
+            valueListItem85.DisplayText = "Brand 5";
+            valueListItem86.DataValue = ((byte)(6));
+            valueListItem86.DisplayText = "Brand 6";
+            valueListItem87.DataValue = ((byte)(7));
+            valueListItem87.DisplayText = "Brand 7";
+            valueListItem88.DataValue = ((byte)(8));
+            valueListItem88.DisplayText = "Brand 8";
+            valueListItem89.DataValue = ((byte)(9));
+            valueListItem89.DisplayText = "Brand 9";
             appearance19.FontData.BoldAsString = "True";
-            valueListItem75.Appearance = appearance19;
-            valueListItem75.DataValue = ((byte)(10));
-            valueListItem75.DisplayText = "Brand 10";
+            valueListItem90.Appearance = appearance19;
+            valueListItem90.DataValue = ((byte)(10));
+            valueListItem90.DisplayText = "Brand 10";
             this.detectorBrandOptionSet.Items.AddRange(new Infragistics.Win.ValueListItem[] {
-                        valueListItem65,
-                        valueListItem66,
-                        valueListItem67,
-                        valueListItem68,
-                        valueListItem69,
-                        valueListItem70,
-                        valueListItem71,
-                        valueListItem72,
-                        valueListItem73,
-                        valueListItem74,
-                        valueListItem75});
+                        valueListItem80,
+                        valueListItem81,
+                        valueListItem82,
+                        valueListItem83,
+                        valueListItem84,
+                        valueListItem85,
+                        valueListItem86,
+                        valueListItem87,
+                        valueListItem88,
+                        valueListItem89,
+                        valueListItem90});
             this.detectorBrandOptionSet.Location = new System.Drawing.Point(12, 24);
             this.detectorBrandOptionSet.Size = new System.Drawing.Size(540, 77);
             this.detectorBrandOptionSet.TabIndex = 105;
@@ -2210,8 +2271,7 @@ namespace Detector_Tools
             // 
             // ToolsMainForm
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(800, 672);
             this.Controls.Add(this.connectedPictureBox);
