@@ -102,6 +102,29 @@ namespace DetectorTools.Tests
         }
 
         [Fact]
+        public void ImportedSettingsFileFillsThePageOnlyForItsModel()
+        {
+            using (ToolsMainForm form = new ToolsMainForm())
+            {
+                form.GetType().GetField("DeviceType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, XenonParser.JAVELIN);
+                // As the export writes it: model, marker, nine options, bands (X, K, TSR), markers (camera, other), shifter, language.
+                byte[] file = { XenonParser.JAVELIN, XenonParser.SETTINGS, 2, 1, 0, 3, 0, 2, 0, 1, 0, 0x85, 0x0A, 2, 1 };
+
+                Assert.True((bool)Call(form, "ReadSettingsFile", file));
+                Assert.Equal((byte)2, ((UltraOptionSet)Field(form, "sensitivityOptions")).Value);
+                Assert.Equal((byte)3, ((UltraOptionSet)Field(form, "pilotOptions")).Value);
+                Assert.Equal((byte)1, ((UltraOptionSet)Field(form, "languageOptions")).Value);
+                Assert.Equal(new[] { true, false, true, false, true }, new[] { "xBandCheckBox", "kuBandCheckBox", "kBandCheckBox",
+                    "laserCheckBox", "tsrCheckBox" }.Select(n => ((UltraCheckEditor)Field(form, n)).Checked));
+                Assert.True(((UltraCheckEditor)Field(form, "speedCameraCheckEditor")).Checked);
+                Assert.False(((UltraCheckEditor)Field(form, "speedTrapCheckEditor")).Checked);
+
+                file[0] = XenonParser.RADAR_360R;
+                Assert.False((bool)Call(form, "ReadSettingsFile", file));
+            }
+        }
+
+        [Fact]
         public void ProcessorUpdateComparesMajorThenMinor()
         {
             using (ToolsMainForm form = new ToolsMainForm())

@@ -147,7 +147,7 @@ namespace Detector_Tools
                 && !eraseSpeedTrapsDBCheckEditor.Checked
                 && !eraseAverageSpeedCamerasCheckEditor.Checked
                 && !eraseRedLightSpeedCamerasCheckEditor.Checked
-                && !hovLaneCameraCheckEditor.Checked
+                && !eraseHovLaneCamerasCheckEditor.Checked
                 && !eraseAirPatrolCheckEditor.Checked)
             {
                 MessageBox.Show(this, GetResourceValue("LocationErase_NoSelections"), "No Location Types Selected", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

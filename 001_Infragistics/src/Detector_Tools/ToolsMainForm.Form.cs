@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Media;
 using System.Net;
 using System.Windows.Forms;
@@ -278,8 +279,135 @@ namespace Detector_Tools
             }
         }
 
+        /// <summary>
+        /// Reads a settings file made by Export back: a bulk unit restores its own backup; for
+        /// the other units the page takes the file's values, if the file is for the unit's model.
+        /// </summary>
         private void importSettingsButton_Click(object sender, EventArgs e)
         {
+            if (backgroundWorker != null && backgroundWorker.IsBusy)
+                return;
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Title = GetResourceValue("OpenSettings_FileTitle");
+            openFileDialog.Filter = GetResourceValue("FileFilter_9500Settings");
+            openFileDialog.InitialDirectory = InitialDirectory;
+            if (openFileDialog.ShowDialog(this) != DialogResult.OK)
+                return;
+            try
+            {
+                if (cBulkUSB.Connected)
+                {
+                    cBulkUSB.RestorePreferences(openFileDialog.FileName, DeviceType);
+                    GetUnitSettings();
+                }
+                else if (!ReadSettingsFile(File.ReadAllBytes(openFileDialog.FileName)))
+                {
+                    MessageBox.Show(this, GetResourceValue("Prefs_InvalidFile"), GetResourceValue("Prefs_InvalidTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+                statusBarLabel.Text = GetResourceValue("Prefs_ReadComplete");
+                statusBarLabel.Refresh();
+            }
+            catch (Exception exc)
+            {
+                Tordarix.Messaging.IMessage.SendToDesktop(Tordarix.Messaging.IMessage.HandleException(m_strCompleteSN, ModuleName, exc), true);
+                MessageBox.Show(this, GetResourceValue("Prefs_CorruptFile"), GetResourceValue("Prefs_CorruptTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        /// <summary>
+        /// Puts the values of an exported settings file on the page. The file must start with the
+        /// unit's model byte and the settings marker, and hold its model's whole layout.
+        /// </summary>
+        private bool ReadSettingsFile(byte[] data)
+        {
+            object[] layout = SettingsFileLayout(DeviceType);
+            if (layout == null || data.Length < 2 + layout.Length || data[0] != DeviceType || data[1] != XenonParser.SETTINGS)
+                return false;
+            for (int i = 0; i < layout.Length; i++)
+            {
+                byte value = data[2 + i];
+                if (layout[i] is UltraOptionSet)
+                    ((UltraOptionSet)layout[i]).Value = value;
+                else if (layout[i] is UltraComboEditor)
+                    ((UltraComboEditor)layout[i]).SelectedIndex = value;
+                else if (layout[i] is UltraCheckEditor)
+                    ((UltraCheckEditor)layout[i]).CheckState = (CheckState)value;
+                else
+                {
+                    Control[][] flags = (Control[][])layout[i];
+                    for (int bit = 0; bit < flags.Length; bit++)
+                    {
+                        foreach (Control control in flags[bit])
+                        {
+                            if (control is RadioButton)
+                                ((RadioButton)control).Checked = (value & (1 << bit)) != 0;
+                            else
+                                ((CheckBox)control).Checked = (value & (1 << bit)) != 0;
+                        }
+                    }
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// What a model's settings file holds after its model byte and settings marker, in the
+        /// order exportSettingsButton_Click writes it: an option's value, a list's index, the
+        /// laser's three states (the laser box), or a byte of flags (the boxes of each bit from
+        /// bit 0). Null for a model that has no settings file.
+        /// </summary>
+        private object[] SettingsFileLayout(byte Device)
+        {
+            Func<string, Control> Band = name => Controls.Find(name, true)[0];
+            Func<Control[], Control[][]> Flags = boxes => Array.ConvertAll(boxes, box => box == null ? new Control[0] : new[] { box });
+            Control[][] markers = Flags(new Control[] { speedTrapCheckEditor, speedCameraCheckEditor, redLightCameraCheckEditor, otherCheckEditor });
+            Control[][] markersAvg = Flags(new Control[] { speedTrapCheckEditor, speedCameraCheckEditor, redLightCameraCheckEditor,
+                otherCheckEditor, averageSpeedCamerasCheckEditor });
+            object[] optionsA = { sensitivityOptions, brightnessOptions, gpsOptions, pilotOptions, speedAlertOptions, meterOptions,
+                autoMuteOptions, unitsOptions, voiceOptions };
+            object[] optionsC = { sensitivityOptions, brightnessOptions, pilotOptions, gpsOptions, autoLearnOptions, speedAlertOptions,
+                meterOptions, autoMuteOptions, unitsOptions, voiceOptions };
+            object[] optionsE = { sensitivityOptions, brightnessOptions, gpsOptions, pilotOptions, speedAlertOptions, meterOptions,
+                autoMuteOptions, autoPowerOptions, unitsOptions, voiceOptions };
+            Func<object[], object[], object[]> Join = (first, rest) => { object[] all = new object[first.Length + rest.Length]; first.CopyTo(all, 0); rest.CopyTo(all, first.Length); return all; };
+
+            switch (Device)
+            {
+                case XenonParser.TORDARIX_3000_MD:
+                case XenonParser.RADAR_360R:
+                case XenonParser.PASSPORT_PLUS:
+                case XenonParser.TORDARIX_3000_MD_DEMO:
+                    return Join(optionsA, new object[] { Flags(new Control[] { xBandCheckBox, kuBandCheckBox, kBandCheckBox, kaBandCheckBox,
+                        popCheckBox, swsCheckBox, laserCheckBox }), markers, shifterModeOptions });
+                case XenonParser.JAVELIN:
+                    return Join(optionsA, new object[] { Flags(new Control[] { xBandCheckBox, kuBandCheckBox, kBandCheckBox, kaBandCheckBox,
+                        popCheckBox, swsCheckBox, laserCheckBox, tsrCheckBox }), markers, shifterModeOptions, languageOptions });
+                case XenonParser.COBRA_XRS_9470_US:
+                case XenonParser.COBRA_XRS_9470_C:
+                case XenonParser.COBRA_XRS_9470_D:
+                    Control[][] first = Flags(new Control[] { xBandCheckBox, kBandCheckBox, kaBandCheckBox, null, null, kaBandN1CheckBox, kaBandN2CheckBox, null });
+                    first[7] = new Control[] { kaBandN3CheckBox, kaBandN4CheckBox, kaBandN5CheckBox };
+                    object[] cobra = Join(optionsC, new object[] { first, Flags(new Control[] { kaBandN6CheckBox, kaBandN7CheckBox, kaBandN8CheckBox,
+                        kaBandN9CheckBox, kaBandN10CheckBox, popCheckBox, swsCheckBox }), Flags(new Control[] { rdrCheckBox }), laserCheckBox, markersAvg });
+                    return Device == XenonParser.COBRA_XRS_9470_C ? Join(cobra, new object[] { languageOptions }) : cobra;
+                case XenonParser.COBRA_XRS_9570_US:
+                    return Join(optionsC, new object[] { Flags(new Control[] { xBandCheckBox, kBandCheckBox, kBandN1CheckBox, kBandN2CheckBox,
+                        kBandN3CheckBox, kBandMCheckBox, kaBandCheckBox, kaBandN1CheckBox }), Flags(new Control[] { kaBandN2CheckBox, kaBandN3CheckBox,
+                        kaBandN4CheckBox, kaBandN5CheckBox, kaBandN6CheckBox, kaBandN7CheckBox, kaBandN8CheckBox, kaBandN9CheckBox }),
+                        Flags(new Control[] { kaBandN10CheckBox, popCheckBox, swsCheckBox, null, rdrCheckBox, strelkaCheckBox }), laserCheckBox,
+                        markersAvg, languageOptions, cruiseAlertComboEditor, userAlertsOptions });
+                case XenonParser.COBRA_XRS_9470_USM:
+                    return Join(optionsE, new object[] { Flags(new[] { Band("chkXBand"), Band("chkKBand"), Band("chkK1Band"), Band("chkK2Band"),
+                        Band("chkK3Band"), Band("rdKPOP1"), Band("rdKPOP2"), Band("chkKaSw") }), Flags(new[] { Band("chkKa1Band"), Band("chkKa2Band"),
+                        Band("chkKa3Band"), Band("chkKa4Band"), Band("chkKaPOP"), Band("chkLaser"), Band("chkRDR") }), markers, shifterModeOptions });
+                case 33:
+                case 34:
+                    return Join(optionsE, new object[] { Flags(new Control[] { xBandCheckBox, kBandCheckBox, kaBandN5CheckBox, kaBandN6CheckBox,
+                        kaBandN7CheckBox, tsrCheckBox, kaBandCheckBox, kaBandN1CheckBox }), Flags(new Control[] { kaBandN2CheckBox, kaBandN3CheckBox,
+                        kaBandN4CheckBox, popCheckBox, laserCheckBox, rdrCheckBox }), markers, shifterModeOptions });
+            }
+            return null;
         }
 
         #endregion

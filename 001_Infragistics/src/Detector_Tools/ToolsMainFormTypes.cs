@@ -95,7 +95,7 @@ namespace Detector_Tools
         public const byte PASSPORT_PLUS = 0x83;
         public const byte JAVELIN = 0x84;
         public const byte COBRA_XRS_9470_US = 0x85;
-        public const byte COBRA_XRS_9470_USM = 0x86;
+        public const byte COBRA_XRS_9470_USM = 32;   // its settings are the band control's of model 32
         public const byte COBRA_XRS_9470_C = 0x87;
         public const byte COBRA_XRS_9470_D = 0x88;
         public const byte COBRA_XRS_9570_US = 0x89;

@@ -246,6 +246,14 @@ namespace Tordarix.BulkUSBLibrary
             m_cDevice.BackupPreferences(fileName, deviceType);
         }
 
+        /// <summary>
+        /// Writes the preferences of a backup file made for the device type back to the unit.
+        /// </summary>
+        public void RestorePreferences(string fileName, byte deviceType)
+        {
+            m_cDevice.RestorePreferences(fileName, deviceType);
+        }
+
         private static DataHandler Progress(BulkUSBProgressDG progress)
         {
             if (progress == null)
