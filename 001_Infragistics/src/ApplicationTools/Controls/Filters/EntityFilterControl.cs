@@ -3,23 +3,12 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinDataSource;
-using Infragistics.Win.UltraWinTree;
-using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Windows.Themes;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
-using ApplicationTools.Controls.GenericDocs;
 using ApplicationTools.Controls.Entities;
 using ApplicationTools.Data;
-using ApplicationTools.Data.Entities;
-using ApplicationTools.Data.Entities.Departments;
-using ApplicationTools.Data.Entities.Mapping;
-using ApplicationTools.Data.FileSystem;
 using ApplicationTools.Events.Flow;
-using ApplicationTools.Events.GenericDocs;
-using ApplicationTools.Events.Map;
-using ApplicationTools.Events.Status;
 using ApplicationTools.Properties;
 
 namespace ApplicationTools.Controls.Filters
