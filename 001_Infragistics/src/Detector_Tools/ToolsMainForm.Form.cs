@@ -24,6 +24,7 @@ namespace Detector_Tools
     public partial class ToolsMainForm : Form
     {
         private static string ModuleName = "Detector Tools";
+        // Tries of each step of a HID unit's loader handshake.
         private const int MAX_RETRIES = 10;
 
         // The workers run one at a time; the record workers name it through the class.
@@ -532,7 +533,7 @@ namespace Detector_Tools
             foreach (UltraCheckEditor marker in new[] { speedTrapCheckEditor, speedCameraCheckEditor, redLightCameraCheckEditor,
                 otherCheckEditor, averageSpeedCamerasCheckEditor, redLightSpeedCameraCheckEditor, hovLaneCameraCheckEditor })
             {
-                marker.Checked = marker.Visible;
+                marker.Checked = true;
             }
 
             if (cruiseAlertComboEditor.Items.Count > 0)
