@@ -20,10 +20,14 @@ namespace Detector_Tools
     /// <summary>Flash layouts of an interface processor, as the unit's GetProcessorType names them.</summary>
     public enum PROCESSOR_TYPE : byte { K1014_128 = 1, K1104_128, K1016_256, K1106_256, K8_256, K5_512 }
 
-    /// <summary>Marker byte of a location record (DecryptRecord, GetMarkerType).</summary>
+    /// <summary>
+    /// Kind of a location record as DecryptRecord returns it (ToolsMainForm.SerialLink.cs: 0 a
+    /// TrueLock location, 1 a marked location, 2 a database location, 3 invalid, 4 a GPS zone, 5
+    /// erased), and the raw marker bytes GetMarkerType gives.
+    /// </summary>
     public enum MarkerType : byte
     {
-        Blank, Null, RadarCode, LaserCode, FlashEnd, GPS_Lock, CameraDate, Config, GPS_Point, GPS_Waypoint,
+        Blank, Null, RadarCode, LaserCode, GPS_Lock, FlashEnd, CameraDate, Config, GPS_Point, GPS_Waypoint,
         GPS_Location, GPS_VALIDATION, GPS_VALIDATION_OLD, CAMERAMODE, CAMERAMODEB
     }
 
