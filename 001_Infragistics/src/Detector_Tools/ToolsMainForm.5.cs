@@ -164,7 +164,7 @@ namespace Detector_Tools
                             bool restartPage = false;
                             for (int k = 0; k < RecordsPerPage; k++)
                             {
-                                packIndex = cSerial.XFlashInfo.PageSize / 2;
+                                packIndex = (k < RecordsPerPage / 2 ? 0 : cSerial.XFlashInfo.PageSize / 2) + k % (RecordsPerPage / 2) * PackedRecordSize;
                                 bool bAdd = false;
 
                                 retCode = DecryptRecord(ref xflashPage, packIndex, ref packedRecord);

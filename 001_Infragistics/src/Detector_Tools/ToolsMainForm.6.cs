@@ -921,7 +921,7 @@ namespace Detector_Tools
                         ((UltraCheckEditor)this.Controls.Find("chkKaNarrow", true)[0]).Checked = false;
                     }
 
-                    ((UltraCheckEditor)this.Controls.Find("chkKaPOP", true)[0]).Checked = Convert.ToBoolean(UnitSettings.BandEnables.KaPOP);
+                    ((UltraCheckEditor)this.Controls.Find("chkKaPOP", true)[0]).Checked = Convert.ToBoolean(UnitSettings.BandEnables.POP);
 
                     ((UltraCheckEditor)this.Controls.Find("chkRDR", true)[0]).Checked = Convert.ToBoolean(UnitSettings.BandEnables.RDR);
 

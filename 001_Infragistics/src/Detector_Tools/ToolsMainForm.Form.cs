@@ -132,6 +132,7 @@ namespace Detector_Tools
             BandDefaults_BulkUSB = new UltraCheckEditor[0];
             BandDefaults_Passport = new UltraCheckEditor[0];
 
+            AllowSerialUnits();
             cSerial.OnDeviceArrived += DeviceArrived;
             cSerial.OnDeviceRemoved += DeviceRemoved;
             cBulkUSB.OnDeviceArrived += DeviceArrived;

@@ -1,6 +1,11 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms;
+using Ionic.Zip;
+using Tordarix.DetectorTools.Resources;
+using Tordarix.Messaging;
 using Tordarix.SerialLibrary;
 
 namespace Detector_Tools
@@ -33,10 +38,170 @@ namespace Detector_Tools
         private const int LocationRecordSize = 24;
         private const int PoliceRecordSize = 22;
 
-        private void IdentifySerialDevice() { throw NotWritten("Identifying the connected serial unit"); }
-        private void SetSerialUnitSettings() { throw NotWritten("Writing the settings bytes of a serial unit"); }
-        private bool GetCurrentSerialVersions() { throw NotWritten("Reading the newest versions for a serial unit"); }
-        private byte[] GetCurrentSerialFiles(SerialResources.PROCESSORS Processor) { throw NotWritten("Obtaining a serial unit's firmware"); }
+        /// <summary>
+        /// The serial units the link connects, by the friendly name of their port ("Name (COM5)"),
+        /// with their product ids. Set before the window registers with the link.
+        /// </summary>
+        private void AllowSerialUnits()
+        {
+            object[] units = { SerialResources.PORT_PP8500ciPlus, SerialResources.PRODUCT_ID.PP8500ciPlus,
+                SerialResources.PORT_PP8500ciPlusIntl, SerialResources.PRODUCT_ID.PP8500ciPlusIntl,
+                SerialResources.PORT_PP8500ciPlusESP, SerialResources.PRODUCT_ID.PP8500ciPlusESP,
+                SerialResources.PORT_PP8500ciPlusAsia, SerialResources.PRODUCT_ID.PP8500ciPlusAsia,
+                SerialResources.PORT_SmartCordLive, SerialResources.PRODUCT_ID.SmartCordLive,
+                SerialResources.PORT_SmartCordDroid, SerialResources.PRODUCT_ID.SmartCordDroid,
+                SerialResources.PORT_DWCord, SerialResources.PRODUCT_ID.DW_SmartCord,
+                SerialResources.PORT_DWCordDroid, SerialResources.PRODUCT_ID.DW_SmartCordDroid,
+                SerialResources.PORT_CiCord, SerialResources.PRODUCT_ID.CI_SmartCord,
+                SerialResources.PORT_CiCordDroid, SerialResources.PRODUCT_ID.CI_SmartCordDroid,
+                SerialResources.PORT_SmartCordLivePowerLink, SerialResources.PRODUCT_ID.SmartCordPowerLink,
+                SerialResources.PORT_SmartCordLivePowerLinkAndroid, SerialResources.PRODUCT_ID.SmartCordPowerLinkDroid,
+                SerialResources.PORT_SmartRadar, SerialResources.PRODUCT_ID.SmartRadar,
+                SerialResources.PORT_SmartRadarDroid, SerialResources.PRODUCT_ID.SmartRadarDroid };
+            for (int i = 0; i < units.Length; i += 2)
+                cSerial.AllowableNames[units[i]] = (int)units[i + 1];
+        }
+
+        /// <summary>
+        /// Connects and unlocks the serial unit, gives it the ramcode modules of its boot version and
+        /// reads its versions; its device type, serial number and record geometry follow. The
+        /// ramcode package (GetRamCodeFile) is a zip with one entry per module, named by its
+        /// SerialResources.MODULES name. A unit with a location database lays the pages out as
+        /// the band control's model (ProductCode.BLITZ), the others as a Live cord.
+        /// </summary>
+        private void IdentifySerialDevice()
+        {
+            if (!cSerial.Connect() || !cSerial.UnlockDevice())
+                throw new DeviceException(GetResourceValue("Splash_ErrorConnecting"));
+            try
+            {
+                byte[] package = new byte[0];
+                string boot = cSerial.DeviceRamCodeName.Substring(cSerial.DeviceWSName.Length + 1);
+                string result = GetWSConnection.GetRamCodeFile(cSerial.DeviceWSName, boot, ref package);
+                if (!string.IsNullOrEmpty(result))
+                    throw new Exception(DecryptString(result));
+                using (ZipFile zip = ZipFile.Read(new MemoryStream(IEncryption.DecryptFile(package, Tordarix.DetectorTools.Constants.FIRMWARE_PASSWORD))))
+                {
+                    foreach (ZipEntry entry in zip)
+                    {
+                        MemoryStream code = new MemoryStream();
+                        entry.Extract(code);
+                        cSerial.SetModuleCommand((int)Enum.Parse(typeof(SerialResources.MODULES), entry.FileName), code.ToArray());
+                    }
+                }
+                cSerial.ReadFirmwareVersions(null);
+            }
+            catch (Exception exc)
+            {
+                IMessage.SendToDesktop(IMessage.HandleException(cSerial.GetSerialNumber(), ModuleName, exc), true);
+                MessageBox.Show(this, GetResourceValue("Obtain_Ram_Error"), GetResourceValue("Obtain_Ram_Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            m_strCompleteSN = cSerial.GetSerialNumber();
+            DeviceType = cSerial.HasDatabase ? (byte)ProductCode.BLITZ : (byte)ProductCode.TordarixLive;
+            if (cSerial.HasDatabase)
+                connectedPictureBox.Image = Properties.Resources.GX998_Connected;
+            // Ten records in each 264-byte half of a page, in each bank's pages.
+            PackedRecordSize = LocationRecordSize;
+            RecordsPerPage = cSerial.XFlashInfo.PageSize / 264 * 10;
+            NumRecordPages = cSerial.XFlashInfo.NumPages;
+        }
+
+        /// <summary>
+        /// Writes the settings page to the unit's 16 settings bytes in the layout GetUnitSettings
+        /// reads for it (ProductCode.RedLion): options 0-8, markers 9, bands 11-12, shifter 13, auto
+        /// volume 14 and auto power 15. The bands come from the band control where the page has
+        /// it, else from the page's own boxes (K narrows in the Ka 5-7 boxes). Byte 10 keeps the
+        /// unit's value.
+        /// </summary>
+        private void SetSerialUnitSettings()
+        {
+            byte[] settings = new byte[0];
+            if (SerialSettings(true, ref settings) != 0 || settings.Length != 16)
+                settings = new byte[16];
+            OptionValues(settings, 0, sensitivityOptions, pilotOptions, brightnessOptions, meterOptions, gpsOptions, voiceOptions,
+                unitsOptions, speedAlertOptions, autoMuteOptions);
+            settings[9] = Flags(redLightCameraCheckEditor, speedCameraCheckEditor, null, speedTrapCheckEditor, otherCheckEditor);
+            settings[11] = Flags(Band("chkXBand", xBandCheckBox), Band("chkKBand", kBandCheckBox), Band("chkK1Band", kaBandN5CheckBox),
+                Band("chkK2Band", kaBandN6CheckBox), Band("chkK3Band", kaBandN7CheckBox), Band("rdKPOP2", null), Band("rdKPOP1", null),
+                Band("chkKaSw", kaBandCheckBox));
+            if ((settings[11] & 0x20) != 0)
+                settings[11] |= 0x40;
+            settings[12] = Flags(Band("chkKa1Band", kaBandN1CheckBox), Band("chkKa2Band", kaBandN2CheckBox), Band("chkKa3Band", kaBandN3CheckBox),
+                Band("chkKa4Band", kaBandN4CheckBox), Band("chkKaPOP", popCheckBox), Band("chkLaser", laserCheckBox), Band("chkRDR", rdrCheckBox));
+            OptionValues(settings, 13, shifterModeOptions, autoVolumeOptions, autoPowerOptions);
+            SerialSettings(false, ref settings);
+        }
+
+        private static void OptionValues(byte[] Settings, int Index, params Infragistics.Win.UltraWinEditors.UltraOptionSet[] Options)
+        {
+            foreach (Infragistics.Win.UltraWinEditors.UltraOptionSet options in Options)
+                Settings[Index++] = Convert.ToByte(options.Value);
+        }
+
+        /// <summary>The band control's box of that name, or the page's own box.</summary>
+        private Control Band(string Name, Control Plain)
+        {
+            Control[] found = Controls.Find(Name, true);
+            return found.Length > 0 ? found[0] : Plain;
+        }
+
+        /// <summary>A byte of flags: bit n is set when the n-th box or radio button is checked.</summary>
+        private static byte Flags(params Control[] Boxes)
+        {
+            int flags = 0;
+            for (int bit = 0; bit < Boxes.Length; bit++)
+            {
+                if ((Boxes[bit] is CheckBox && ((CheckBox)Boxes[bit]).Checked) || (Boxes[bit] is RadioButton && ((RadioButton)Boxes[bit]).Checked))
+                    flags |= 1 << bit;
+            }
+            return (byte)flags;
+        }
+
+        /// <summary>
+        /// The newest software of each of the unit's parts (GetDistributedSoftwareVersions):
+        /// m_htCurrentQiVer by SerialResources.PROCESSORS, each "M.m".
+        /// </summary>
+        private bool GetCurrentSerialVersions()
+        {
+            try
+            {
+                statusBarLabel.Text = GetResourceValue("Obtain_Versions");
+                statusBarLabel.Refresh();
+                string versions = string.Empty;
+                string result = GetWSConnection.GetDistributedSoftwareVersions(cSerial.DeviceWSName, ref versions);
+                if (!string.IsNullOrEmpty(result))
+                    throw new Exception(DecryptString(result));
+                m_htCurrentQiVer = new Hashtable();
+                foreach (string part in versions.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] pair = part.Split('=');
+                    m_htCurrentQiVer[Enum.Parse(typeof(SerialResources.PROCESSORS), pair[0].Trim().ToUpper())] = pair[1].Trim();
+                }
+                return true;
+            }
+            catch (Exception exc)
+            {
+                IMessage.SendToDesktop(IMessage.HandleException(m_strCompleteSN, ModuleName, exc), true);
+                MessageBox.Show(this, string.Format(GetResourceValue("Update_Error"), GetUnitName(DeviceType)), GetResourceValue("Update_MessageBoxTitle"),
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+            finally
+            {
+                statusBarLabel.Text = "";
+            }
+        }
+
+        /// <summary>The newest file of a part (GetDistributedSoftwareFiles, by the major of its newest version).</summary>
+        private byte[] GetCurrentSerialFiles(SerialResources.PROCESSORS Processor)
+        {
+            byte[] file = new byte[0];
+            byte major = byte.Parse(m_htCurrentQiVer[Processor].ToString().Split('.')[0]);
+            string result = GetWSConnection.GetDistributedSoftwareFiles(cSerial.DeviceWSName, Processor.ToString(), major, ref file);
+            if (!string.IsNullOrEmpty(result))
+                throw new Exception(DecryptString(result));
+            return IEncryption.DecryptFile(file, Tordarix.DetectorTools.Constants.FIRMWARE_PASSWORD);
+        }
 
         /// <summary>Decrypts the record at the offset into Record; returns its MarkerType.</summary>
         private byte DecryptRecord(ref byte[] Data, int Offset, ref byte[] Record)

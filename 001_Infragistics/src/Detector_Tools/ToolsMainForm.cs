@@ -361,10 +361,10 @@ namespace Detector_Tools {
                             }
                             bool bDeviceCurrent = true;
                             System.Collections.ArrayList myKeys = new System.Collections.ArrayList();
-                            foreach(string myKey in m_htCurrentQiVer.Keys) {
+                            foreach(object myKey in m_htCurrentQiVer.Keys) {
                                 // Keys are upper-cased before parsing, so a key in any case maps
                                 // to a PROCESSORS member. An unknown name throws.
-                                Tordarix.SerialLibrary.SerialResources.PROCESSORS type = (Tordarix.SerialLibrary.SerialResources.PROCESSORS)System.Enum.Parse(typeof(Tordarix.SerialLibrary.SerialResources.PROCESSORS),myKey.ToUpper());
+                                Tordarix.SerialLibrary.SerialResources.PROCESSORS type = (Tordarix.SerialLibrary.SerialResources.PROCESSORS)System.Enum.Parse(typeof(Tordarix.SerialLibrary.SerialResources.PROCESSORS),myKey.ToString().ToUpper());
                                 // A part the device does not report counts as outdated.
                                 if(!cSerial.DeviceVersions.ContainsKey(type)) {
                                     bDeviceCurrent = false;

@@ -58,12 +58,17 @@ namespace Detector_Tools
     /// <summary>States of the three-state laser setting (the settings file writes them the same).</summary>
     public enum LaserOptions { Off, On, Indeterminate }
 
-    /// <summary>Models by the number the settings decoder (GetUnitSettings) compares DeviceType with.</summary>
+    /// <summary>
+    /// Models by the number the settings decoder (GetUnitSettings) compares DeviceType with. The
+    /// band control's model (32, InitializeSettings) has 16 settings bytes, as BLITZ, and fills
+    /// the band control, as BLITZ; RedLion's layout is the one that holds its K POP, so RedLion is
+    /// that model.
+    /// </summary>
     public enum ProductCode
     {
-        PASSPORT = 2, Gemini = 5, V1 = 11, TORDARIX = 60, TordarixRedLionXV, TordarixRedLionX50, BLITZ, AMPLIFIER, CYCLONE,
+        PASSPORT = 2, Gemini = 5, V1 = 11, TORDARIX = 60, TordarixRedLionXV, TordarixRedLionX50, BLITZ = 32, AMPLIFIER = 64, CYCLONE,
         CONNEXION, ELITE, ELITEONE, ELITEONEE, TordarixLive, TordarixLiveWFWBand, ESCORTLIVE, ESCORTLIVEGoLive,
-        ESCORTLIVEMini, TordarixInterceptorCord, RedLion, Shivers, Speedbands
+        ESCORTLIVEMini, TordarixInterceptorCord, RedLion = BLITZ, Shivers = 77, Speedbands
     }
 
     /// <summary>Models by the number the preferences layout (InitPreferences) switches on.</summary>
