@@ -278,7 +278,9 @@ namespace Detector_Tools
                 if ((j % RecordsPerPage) != 0)
                     numBlocks++;
 
-                // Bytes not overwritten by record data stay 0xFF.
+                // Bytes not overwritten by record data stay 0xFF, the slots after the last record too.
+                for (int i = j * PackedRecordSize; i < outputArray.Length; i++)
+                    outputArray[i] = 0xFF;
                 byte[] block = new byte[cSerial.XFlashInfo.PageSize];
                 for (int i = 0; i < block.Length; i++)
                     block[i] = 0xFF;

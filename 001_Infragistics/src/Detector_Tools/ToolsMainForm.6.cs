@@ -694,6 +694,11 @@ namespace Detector_Tools
                 else
                     barGraphOptions.Value = 0;
 
+                if (UnitSettings.AutoPower < 5)
+                    autoPowerOptions.Value = UnitSettings.AutoPower;
+                else
+                    autoPowerOptions.Value = 0;
+
                 // 0x55 in the auto volume byte removes the auto volume group from the form. Any
                 // other value leaves it alone.
                 switch (UnitSettings.AutoVolume)
