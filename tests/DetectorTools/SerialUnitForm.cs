@@ -60,6 +60,11 @@ namespace DetectorTools.Tests
                 {
                     try
                     {
+                        // Under Mono every WindowsFormsSynchronizationContext posts to one control, made by
+                        // the first thread that used the type (an earlier test's); this window's takes it.
+                        Control posts = new Control();
+                        posts.CreateControl();
+                        typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, posts);
                         Form = new ToolsMainForm();
                         Form.Shown += (s, e) => shown.Set();
                         Application.Run(Form);
@@ -79,7 +84,7 @@ namespace DetectorTools.Tests
 
         public void Dispose()
         {
-            Form.Invoke((Action)Form.Close);
+            Form.BeginInvoke((Action)Form.Close);
             Stop();
         }
 
@@ -105,9 +110,9 @@ namespace DetectorTools.Tests
                 Form[] open;
                 try { open = Application.OpenForms.Cast<Form>().ToArray(); }
                 catch (InvalidOperationException) { continue; }
-                foreach (Form f in open.Where(f => f != Form && f.IsHandleCreated && f.Visible && m_seen.Add(f)))
+                foreach (Form f in open.Where(f => f != Form && !f.IsDisposed && f.IsHandleCreated && f.Visible && m_seen.Add(f)))
                 {
-                    f.BeginInvoke((Action)(() =>
+                    try { f.BeginInvoke((Action)(() =>
                     {
                         ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                         lock (m_dialogs)
@@ -121,7 +126,8 @@ namespace DetectorTools.Tests
                             f.DialogResult = DialogResult.Yes;
                         else
                             f.Close();
-                    }));
+                    })); }
+                    catch (InvalidOperationException) { }   // a window of an earlier test that is gone
                 }
             }
         }

@@ -35,6 +35,10 @@ namespace Detector_Tools
         {
             if (m_frmSplash != null)
                 return;
+            // Under Mono every WindowsFormsSynchronizationContext posts to one control, made on the
+            // thread that first uses the type. The splash thread ends, so the calling (main) thread
+            // makes it: the workers' progress and completion reach the main window through it.
+            new WindowsFormsSynchronizationContext();
             using (ManualResetEvent evUp = new ManualResetEvent(false))
             {
                 Thread thread = new Thread(() =>
