@@ -466,6 +466,28 @@ namespace Tordarix.BulkUSBLibrary
             return eRetVal;
         }
 
+        /// <summary>
+        /// Clears the paired devices of the Bluetooth module through the BLUETOOTH ramcode; false
+        /// when the model has no Bluetooth module or the link to it does not come up.
+        /// </summary>
+        public bool ClearTrustedDevices(BulkUSBProgressDG progress)
+        {
+            if (!_dictRamcodeModules.ContainsKey(M5_RamcodeModule.BLUETOOTH)
+                || !_boot.LoadRamModule(_dictRamcodeModules[M5_RamcodeModule.BLUETOOTH], RAMCODE_LOAD_ADDRESS))
+                return false;
+
+            Bluetooth loader = new Bluetooth(_port, null);
+            try
+            {
+                return loader.Open() && loader.ClearTrustedDevices(progress);
+            }
+            finally
+            {
+                loader.Close();
+                _boot.ExitRamcode();
+            }
+        }
+
         protected ERROR_CODES EraseWholeDatabase(DataHandler ProgressHandler)
         {
             bool usingRamcode = false;

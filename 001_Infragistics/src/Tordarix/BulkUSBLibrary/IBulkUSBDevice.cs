@@ -230,6 +230,14 @@ namespace Tordarix.BulkUSBLibrary
         }
 
         /// <summary>
+        /// Reads the unit's preferences; the values set on them are what SetPreferences writes.
+        /// </summary>
+        public BulkPreference[] GetPreferences()
+        {
+            return m_cDevice.GetPreferences();
+        }
+
+        /// <summary>
         /// Writes the preference values held for the unit back to it.
         /// </summary>
         public void SetPreferences()
@@ -244,6 +252,14 @@ namespace Tordarix.BulkUSBLibrary
         {
             m_cDevice.GetPreferences();
             m_cDevice.BackupPreferences(fileName, deviceType);
+        }
+
+        /// <summary>
+        /// Clears the Bluetooth module's paired (trusted) devices; false when it could not.
+        /// </summary>
+        public bool ClearTrustedDevices(BulkUSBProgressDG progress)
+        {
+            return m_cDevice.ClearTrustedDevices(progress);
         }
 
         private static DataHandler Progress(BulkUSBProgressDG progress)

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
 
@@ -53,9 +55,27 @@ namespace Tordarix.BulkUSBLibrary
         /// <summary>
         /// The plug point of the device link. By default the Windows WinUSB driver, which finds no
         /// device and opens none elsewhere; another link is plugged in by assigning this before
-        /// devices are searched for or opened.
+        /// devices are searched for or opened, or named by PROVIDER_VARIABLE.
         /// </summary>
-        public static IWinUsbProvider Provider = new WinUsbNative();
+        public static IWinUsbProvider Provider = PluggedProvider() ?? new WinUsbNative();
+
+        /// <summary>
+        /// Path of an assembly whose IWinUsbProvider class is the device link (e.g. a stand-in).
+        /// </summary>
+        public const string PROVIDER_VARIABLE = "TORDARIX_WINUSB_PROVIDER";
+
+        /// <summary>
+        /// A new instance of the provider class in the assembly PROVIDER_VARIABLE names; null when
+        /// it names none.
+        /// </summary>
+        public static IWinUsbProvider PluggedProvider()
+        {
+            string path = Environment.GetEnvironmentVariable(PROVIDER_VARIABLE);
+            if (string.IsNullOrEmpty(path))
+                return null;
+            Type type = Assembly.LoadFrom(path).GetTypes().First(t => typeof(IWinUsbProvider).IsAssignableFrom(t) && !t.IsAbstract);
+            return (IWinUsbProvider)Activator.CreateInstance(type);
+        }
 
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         public struct WINUSB_SETUP_PACKET
