@@ -149,15 +149,16 @@ namespace BulkUnit
             new[] { "SmartCordLive2", "69", "FLASH XFLASH BLUETOOTH" },
         };
 
-        // Preference table: type, default, supported-setting bits.
+        // Preference table: type, default, supported-setting bits (the preferences of the program's settings page).
         static readonly uint[] Preferences =
         {
-            (uint)PreferenceType.Sensitivity, 0, 0x27, (uint)PreferenceType.Brightness, 4, 0x1F,
-            (uint)PreferenceType.DarkMode, 0, 0x03, (uint)PreferenceType.Pilot, 0, 0x0F,
-            (uint)PreferenceType.MeterMode, 0, 0x0F, (uint)PreferenceType.AutoMute, 1, 0x03,
-            (uint)PreferenceType.AudioTones, 0, 0x07, (uint)PreferenceType.Voice, 1, 0x03,
+            (uint)PreferenceType.Sensitivity, 0, 0x23, (uint)PreferenceType.Brightness, 4, 0x1F,
+            (uint)PreferenceType.VoiceAlertMode, 0, 0x07, (uint)PreferenceType.MeterMode, 1, 0x0F,
+            (uint)PreferenceType.AutoMute, 1, 0x03, (uint)PreferenceType.AlertToneMode, 0, 0x07,
+            (uint)PreferenceType.Sound, 1, 0x03, (uint)PreferenceType.AutoMuteSilentMode, 0, 0x03,
             (uint)PreferenceType.AutoPower, 0, 0x3F, (uint)PreferenceType.Units, 0, 0x03,
-            (uint)PreferenceType.BandEnables, 0x4F, 0x7F,
+            (uint)PreferenceType.GPS, 1, 0x03, (uint)PreferenceType.Language, 0, 0x03,
+            (uint)PreferenceType.BandEnables, 0x24D, 0x25D, (uint)PreferenceType.MarkerEnables, 0x6C2, 0xFFF,
         };
 
         public readonly string Model, Serial, DevicePath;

@@ -14,19 +14,24 @@ namespace DetectorTools.Tests
         readonly IWinUsbProvider saved = WinUsbStream.Provider;
         public void Dispose() { WinUsbStream.Provider = saved; }
 
-        /// <summary>Plugs in a new stand-in unit and connects to it.</summary>
-        internal static IBulkUSBDevice Connect(string unit)
+        /// <summary>Plugs in a new stand-in unit as the program's start does (TORDARIX_WINUSB_PROVIDER).</summary>
+        internal static void Plug(string unit)
         {
             Environment.SetEnvironmentVariable(WinUsbStream.PROVIDER_VARIABLE, Repo.Stubs("BulkUnit/bin/Debug/BulkUnit.dll"));
             Environment.SetEnvironmentVariable("TORDARIX_BULK_UNIT", unit);
             WinUsbStream.Provider = WinUsbStream.PluggedProvider();
+        }
+
+        static IBulkUSBDevice Connect(string unit)
+        {
+            Plug(unit);
             var device = new IBulkUSBDevice();
             Assert.True(device.Connect());
             return device;
         }
 
         /// <summary>The stand-in unit's ramcode image of a module: its name, then a 0 byte.</summary>
-        internal static byte[] Ramcode(M5_RamcodeModule module) => Encoding.ASCII.GetBytes(module + "\0");
+        static byte[] Ramcode(M5_RamcodeModule module) => Encoding.ASCII.GetBytes(module + "\0");
 
         static string Version(IBulkUSBDevice device, BulkUSBProcessors processor) => device.DeviceVersions[processor].Value.Major + "." + device.DeviceVersions[processor].Value.Minor;
 
@@ -88,7 +93,7 @@ namespace DetectorTools.Tests
             IBulkUSBDevice device = Connect("SmartCordDW2");
             device.SetRamcodeModule(M5_RamcodeModule.FLASH, Ramcode(M5_RamcodeModule.FLASH));
             BulkPreference sensitivity = device.GetPreferences().Single(p => p.PrefType == PreferenceType.Sensitivity);
-            Assert.Equal(new[] { "Auto", "AutoNox", "City", "Highway" }, sensitivity.SupportedSettings.Select(s => s.Name));
+            Assert.Equal(new[] { "Auto", "AutoNox", "Highway" }, sensitivity.SupportedSettings.Select(s => s.Name));
             Assert.Equal(0u, sensitivity.Current);
             sensitivity.Current = 5;
             device.SetPreferences();

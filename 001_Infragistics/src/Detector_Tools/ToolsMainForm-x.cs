@@ -140,8 +140,9 @@ namespace Detector_Tools
 				break;
 				default:
 				{
-					UnitOptions = Options_All;
-					UnitBandDefaults = BandSettings_All;
+					// A bulk unit shows the preferences it reports (InitializeBulkUSBSettings).
+					UnitOptions = cBulkUSB.Connected ? Options_BulkUSB : Options_All;
+					UnitBandDefaults = cBulkUSB.Connected ? BandDefaults_BulkUSB : BandSettings_All;
 				}
 				break;
 			}

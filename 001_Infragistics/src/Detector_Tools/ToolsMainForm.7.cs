@@ -20,7 +20,7 @@ namespace Detector_Tools
          {
             // Only non-null entries are handled. The loop below runs only when the first slot
             // holds a preference, so an empty or unfilled array leaves optionsList empty.
-            BulkPreference[] prefs = new BulkPreference[1];
+            BulkPreference[] prefs = GetBulkUSBPreferences();
             
             List<UltraGroupBox> optionsList = new List<UltraGroupBox>();
             
@@ -382,7 +382,7 @@ namespace Detector_Tools
       /// </summary>
       private void GetBulkUSBSettings()
       {
-         BulkPreference[] settings = new BulkPreference[1];
+         BulkPreference[] settings = GetBulkUSBPreferences();
          
          // As in InitializeBulkUSBSettings, nothing is loaded unless the first slot holds a
          // preference, and every later slot must be non-null.

@@ -32,7 +32,7 @@ namespace Detector_Tools
         {
             try
             {
-                BulkPreference[] preferences = new BulkPreference[1];
+                BulkPreference[] preferences = GetBulkUSBPreferences();
 
                 if (preferences[0] != null)
                 {
@@ -227,7 +227,7 @@ namespace Detector_Tools
                                         break;
                                 }
                                 break;
-                            case PreferenceType.GPS:
+                            case PreferenceType.Units:
                                 switch ((byte)this.unitsOptions.Value)
                                 {
                                     case 1:
@@ -238,7 +238,7 @@ namespace Detector_Tools
                                         break;
                                 }
                                 break;
-                            case PreferenceType.GpsMinSpeed:
+                            case PreferenceType.GPS:
                                 switch ((byte)this.gpsOptions.Value)
                                 {
                                     case 0:     // Off
@@ -775,8 +775,8 @@ namespace Detector_Tools
         }
 
         /// <summary>
-        /// Worker body for clearing trusted devices. The result is set to -1 here, which
-        /// ClearTrustedBluetoothCompleted reports as a failure because it is not 0.
+        /// Worker body for clearing trusted devices. The result is 0 when the unit's Bluetooth
+        /// module cleared them, else -1, which ClearTrustedBluetoothCompleted reports as a failure.
         /// </summary>
         private void ClearTrustedBluetooth(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -790,6 +790,8 @@ namespace Detector_Tools
                 Tordarix.BulkUSBLibrary.BulkUSBProgressDG progDelegate = new Tordarix.BulkUSBLibrary.BulkUSBProgressDG(BulkUSBProgress);
 
                 backgroundWorker.ReportProgress(0, "Clearing Trusted Devices...");
+                if (this.cBulkUSB.ClearTrustedDevices(progDelegate))
+                    e.Result = 0;
                 System.Threading.Thread.Sleep(1000);
             }
             catch (Exception ex)

@@ -189,9 +189,10 @@ namespace Detector_Tools
 
             InitPreferences(DeviceType);
             InitTabs(DeviceType);
-            InitializeSettings(DeviceType);
+            // A bulk unit's page shows the preferences it reports, which InitializeSettings lays out.
             if (cBulkUSB.Connected)
                 InitializeBulkUSBSettings();
+            InitializeSettings(DeviceType);
             DefaultTabView(DeviceType);
 
             ValidateSerialNumber();
@@ -456,6 +457,8 @@ namespace Detector_Tools
                 return "PASSPORT iQ";
             if (cSerial.Connected && !string.IsNullOrEmpty(cSerial.DevicePublicName))
                 return cSerial.DevicePublicName;
+            if (cBulkUSB.Connected)
+                return cBulkUSB.DeviceName;
             if (Enum.IsDefined(typeof(Connection.GXUSBProductID), Device))
                 return ((Connection.GXUSBProductID)Device).ToString().Replace('_', ' ');
             return "Unknown Device";

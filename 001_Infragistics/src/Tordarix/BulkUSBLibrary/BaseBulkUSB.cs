@@ -2208,6 +2208,27 @@ namespace Tordarix.BulkUSBLibrary
         }
        
         #region Version
+        /// <summary>
+        /// The USB serial number of the unit.
+        /// </summary>
+        public string SerialNumber { get { return _port.SerialNumber; } }
+
+        /// <summary>
+        /// The boot loader's own version, read through the boot loader (no ramcode) from its
+        /// version word as ANTENNA_BOOT is read, so that the ramcode fitting it can be chosen.
+        /// </summary>
+        public VERSION_INFO GetBootVersion()
+        {
+            VERSION_INFO ver = new VERSION_INFO();
+            byte[] verBuffer = new byte[4];
+            if (_boot.Read(BOOTLOADER_VERSION, ref verBuffer, 4) == 4)
+            {
+                ver.Major = BitConverter.ToUInt16(verBuffer, 0);
+                ver.Minor = BitConverter.ToUInt16(verBuffer, 2);
+            }
+            return ver;
+        }
+
         public VERSION_INFO GetVersion(BulkUSBProcessors processor)
         {
             VERSION_INFO ver = new VERSION_INFO();

@@ -69,6 +69,42 @@ namespace Tordarix.BulkUSBLibrary
         }
 
         /// <summary>
+        /// The unit's USB serial number, whose prefix named its model.
+        /// </summary>
+        public string SerialNumber
+        {
+            get { return Connected ? m_cDevice.SerialNumber : string.Empty; }
+        }
+
+        /// <summary>
+        /// The model's name (its class in Devices/), as the web services name its ramcode.
+        /// </summary>
+        public string DeviceName
+        {
+            get { return Connected ? m_cDevice.GetType().Name : string.Empty; }
+        }
+
+        /// <summary>
+        /// The ramcode modules of the model, each to be given with SetRamcodeModule.
+        /// </summary>
+        public M5_RamcodeModule[] RamcodeModules
+        {
+            get { return Connected ? new List<M5_RamcodeModule>(m_cDevice.Ramcode.Keys).ToArray() : new M5_RamcodeModule[0]; }
+        }
+
+        /// <summary>
+        /// The boot loader's version, "major.minor", by which the ramcode that fits the unit is chosen.
+        /// </summary>
+        public string BootVersion
+        {
+            get
+            {
+                VERSION_INFO version = m_cDevice.GetBootVersion();
+                return version.Major + "." + version.Minor;
+            }
+        }
+
+        /// <summary>
         /// The unit's processor versions; a processor listed without a value has not been read.
         /// </summary>
         public Dictionary<BulkUSBProcessors, VERSION_INFO?> DeviceVersions
@@ -227,6 +263,22 @@ namespace Tordarix.BulkUSBLibrary
             if (userDB)
                 return (int)m_cDevice.ReadLocations(ref data, Progress(progress), userBackup);
             return (int)m_cDevice.ReadDatabaseLocations(ref data, Progress(progress));
+        }
+
+        /// <summary>
+        /// Erases the user locations; 0 (ERROR_CODES.OK) on success.
+        /// </summary>
+        public int EraseUserLocations(BulkUSBProgressDG progress)
+        {
+            return (int)m_cDevice.EraseLocations(true, Progress(progress));
+        }
+
+        /// <summary>
+        /// Writes the user locations into their erased area; 0 (ERROR_CODES.OK) on success.
+        /// </summary>
+        public int LoadUserLocations(byte[] data, BulkUSBProgressDG progress)
+        {
+            return (int)m_cDevice.LoadLocations(true, data, Progress(progress));
         }
 
         /// <summary>

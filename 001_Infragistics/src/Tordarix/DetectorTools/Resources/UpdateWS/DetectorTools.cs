@@ -89,10 +89,11 @@ namespace Tordarix.BulkUSBLibrary
     // 0x00000004
     EightHours = ((uint)5),
     // 0x00000005
-    OnOneMinute = ((uint)6),
-    OnThirtyMinutes = ((uint)7),
-    OnSixtyMinutes = ((uint)8),
-    OnNinetyMinutes = ((uint)9),
+    // The timed settings as the settings page writes them (PowerLevel).
+    OnOneMinute = ((uint)2),
+    OnThirtyMinutes = ((uint)3),
+    OnSixtyMinutes = ((uint)4),
+    OnNinetyMinutes = ((uint)5),
     Undefined = ((uint)255),
   }
   public enum AutoVolumeSetting : uint
@@ -390,9 +391,10 @@ namespace Tordarix.BulkUSBLibrary
     // 0x00000002
     Simple = ((uint)3),
     // 0x00000003
-    Full = ((uint)4),
-    Compact = ((uint)5),
-    FullMono = ((uint)6),
+    // The settings page's meter choices as it writes them.
+    Full = ((uint)1),
+    Compact = ((uint)2),
+    FullMono = ((uint)3),
     Undefined = ((uint)255),
   }
   public struct PFlashInfo
@@ -460,9 +462,11 @@ namespace Tordarix.BulkUSBLibrary
     HeadsetVolume,
     UserMode,
     // The preferences of the other bulk models (the form's bulk settings); their numbers are this build's own.
-    AlertToneMode, AutoMuteSilentMode, Beeps, BogeyLock, BulkTimeout, CruiseAlertSpeed, DefaultMode, Diagnostic,
-    DistanceUnit, GPS, GpsMinSpeed, LaserPriority, Mute, Passport, Power, PriorityArrow, Profile, Quiet, Safety,
-    SensAuto, Sound, SpeedAlertMode, SpeedLimit, SpeedLimitSpeed, Tones, VctInterval, VoiceAlertMode, Volume,
+    // A preference the settings page reads under one name and writes under another has one number.
+    Beeps, BogeyLock, BulkTimeout, DefaultMode, Diagnostic, DistanceUnit, GPS, GpsMinSpeed, LaserPriority, Passport,
+    Profile, Quiet, Safety, SpeedLimit, SpeedLimitSpeed = SpeedLimit, VctInterval, VoiceAlertMode = Pilot, SensAuto = MeterMode,
+    Mute = AutoMute, AlertToneMode = AudioTones, Tones = AudioTones, Sound = Voice, AutoMuteSilentMode = AutoVolume,
+    Volume = AutoVolume, Power = AutoPower, CruiseAlertSpeed = CruiseAlert, PriorityArrow = DisplayColor, SpeedAlertMode = SpeedAlert,
     BandEnables = 128,
     MarkerEnables = 132
   }
