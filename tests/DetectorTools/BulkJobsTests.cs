@@ -188,6 +188,7 @@ namespace DetectorTools.Tests
             Open("Passport360 78000016");
             UltraOptionSet sensitivity = (UltraOptionSet)Get(form, "sensitivityOptions");
             Assert.Contains(Get(form, "sensitivityGroupBox"), (object[])Get(form, "Options_BulkUSB"));
+            Assert.Equal((byte)1, ((UltraOptionSet)Get(form, "meterOptions")).Value);     // the unit's meter mode: Full
             ((byte[])Get(unit, "Eeprom"))[0x24] = 5;                                      // sensitivity: Highway
             Assert.True((bool)Call(form, "GetUnitSettings"));
             Assert.Equal((byte)2, sensitivity.Value);

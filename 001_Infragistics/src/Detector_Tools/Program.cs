@@ -64,6 +64,10 @@ namespace Detector_Tools
                 {
                     Properties.Settings.Default.LastDeviceType = 0x00;
                 }
+                // Mono hands every worker's completion to the thread that first made a WinForms
+                // synchronization context: make it this one, the main window's, before the splash
+                // screen's own thread does.
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 SplashForm.ShowSplashScreen();
                 #endregion
 

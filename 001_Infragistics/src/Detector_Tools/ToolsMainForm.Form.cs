@@ -189,9 +189,13 @@ namespace Detector_Tools
 
             InitPreferences(DeviceType);
             InitTabs(DeviceType);
-            // A bulk unit's page shows the preferences it reports, which InitializeSettings lays out.
+            // A bulk unit's page shows the preferences it reports, which InitializeSettings lays
+            // out, with the unit's values.
             if (cBulkUSB.Connected)
+            {
                 InitializeBulkUSBSettings();
+                GetBulkUSBSettings();
+            }
             InitializeSettings(DeviceType);
             DefaultTabView(DeviceType);
 
