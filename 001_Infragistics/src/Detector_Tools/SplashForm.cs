@@ -35,6 +35,10 @@ namespace Detector_Tools
         {
             if (m_frmSplash != null)
                 return;
+            // Mono's WinForms marshals every posted call (a BackgroundWorker's progress and
+            // completion) to the thread that first made a synchronization context: that must be
+            // the calling UI thread, not the splash thread, which ends.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             using (ManualResetEvent evUp = new ManualResetEvent(false))
             {
                 Thread thread = new Thread(() =>

@@ -487,8 +487,8 @@ namespace Detector_Tools
 
                         PutChar(0x53);
                         nRetry = WaitForEcho();
-                        // 0x53 asks the antenna for its loader echo. An answer after 6 or fewer
-                        // retries enables fast programming.
+                        // 0x53 asks the antenna for its loader. A loader that answers 6 or less
+                        // has the fast-load function, which enables fast programming.
                         if (nRetry <= 6)
                         {
                             bOkToFastProgram = true;
@@ -993,9 +993,8 @@ namespace Detector_Tools
             {
                 if (System.IO.File.Exists(szCalName) && f.Decrypt(szCalName, ref nDataBuffer, nDataBuffer.Length, instruct) >= 234)
                 {
-                    // Bytes 3..6 are read back as a little-endian 32-bit length. The writer stores
-                    // byte 6 from bits 8..15 rather than 24..31, so the round trip only holds
-                    // while the length is under 256; 234 gives 0xEA,0x00,0x00,0x00.
+                    // Bytes 3..6 are read back as a little-endian 32-bit length; 234 gives
+                    // 0xEA,0x00,0x00,0x00.
                     nLen = (nDataBuffer[6] << 24) | (nDataBuffer[5] << 16) | (nDataBuffer[4] << 8) | nDataBuffer[3];
 
                     nSum = 0;
@@ -1072,7 +1071,7 @@ namespace Detector_Tools
                 nDataBuffer[3] = (byte)(pCalibrationData.Length & 0xFF);
                 nDataBuffer[4] = (byte)((pCalibrationData.Length >> 8) & 0xFF);
                 nDataBuffer[5] = (byte)((pCalibrationData.Length >> 16) & 0xFF);
-                nDataBuffer[6] = (byte)((pCalibrationData.Length >> 8) & 0xFF);
+                nDataBuffer[6] = (byte)((pCalibrationData.Length >> 24) & 0xFF);
                 Array.Copy(pCalibrationData, 0, nDataBuffer, 7, pCalibrationData.Length);
 
                 f.Encrypt(nDataBuffer, szCalName, instruct);

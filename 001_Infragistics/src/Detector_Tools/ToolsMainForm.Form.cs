@@ -158,7 +158,7 @@ namespace Detector_Tools
             cBulkUSB.RegisterHandle(this);
             NavDar.RegisterHandle(this.Handle);
 
-            if (cSerial.Connected || cBulkUSB.Connected || NavDar.Connected)
+            if (cSerial.Connected || cBulkUSB.Connected || NavDar.Connected || Passport.Connected)
                 DeviceArrived(this, EventArgs.Empty);
             else
                 NoDeviceFound();
@@ -558,6 +558,8 @@ namespace Detector_Tools
                 cBulkUSB.Disconnect();
                 cBulkUSB.Connect();
             }
+            else if (Passport.Connected)
+                Passport.Connect();
         }
 
         #endregion
