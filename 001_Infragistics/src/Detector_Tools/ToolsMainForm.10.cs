@@ -574,7 +574,7 @@ namespace Detector_Tools
 								// The device records that are kept are also saved unencrypted to a
 								// fixed backup file, overwritten each time, before the device is
 								// erased.
-								string directory = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Detector Data\\Backup.loc";
+								string directory = InitialDirectory + "Backup.loc";
 								var fileStream = new FileStream(directory, FileMode.Create);
 								fileStream.Write(numArray4, 0, numRecords * PackedRecordSize);
 								fileStream.Close();
@@ -767,10 +767,10 @@ namespace Detector_Tools
 												numRecords = numRecords + 1;
 												break;
 											}
-										// Results 3 and 5 on a freshly written page count as a
-										// verify failure.
+										// An invalid record on a freshly written page is a verify
+										// failure; the erased slots after the last record are not,
+										// and the count below still catches a missing record.
 										case 3:
-										case 5:
 											{
 												e.Result = -4;
 												return;

@@ -441,10 +441,10 @@ namespace Detector_Tools
                 backgroundWorker.ReportProgress(NumRecordPages);
 
                 // Backup the save buffer to a file on disk
-                string saveBufferFileName = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Detector Data\" + "Backup.loc";
+                string saveBufferFileName = InitialDirectory + "Backup.loc";
                 // The backup is written before the erase, so the kept records survive a failed
-                // erase or write. FileMode.Create replaces any earlier Backup.loc. The Detector
-                // Data folder must already exist or this throws.
+                // erase or write. FileMode.Create replaces any earlier Backup.loc; InitialDirectory
+                // makes the Detector Data folder when it is missing.
                 FileStream saveFile = new FileStream(saveBufferFileName, FileMode.Create);
                 // Only the kept records are saved. The 0xFF padding is not written.
                 saveFile.Write(saveBuffer, 0, saveBufferRecordCount * PackedRecordSize);
@@ -662,13 +662,14 @@ namespace Detector_Tools
                                 }
                                 VerificationRecordCount++;
                                 break;
-                            // A laser code or end marker means flash does not hold what was
-                            // written.
+                            // An invalid record means flash does not hold what was written.
                             case (byte)MarkerType.LaserCode:
-                            case (byte)MarkerType.FlashEnd:
                                 e.Result = -4;
                                 return;
-                            // These kinds are accepted without being compared or counted.
+                            // These kinds are accepted without being compared or counted; so are
+                            // the erased slots after the last record of the last page, while the
+                            // count below still catches a record that is missing.
+                            case (byte)MarkerType.FlashEnd:
                             case (byte)MarkerType.GPS_Lock:
                             case (byte)MarkerType.CameraDate:
                             case (byte)MarkerType.Config:
@@ -740,6 +741,8 @@ namespace Detector_Tools
                         MessageBox.Show(this, GetResourceValue("UpdateDatabase_ErrorUploading") + GetResourceValue("Update_ErrorRestart"), GetResourceValue("UpdateDatabase_ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         MessageBox.Show(this, GetResourceValue("RestoreBackupFile"), GetResourceValue("UpdateDatabase_ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         break;
+                    // 0 is the worker's result when it stopped on an exception.
+                    case 0:
                     case (int)PassportResult.ERROR_ERASE:
                         MessageBeep(0);
                         MessageBox.Show(this, GetResourceValue("UpdateDatabase_ErrorUploading") + GetResourceValue("Update_ErrorRestart"), GetResourceValue("UpdateDatabase_ErrorTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -337,7 +337,7 @@ namespace Detector_Tools
                     // The backup is written plain, as packed records with no page layout. It holds
                     // exactly NumTotalRecords * PackedRecordSize bytes, and an existing file is
                     // replaced.
-                    string BackupFile = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Detector Data" + @"\Backup.loc";
+                    string BackupFile = InitialDirectory + "Backup.loc";
                     FileStream fs = new FileStream(BackupFile, System.IO.FileMode.Create);
                     fs.Write(NewImage, 0, NumTotalRecords * PackedRecordSize);
                     fs.Close();
@@ -501,14 +501,14 @@ namespace Detector_Tools
                                         }
                                         NumCheckedRecords++;
                                         break;
-                                    // An invalid or blank slot inside a written page fails the
-                                    // verify. This means every slot that was written must decode
-                                    // as a record.
+                                    // An invalid slot inside a written page fails the verify. The
+                                    // erased slots after the last record do not; the count below
+                                    // still catches a record that is missing.
                                     case 3:
-                                    case 5:
                                         e.Result = ErrFlashVerify;
                                         return;
                                     case 4:
+                                    case 5:
                                         break;
                                     default:
                                         break;

@@ -28,6 +28,7 @@ namespace Detector_Tools
             m_strCompleteSN = Passport.SerialNumber;
             RecordsPerPage = Passport.FlashInfo.PageSize / 264 * 10;
             NumRecordPages = Passport.FlashInfo.NumPages / 4;
+            PackedRecordSize = LocationRecordSize;
             GetVersionInfo();
             CheckEEPromSN();
             switch (DeviceType)
