@@ -68,9 +68,20 @@ namespace NavDarLibrary
         /// <summary>
         /// The plug point of the native link. The unit's own native layer is not in the sources,
         /// so by default there is no link: no unit is found and every call fails. Another link is
-        /// plugged in by assigning this before a NavDarDevice is made.
+        /// plugged in by assigning this before a NavDarDevice is made, or by naming an assembly
+        /// that holds one in the environment variable NAVDAR_LINK.
         /// </summary>
-        public static Func<INavDarLink> CreateLink = () => new NoLink();
+        public static Func<INavDarLink> CreateLink = LinkFromEnvironment;
+
+        private static INavDarLink LinkFromEnvironment()
+        {
+            string path = Environment.GetEnvironmentVariable("NAVDAR_LINK");
+            if (!string.IsNullOrEmpty(path))
+                foreach (Type type in System.Reflection.Assembly.LoadFrom(path).GetExportedTypes())
+                    if (typeof(INavDarLink).IsAssignableFrom(type) && !type.IsAbstract)
+                        return (INavDarLink)Activator.CreateInstance(type);
+            return new NoLink();
+        }
 
         private const uint COPY_CHUNK = 0x10000;
 

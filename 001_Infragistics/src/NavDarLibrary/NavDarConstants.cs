@@ -36,5 +36,12 @@ namespace NavDarLibrary
         /// part's form (navigation has five parts, Defender is a MM-dd-yy date).
         /// </summary>
         public static readonly string[] IQ_DEFAULT_VERSIONS = { "0.0", "0.0.0.0.0", "0.0", "01-01-00", "0.0", "0.0", "0.0" };
+
+        /// <summary>
+        /// The navigation program's settings files in \Storage Card\WLNANavi480_272\, which the
+        /// settings job saves to one archive and writes back. The sources do not give their names;
+        /// these are this build's own.
+        /// </summary>
+        public static readonly string[] IQ_SAVE_SETTINGS_FILE_NAMES = { "Settings.ini", "Favorites.dat", "Recent.dat", "Home.dat" };
     }
 }

@@ -1,0 +1,87 @@
+// Stand-in for the Passport IQ (see UnitLink.cs): the content a new unit folder starts with, a
+// unit as it leaves the factory with this build's own versions and a small Defender database.
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+
+namespace NavDarUnit
+{
+    static class Seed
+    {
+        const string SERIAL = "38100125";
+
+        // Defender database: its version for the unit's serial number and a few alerts
+        // (type, latitude, longitude, speed limit).
+        const string DEFENDER_VERSION = "03-15-12";
+        static readonly object[][] Alerts =
+        {
+            new object[] { 1, 33.7490, -84.3880, 45 },
+            new object[] { 2, 39.1031, -84.5120, 55 },
+            new object[] { 3, 41.8781, -87.6298, 35 },
+        };
+
+        public static void Fill(string dir)
+        {
+            string fs = Path.Combine(dir, "fs");
+            Text(fs, @"Windows\NK_Version.txt", "3.2 (105)");
+            Text(fs, @"Storage Card\WLNANavi480_272\Version.txt", "1.2.4.312.0");
+            Text(fs, @"Storage Card\Loquendo\Version.txt", "2.1");
+            Text(fs, @"Storage Card\WLNANavi480_272\Settings.ini", "[Display]\r\nBrightness=7\r\nNightMode=Auto\r\n[Units]\r\nDistance=Miles\r\n");
+            Text(fs, @"Storage Card\WLNANavi480_272\Favorites.dat", "Home Office;39.1031;-84.5120\r\n");
+            Text(fs, @"Storage Card\WLNANavi480_272\Recent.dat", "Airport;39.0489;-84.6678\r\n");
+            Text(fs, @"Storage Card\WLNANavi480_272\Home.dat", "Home;39.2000;-84.4000\r\n");
+            Defender(Path.Combine(fs, "Storage Card", "Defender", "NAM_Alerts.RMQ"));
+
+            // The application processor 2.14 in the boot flash; the lockout processor 1.9 and
+            // the receiver 0.5 in the lockout processor's EEPROM.
+            byte[] flash = Enumerable.Repeat((byte)0xFF, UnitLink.PAGES * UnitLink.PAGE_SIZE).ToArray();
+            File.WriteAllBytes(Path.Combine(dir, "lockout-flash.bin"), flash);
+            new byte[] { 2, 14, 0 }.CopyTo(flash, (UnitLink.PAGES - 2) * UnitLink.PAGE_SIZE - 3);
+            File.WriteAllBytes(Path.Combine(dir, "boot-flash.bin"), flash);
+            byte[] eeprom = Enumerable.Repeat((byte)0xFF, UnitLink.EEPROM_SIZE).ToArray();
+            new byte[] { 1, 9, 0 }.CopyTo(eeprom, 21);
+            eeprom[26] = 5;
+            File.WriteAllBytes(Path.Combine(dir, "lockout-eeprom.bin"), eeprom);
+
+            File.WriteAllLines(Path.Combine(dir, "unit.ini"), new[]
+            {
+                "Name=TORDARIX Passport IQ", "Serial=" + SERIAL, "SerialDate=2012-05-21 14:30:00",
+                "SDK=1.6", "Bootloader=3", "Signature=1E940A",
+            });
+        }
+
+        static void Text(string fs, string devicePath, string text)
+        {
+            string path = Path.Combine(fs, devicePath.Replace('\\', Path.DirectorySeparatorChar));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+        }
+
+        static void Defender(string path)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + path))
+            {
+                conn.Open();
+                new SQLiteCommand("CREATE TABLE DBVersion (SerialNumber TEXT PRIMARY KEY, Version TEXT)", conn).ExecuteNonQuery();
+                new SQLiteCommand("CREATE TABLE Alerts (Type INTEGER, Latitude REAL, Longitude REAL, Speed INTEGER)", conn).ExecuteNonQuery();
+                using (SQLiteCommand cmd = new SQLiteCommand("INSERT INTO DBVersion VALUES (@SerialNumber, @Version)", conn))
+                {
+                    cmd.Parameters.AddWithValue("@SerialNumber", SERIAL);
+                    cmd.Parameters.AddWithValue("@Version", DEFENDER_VERSION);
+                    cmd.ExecuteNonQuery();
+                }
+                foreach (object[] alert in Alerts)
+                    using (SQLiteCommand cmd = new SQLiteCommand("INSERT INTO Alerts VALUES (@Type, @Latitude, @Longitude, @Speed)", conn))
+                    {
+                        cmd.Parameters.AddWithValue("@Type", alert[0]);
+                        cmd.Parameters.AddWithValue("@Latitude", alert[1]);
+                        cmd.Parameters.AddWithValue("@Longitude", alert[2]);
+                        cmd.Parameters.AddWithValue("@Speed", alert[3]);
+                        cmd.ExecuteNonQuery();
+                    }
+            }
+        }
+    }
+}
