@@ -30,7 +30,7 @@ namespace NavDarUnit
             Text(fs, @"Storage Card\WLNANavi480_272\Settings.ini", "[Display]\r\nBrightness=7\r\nNightMode=Auto\r\n[Units]\r\nDistance=Miles\r\n");
             Text(fs, @"Storage Card\WLNANavi480_272\Favorites.dat", "Home Office;39.1031;-84.5120\r\n");
             Text(fs, @"Storage Card\WLNANavi480_272\Recent.dat", "Airport;39.0489;-84.6678\r\n");
-            Text(fs, @"Storage Card\WLNANavi480_272\Home.dat", "Home;39.2000;-84.4000\r\n");
+            Text(fs, @"Storage Card\WLNANavi480_272\UserPOI.dat", "Speed trap;39.2000;-84.4000\r\n");
             Defender(Path.Combine(fs, "Storage Card", "Defender", "NAM_Alerts.RMQ"));
 
             // The application processor 2.14 in the boot flash; the lockout processor 1.9 and

@@ -52,9 +52,9 @@ namespace DetectorTools.Tests
         {
             byte[] settings = { 1, 2, 3, 4, 5 }, back = null;
             uint written = 0, read = 0;
-            Assert.True(iq.FileCopyToDevice(@"\Storage Card\WLNANavi480_272\Home.dat", settings, ref written));
-            Assert.Equal(settings, File.ReadAllBytes(Path.Combine(unit, "fs", "Storage Card", "WLNANavi480_272", "Home.dat")));
-            Assert.True(iq.FileCopyFromDevice(@"\STORAGE CARD\wlnanavi480_272\home.dat", ref back, ref read));
+            Assert.True(iq.FileCopyToDevice(@"\Storage Card\WLNANavi480_272\UserPOI.dat", settings, ref written));
+            Assert.Equal(settings, File.ReadAllBytes(Path.Combine(unit, "fs", "Storage Card", "WLNANavi480_272", "UserPOI.dat")));
+            Assert.True(iq.FileCopyFromDevice(@"\STORAGE CARD\wlnanavi480_272\userpoi.dat", ref back, ref read));
             Assert.Equal(settings, back);
 
             Assert.False(iq.DirectoryExists(@"\Storage Card\Backup"));

@@ -38,10 +38,9 @@ namespace NavDarLibrary
         public static readonly string[] IQ_DEFAULT_VERSIONS = { "0.0", "0.0.0.0.0", "0.0", "01-01-00", "0.0", "0.0", "0.0" };
 
         /// <summary>
-        /// The navigation program's settings files in \Storage Card\WLNANavi480_272\, which the
-        /// settings job saves to one archive and writes back. The sources do not give their names;
-        /// these are this build's own.
+        /// The files of the navigation folder that hold the user's settings; the settings backup
+        /// saves and restores them together. The sources do not list them; these are this build's own.
         /// </summary>
-        public static readonly string[] IQ_SAVE_SETTINGS_FILE_NAMES = { "Settings.ini", "Favorites.dat", "Recent.dat", "Home.dat" };
+        public static readonly string[] IQ_SAVE_SETTINGS_FILE_NAMES = { "Settings.ini", "Favorites.dat", "Recent.dat", "UserPOI.dat" };
     }
 }
