@@ -1,5 +1,6 @@
 // Stand-in for the Passport IQ (see UnitLink.cs): the content a new unit folder starts with, a
-// unit as it leaves the factory with this build's own versions and a small Defender database.
+// unit as it leaves the factory with this build's own versions and a small Defender database
+// (protected on the unit as NavDarLibrary.SQLite.SQLiteData protects it).
 using System;
 using System.Data.SQLite;
 using System.IO;
@@ -25,7 +26,7 @@ namespace NavDarUnit
         {
             string fs = Path.Combine(dir, "fs");
             Text(fs, @"Windows\NK_Version.txt", "3.2 (105)");
-            Text(fs, @"Storage Card\WLNANavi480_272\Version.txt", "1.2.4.312.0");
+            Text(fs, @"Storage Card\WLNANavi480_272\Version.txt", "1.1.9.0.0");
             Text(fs, @"Storage Card\Loquendo\Version.txt", "2.1");
             Text(fs, @"Storage Card\WLNANavi480_272\Settings.ini", "[Display]\r\nBrightness=7\r\nNightMode=Auto\r\n[Units]\r\nDistance=Miles\r\n");
             Text(fs, @"Storage Card\WLNANavi480_272\Favorites.dat", "Home Office;39.1031;-84.5120\r\n");
@@ -35,8 +36,11 @@ namespace NavDarUnit
 
             // The application processor 2.14 in the boot flash; the lockout processor 1.9 and
             // the receiver 0.5 in the lockout processor's EEPROM.
+            // The lockout flash holds the user's lockouts: 8-byte records (latitude and longitude
+            // in 1/100000 degree) from its first page on, the rest erased.
             byte[] flash = Enumerable.Repeat((byte)0xFF, UnitLink.PAGES * UnitLink.PAGE_SIZE).ToArray();
-            File.WriteAllBytes(Path.Combine(dir, "lockout-flash.bin"), flash);
+            byte[] lockouts = Alerts.SelectMany(a => BitConverter.GetBytes((int)((double)a[1] * 100000)).Concat(BitConverter.GetBytes((int)((double)a[2] * 100000)))).ToArray();
+            File.WriteAllBytes(Path.Combine(dir, "lockout-flash.bin"), lockouts.Concat(flash.Skip(lockouts.Length)).ToArray());
             new byte[] { 2, 14, 0 }.CopyTo(flash, (UnitLink.PAGES - 2) * UnitLink.PAGE_SIZE - 3);
             File.WriteAllBytes(Path.Combine(dir, "boot-flash.bin"), flash);
             byte[] eeprom = Enumerable.Repeat((byte)0xFF, UnitLink.EEPROM_SIZE).ToArray();
@@ -61,7 +65,7 @@ namespace NavDarUnit
         static void Defender(string path)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + path))
+            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + path + ";Pooling=False"))
             {
                 conn.Open();
                 new SQLiteCommand("CREATE TABLE DBVersion (SerialNumber TEXT PRIMARY KEY, Version TEXT)", conn).ExecuteNonQuery();
@@ -82,6 +86,9 @@ namespace NavDarUnit
                         cmd.ExecuteNonQuery();
                     }
             }
+            // On the unit the database is kept protected with the unit's database key.
+            using (NavDarLibrary.SQLite.SQLiteData data = new NavDarLibrary.SQLite.SQLiteData(path))
+                data.ProtectSQLiteFile(true);
         }
     }
 }

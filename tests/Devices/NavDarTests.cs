@@ -40,11 +40,11 @@ namespace DetectorTools.Tests
             Assert.True(iq.GetVersionFileSystem(NavDarConstants.BACKSCREEN, ref backscreen));
             Assert.True(iq.GetVersionFileSystem(NavDarConstants.NAVIGATION, ref navigation));
             Assert.True(iq.GetVersionFileSystem(NavDarConstants.VOICE, ref voice));
-            Assert.Equal(new[] { "3.2.105", "1.2.4.312.0", "2.1" }, new[] { backscreen, navigation, voice });
+            Assert.Equal(new[] { "3.2.105", "1.1.9.0.0", "2.1" }, new[] { backscreen, navigation, voice });
             NavDarDevice.VERSION_INFO app = iq.GetVersionProcessor(NavDarConstants.PROCESSOR1), lockout = iq.GetVersionProcessor(NavDarConstants.PROCESSOR2);
             Assert.Equal("2.14 1.9 5", $"{app.Major}.{app.Minor} {lockout.Major}.{lockout.Minor} {iq.GeVersionReceiver()}");
             Assert.False(iq.IsVersionCurrent("3.3", NavDarConstants.BACKSCREEN));
-            Assert.True(iq.IsVersionCurrent("1.2.4.300.0", NavDarConstants.NAVIGATION));
+            Assert.True(iq.IsVersionCurrent("1.1.8.0.0", NavDarConstants.NAVIGATION));
         }
 
         [Fact]
@@ -64,11 +64,13 @@ namespace DetectorTools.Tests
         }
 
         [Fact]
-        public void ReadsTheDefenderDatabaseVersionThroughSQLite()
+        public void ReadsTheProtectedDefenderDatabaseVersionThroughSQLite()
         {
             string host = Path.Combine(unit, "copy.RMQ"), version = null;
             uint size = 0;
             Assert.True(iq.FileCopyFromDevice(@"\Storage Card\Defender\NAM_Alerts.RMQ", host, ref size));
+            Assert.False(iq.GetVersionDefender(host, serial, ref version));
+            Assert.True(iq.FileCopyDBFromDevice(@"\Storage Card\Defender\NAM_Alerts.RMQ", host, ref size));
             Assert.True(iq.GetVersionDefender(host, serial, ref version));
             Assert.Equal("03-15-12", version);
             Assert.False(File.Exists(host));

@@ -1,5 +1,7 @@
 using System;
 using System.Data.SQLite;
+using System.IO;
+using Tordarix.DetectorTools.Resources;
 
 namespace NavDarLibrary.SQLite
 {
@@ -51,20 +53,32 @@ namespace NavDarLibrary.SQLite
 
         /// <summary>
         /// Protects the file with the unit's database key (true), or takes the protection off so
-        /// the host can read it (false). It needs an SQLite build with encryption, which the
-        /// Windows one has.
+        /// the host can read it (false). The protection is the whole file enciphered with the key
+        /// (the sources do not give the unit's scheme; this one needs no SQLite build with
+        /// encryption, which the Linux one lacks). The plain side is checked as an SQLite
+        /// database: a file that is not one, or is damaged, throws SQLiteException.
         /// </summary>
         public void ProtectSQLiteFile(bool blProtect)
         {
             Close();
+            if (!File.Exists(m_strPath))
+                throw new FileNotFoundException("No database file", m_strPath);
+            if (!blProtect)
+                File.WriteAllBytes(m_strPath, IEncryption.Decrypt(File.ReadAllBytes(m_strPath), DB_PASSWORD));
             SQLiteConnectionStringBuilder csb = new SQLiteConnectionStringBuilder();
             csb.DataSource = m_strPath;
             csb.FailIfMissing = true;
-            if (!blProtect)
-                csb.Password = DB_PASSWORD;
+            csb.Pooling = false;
             m_cConnection = new SQLiteConnection(csb.ToString());
             m_cConnection.Open();
-            m_cConnection.ChangePassword(blProtect ? DB_PASSWORD : null);
+            using (SQLiteCommand cmd = new SQLiteCommand("PRAGMA quick_check", m_cConnection))
+                if (!"ok".Equals(cmd.ExecuteScalar()))
+                    throw new SQLiteException(SQLiteErrorCode.Corrupt, m_strPath);
+            if (blProtect)
+            {
+                Close();
+                File.WriteAllBytes(m_strPath, IEncryption.Encrypt(File.ReadAllBytes(m_strPath), DB_PASSWORD));
+            }
         }
 
         public void Close()
