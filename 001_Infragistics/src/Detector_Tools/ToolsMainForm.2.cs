@@ -16,7 +16,6 @@ using Ionic.Zip;
 using Ionic.Zlib;
 using Tordarix.Messaging;
 using NavDarLibrary;
-using Tordarix.CutterLibrary.Resources;
 
 using Tordarix.DetectorTools.Resources;
 
@@ -148,7 +147,7 @@ namespace Detector_Tools
                 && !eraseSpeedTrapsDBCheckEditor.Checked
                 && !eraseAverageSpeedCamerasCheckEditor.Checked
                 && !eraseRedLightSpeedCamerasCheckEditor.Checked
-                && !hovLaneCameraCheckEditor.Checked
+                && !eraseHovLaneCamerasCheckEditor.Checked
                 && !eraseAirPatrolCheckEditor.Checked)
             {
                 MessageBox.Show(this, GetResourceValue("LocationErase_NoSelections"), "No Location Types Selected", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
