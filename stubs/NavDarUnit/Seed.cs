@@ -12,15 +12,12 @@ namespace NavDarUnit
     {
         const string SERIAL = "38100125";
 
-        // Defender database: its version for the unit's serial number and a few alerts
-        // (type, latitude, longitude, speed limit).
+        // Defender database: its version for the unit's serial number and its location records
+        // (8 bytes each, as location databases come); and the user's lockouts (latitude and
+        // longitude in 1/100000 degree) in the lockout flash.
         const string DEFENDER_VERSION = "03-15-12";
-        static readonly object[][] Alerts =
-        {
-            new object[] { 1, 33.7490, -84.3880, 45 },
-            new object[] { 2, 39.1031, -84.5120, 55 },
-            new object[] { 3, 41.8781, -87.6298, 35 },
-        };
+        static readonly string[] Records = { "1234367A9B4C5D1E", "12353B799A5F580F", "1236307B9C60511A" };
+        static readonly double[][] Lockouts = { new[] { 33.7490, -84.3880 }, new[] { 39.1031, -84.5120 }, new[] { 41.8781, -87.6298 } };
 
         public static void Fill(string dir)
         {
@@ -36,10 +33,9 @@ namespace NavDarUnit
 
             // The application processor 2.14 in the boot flash; the lockout processor 1.9 and
             // the receiver 0.5 in the lockout processor's EEPROM.
-            // The lockout flash holds the user's lockouts: 8-byte records (latitude and longitude
-            // in 1/100000 degree) from its first page on, the rest erased.
+            // The lockouts from the lockout flash's first page on, the rest erased.
             byte[] flash = Enumerable.Repeat((byte)0xFF, UnitLink.PAGES * UnitLink.PAGE_SIZE).ToArray();
-            byte[] lockouts = Alerts.SelectMany(a => BitConverter.GetBytes((int)((double)a[1] * 100000)).Concat(BitConverter.GetBytes((int)((double)a[2] * 100000)))).ToArray();
+            byte[] lockouts = Lockouts.SelectMany(l => BitConverter.GetBytes((int)(l[0] * 100000)).Concat(BitConverter.GetBytes((int)(l[1] * 100000)))).ToArray();
             File.WriteAllBytes(Path.Combine(dir, "lockout-flash.bin"), lockouts.Concat(flash.Skip(lockouts.Length)).ToArray());
             new byte[] { 2, 14, 0 }.CopyTo(flash, (UnitLink.PAGES - 2) * UnitLink.PAGE_SIZE - 3);
             File.WriteAllBytes(Path.Combine(dir, "boot-flash.bin"), flash);
@@ -69,20 +65,17 @@ namespace NavDarUnit
             {
                 conn.Open();
                 new SQLiteCommand("CREATE TABLE DBVersion (SerialNumber TEXT PRIMARY KEY, Version TEXT)", conn).ExecuteNonQuery();
-                new SQLiteCommand("CREATE TABLE Alerts (Type INTEGER, Latitude REAL, Longitude REAL, Speed INTEGER)", conn).ExecuteNonQuery();
+                new SQLiteCommand("CREATE TABLE Alerts (Record BLOB)", conn).ExecuteNonQuery();
                 using (SQLiteCommand cmd = new SQLiteCommand("INSERT INTO DBVersion VALUES (@SerialNumber, @Version)", conn))
                 {
                     cmd.Parameters.AddWithValue("@SerialNumber", SERIAL);
                     cmd.Parameters.AddWithValue("@Version", DEFENDER_VERSION);
                     cmd.ExecuteNonQuery();
                 }
-                foreach (object[] alert in Alerts)
-                    using (SQLiteCommand cmd = new SQLiteCommand("INSERT INTO Alerts VALUES (@Type, @Latitude, @Longitude, @Speed)", conn))
+                foreach (string record in Records)
+                    using (SQLiteCommand cmd = new SQLiteCommand("INSERT INTO Alerts VALUES (@Record)", conn))
                     {
-                        cmd.Parameters.AddWithValue("@Type", alert[0]);
-                        cmd.Parameters.AddWithValue("@Latitude", alert[1]);
-                        cmd.Parameters.AddWithValue("@Longitude", alert[2]);
-                        cmd.Parameters.AddWithValue("@Speed", alert[3]);
+                        cmd.Parameters.AddWithValue("@Record", Enumerable.Range(0, 8).Select(i => Convert.ToByte(record.Substring(i * 2, 2), 16)).ToArray());
                         cmd.ExecuteNonQuery();
                     }
             }

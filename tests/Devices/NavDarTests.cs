@@ -31,6 +31,8 @@ namespace DetectorTools.Tests
         {
             iq.Disconnect();
             Directory.Delete(unit, true);
+            Environment.SetEnvironmentVariable("NAVDAR_LINK", null);
+            Environment.SetEnvironmentVariable("NAVDAR_UNIT", null);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Data.SQLite;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -591,19 +592,125 @@ namespace Detector_Tools
             return;
         }
 
+        /// <summary>
+        /// Background worker for the PASSPORT iQ: the argument is the location database (8-byte
+        /// records), which replaces the records of the unit's Defender database (SQLite, table
+        /// Alerts); its date becomes the database's version for the unit's serial number. The
+        /// unit's database is copied off it, changed on the host and copied back; if that fails,
+        /// the copy taken first goes back. Result: the record count, or an UPDATE_CODES failure.
+        /// </summary>
         private void UpdateSQLiteDatabase(object sender, DoWorkEventArgs e)
         {
             string strOriginalFile = TempDirectory + "NAM_Alerts.RMQ";
             string strFallbackFile = TempDirectory + "temp_DB.RMQ";
+            byte[] inputArray = (byte[])e.Argument;
+            e.Result = (int)SerialLibrary.Constants.UPDATE_CODES.ERROR_DATABASE_INVALID;
+            try
+            {
+                // A database none of whose records checks out is refused before the unit is touched.
+                if (inputArray == null || inputArray.Length < 1
+                    || CLocationManagement.GetValidRecordCount(CEnumerator.DB_FILE_TYPE.lcb, false, inputArray, null) < 1)
+                    return;
+
+                backgroundWorker.ReportProgress(0, GetResourceValue("UpdateDatabase_Downloading"));
+                string strVersion = string.Empty;
+                if (!InitializeIQDefender(true, ref strVersion))
+                {
+                    e.Result = (int)SerialLibrary.Constants.UPDATE_CODES.ERROR_DOWNLOADING_DATABASE;
+                    return;
+                }
+                File.Copy(strOriginalFile, strFallbackFile, true);
+
+                backgroundWorker.ReportProgress(0, GetResourceValue("UpdateDatabase_Erasing"));
+                int nRecords = 0;
+                DateTime dtDate;
+                string strNewVersion = DateTime.TryParse(m_strCurrentDBDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out dtDate)
+                    ? dtDate.ToString("MM-dd-yy", CultureInfo.InvariantCulture) : m_strCurrentDBDate;
+                using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + strOriginalFile + ";Pooling=False"))
+                {
+                    conn.Open();
+                    using (SQLiteTransaction trans = conn.BeginTransaction())
+                    {
+                        new SQLiteCommand("DELETE FROM Alerts", conn, trans).ExecuteNonQuery();
+                        using (SQLiteCommand cmd = new SQLiteCommand("INSERT INTO Alerts (Record) VALUES (@Record)", conn, trans))
+                        {
+                            SQLiteParameter record = cmd.Parameters.Add("@Record", System.Data.DbType.Binary);
+                            for (int i = 0; i + 8 <= inputArray.Length; i += 8)
+                            {
+                                byte[] bytes = new byte[8];
+                                Array.Copy(inputArray, i, bytes, 0, 8);
+                                // Erased records (all 0xFF) are the empty end of the database.
+                                if (Array.TrueForAll(bytes, b => b == 0xFF))
+                                    continue;
+                                record.Value = bytes;
+                                cmd.ExecuteNonQuery();
+                                nRecords++;
+                            }
+                        }
+                        using (SQLiteCommand cmd = new SQLiteCommand("INSERT OR REPLACE INTO DBVersion (SerialNumber, Version) VALUES (@SerialNumber, @Version)", conn, trans))
+                        {
+                            cmd.Parameters.AddWithValue("@SerialNumber", m_strCompleteSN);
+                            cmd.Parameters.AddWithValue("@Version", strNewVersion);
+                            cmd.ExecuteNonQuery();
+                        }
+                        trans.Commit();
+                    }
+                }
+
+                backgroundWorker.ReportProgress(0, GetResourceValue("UpdateDatabase_Uploading"));
+                uint nSize = 0, nWritten = 0;
+                if (!NavDar.FileCopyDBToDevice(IQ_DEFENDER_FILE, strOriginalFile, ref nSize, ref nWritten))
+                {
+                    NavDar.FileCopyDBToDevice(IQ_DEFENDER_FILE, strFallbackFile, ref nSize, ref nWritten);
+                    e.Result = (int)SerialLibrary.Constants.UPDATE_CODES.ERROR_WRITING_PASSPORT;
+                    return;
+                }
+                m_htIQVer[NavDarLibrary.NavDarConstants.NAVDAR_VERSION_TYPE.DEFENDER.ToString()] = strNewVersion;
+                e.Result = nRecords;
+            }
+            catch (Exception exc)
+            {
+                IMessage.SendToDesktop(IMessage.HandleException(m_strCompleteSN, "Detector Tools:" + MethodInfo.GetCurrentMethod(), exc), true);
+                e.Result = (int)SerialLibrary.Constants.UPDATE_CODES.ERROR_UNKNOWN;
+            }
+            finally
+            {
+                File.Delete(strOriginalFile);
+                File.Delete(strFallbackFile);
+            }
         }
 
+        /// <summary>Same result mapping and version bookkeeping as the serial completion handler.</summary>
         private void UpdateSQLiteDatabaseCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            UpdateQiDatabaseCompleted(sender, e);
         }
 
+        /// <summary>
+        /// Copies the PASSPORT iQ's Defender database off the unit, made readable, to the
+        /// temporary folder (NAM_Alerts.RMQ) and reads its version for the unit's serial number
+        /// into strVersion. blStart keeps the copy for the update that starts on it; otherwise
+        /// only the version is read and the copy goes. False, with the default version, when the
+        /// database can't be copied or read (NavDar.eCode tells a damaged one).
+        /// </summary>
         private bool InitializeIQDefender(bool blStart, ref string strVersion)
         {
-            return false;
+            string strFile = TempDirectory + "NAM_Alerts.RMQ";
+            uint nSize = 0;
+            strVersion = NavDarLibrary.NavDarConstants.IQ_DEFAULT_VERSIONS[NavDarLibrary.NavDarConstants.DEFENDER];
+            if (!NavDar.FileCopyDBFromDevice(IQ_DEFENDER_FILE, strFile, ref nSize))
+                return false;
+            if (!blStart)
+                return NavDar.GetVersionDefender(strFile, m_strCompleteSN, ref strVersion);
+            try
+            {
+                strVersion = NavDarLibrary.SQLite.SQLiteMgt.GetDBVersion(strFile, m_strCompleteSN);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
     }
