@@ -33,6 +33,8 @@ namespace DetectorTools.Tests
                 string[] tabs = null;
                 string unitText = null;
                 Exception failed = null;
+                // Windows that earlier tests left open are not the start's.
+                Form[] before = Application.OpenForms.Cast<Form>().ToArray();
 
                 Thread program = new Thread(() =>
                 {
@@ -50,7 +52,7 @@ namespace DetectorTools.Tests
                     Form[] open;
                     try { open = Application.OpenForms.Cast<Form>().ToArray(); }
                     catch (InvalidOperationException) { continue; }
-                    foreach (Form form in open.Where(f => f.IsHandleCreated && f.Visible && !(f is SplashForm)))
+                    foreach (Form form in open.Where(f => f.IsHandleCreated && f.Visible && !(f is SplashForm) && !before.Contains(f)))
                     {
                         if (form is ToolsMainForm && tabs == null)
                         {
