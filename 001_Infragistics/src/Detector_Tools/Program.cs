@@ -72,7 +72,7 @@ namespace Detector_Tools
                 if (args != null && args.Length > 0 && args[0].Equals("UPDATED"))
                 {
                     bCheckForUpdates = false;
-                    m_frmUpdate = new IUpdateForm("Detector Tools", 0, CUtilities.AppVersion());
+                    m_frmUpdate = new IUpdateForm("Detector Tools", 1, CUtilities.AppVersion());
                     try
                     {
                         m_frmUpdate.CompleteUpdate("{32035669-806B-4A6B-95C0-62A54BFE2A6D}");
