@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
 using System.IO;
@@ -105,6 +106,7 @@ namespace DetectorTools.Tests
             string serial = (string)Field("m_strCompleteSN");
             Call("ValidateSerialNumber");
             Assert.True((int)Field("m_nDBValidationType") < 1);
+            Application.OpenForms.OfType<ValidationForm>().Single().Close();
             Assert.IsType<Exception>(Assert.Throws<TargetInvocationException>(() => Call("GetDatabaseFile")).InnerException);
 
             server.MarkPaid(serial);

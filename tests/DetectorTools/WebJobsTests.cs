@@ -43,7 +43,8 @@ namespace DetectorTools.Tests
         static List<string> Start(string[] args, Action<Form> answer)
         {
             List<string> dialogs = new List<string>();
-            List<Form> seen = new List<Form>();
+            // Windows that earlier tests left open are not the start's.
+            List<Form> seen = Application.OpenForms.Cast<Form>().ToList();
             Exception failed = null;
             Thread program = new Thread(() =>
             {
