@@ -64,10 +64,6 @@ namespace Detector_Tools
                 {
                     Properties.Settings.Default.LastDeviceType = 0x00;
                 }
-                // Mono hands every worker's completion to the thread that first made a WinForms
-                // synchronization context: make it this one, the main window's, before the splash
-                // screen's own thread does.
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 SplashForm.ShowSplashScreen();
                 #endregion
 
@@ -76,7 +72,7 @@ namespace Detector_Tools
                 if (args != null && args.Length > 0 && args[0].Equals("UPDATED"))
                 {
                     bCheckForUpdates = false;
-                    m_frmUpdate = new IUpdateForm("Detector Tools", 0, CUtilities.AppVersion());
+                    m_frmUpdate = new IUpdateForm("Detector Tools", 1, CUtilities.AppVersion());
                     try
                     {
                         m_frmUpdate.CompleteUpdate("{32035669-806B-4A6B-95C0-62A54BFE2A6D}");
