@@ -31,11 +31,11 @@ namespace DetectorTools.Tests
             Assert.Equal(0, m_form.Unit.UpdateDatabase(page, null));
         }
 
-        /// <summary>The records on the unit's first page (bank 1).</summary>
-        string[] UnitRecords()
+        /// <summary>The records on the unit's first pages (bank 1).</summary>
+        string[] UnitRecords(int pages = 1)
         {
-            byte[] page = m_form.XFlash(0, 528);
-            return Enumerable.Range(0, 20).Select(i => BitConverter.ToString(page, i / 10 * 264 + i % 10 * 24, 24)).Where(r => r.Replace("FF-", "") != "FF").ToArray();
+            byte[] page = m_form.XFlash(0, pages * 528);
+            return Enumerable.Range(0, pages * 20).Select(i => BitConverter.ToString(page, i / 10 * 264 + i % 10 * 24, 24)).Where(r => r.Replace("FF-", "") != "FF").ToArray();
         }
 
         static string[] Hex(params byte[][] records) => records.Select(r => BitConverter.ToString(r)).ToArray();
@@ -99,19 +99,18 @@ namespace DetectorTools.Tests
             LoadRecords(Records);
             Assert.Contains(m_form.Job("updateDatabaseButton_Click"), d => d.Contains("An error occurred while downloading the database."));
 
-            byte[][] database = { Location(2, 0xF5, 11), Location(2, 0xFE, 12) };
-            Directory.CreateDirectory(Path.Combine(m_form.DataDir, "database", "2"));
-            File.WriteAllBytes(Path.Combine(m_form.DataDir, "database", "2", "2024-06-01.lcb"), database.SelectMany(r => r).ToArray());
+            // The stand-in serves subscription type 2 a database of thirty records.
+            byte[] database = File.ReadAllBytes(Path.Combine(m_form.DataDir, "database", "2", "2024-06-01.bin"));
             m_form.Server.MarkPaid(m_form.Serial, 2);
             m_form.Call("ValidateSerialNumber");
             Assert.Contains(m_form.Job("updateDatabaseButton_Click"), d => d.Contains("2024-06-01"));
-            Assert.Equal(Hex(Records[0], Records[1], Records[2], database[0], database[1]), UnitRecords());
+            Assert.Equal(Hex(Records.Take(3).ToArray()).Concat(Enumerable.Range(0, 30).Select(i => BitConverter.ToString(database, i * 24, 24))), UnitRecords(2));
             Assert.Contains(File.ReadAllLines(Path.Combine(m_form.DataDir, "versions.log")), l => l.EndsWith("\t21460007\tDB\t2024-06-01"));
 
             // A database of TrueLocks is not one.
-            Directory.CreateDirectory(Path.Combine(m_form.DataDir, "database", "3"));
-            File.WriteAllBytes(Path.Combine(m_form.DataDir, "database", "3", "2024-07-01.lcb"), Location(0, 0, 13));
-            m_form.Server.MarkPaid(m_form.Serial, 3);
+            Directory.CreateDirectory(Path.Combine(m_form.DataDir, "database", "9"));
+            File.WriteAllBytes(Path.Combine(m_form.DataDir, "database", "9", "2024-07-01.lcb"), Location(0, 0, 13));
+            m_form.Server.MarkPaid(m_form.Serial, 9);
             m_form.Call("ValidateSerialNumber");
             Assert.Contains(m_form.Job("updateDatabaseButton_Click"), d => d.Contains("The database is not valid."));
         }

@@ -27,6 +27,7 @@ namespace DetectorTools.Tests
         readonly List<string> m_dialogs = new List<string>();
         readonly HashSet<Form> m_seen = new HashSet<Form>();
         readonly Process m_unit;
+        Thread m_ui;
         readonly string m_link = "/dev/ttyUSB_form" + Process.GetCurrentProcess().Id;
         volatile bool m_stop;
 
@@ -56,7 +57,7 @@ namespace DetectorTools.Tests
             if (started.WaitOne(30000))
             {
                 Environment.SetEnvironmentVariable("TORDARIX_SERIAL_PORTS", ports);
-                Thread ui = new Thread(() =>
+                Thread ui = m_ui = new Thread(() =>
                 {
                     try
                     {
@@ -84,7 +85,9 @@ namespace DetectorTools.Tests
 
         public void Dispose()
         {
+            m_stop = true;
             Form.BeginInvoke((Action)Form.Close);
+            m_ui.Join(30000);
             Stop();
         }
 
@@ -110,7 +113,7 @@ namespace DetectorTools.Tests
                 Form[] open;
                 try { open = Application.OpenForms.Cast<Form>().ToArray(); }
                 catch (InvalidOperationException) { continue; }
-                foreach (Form f in open.Where(f => f != Form && !f.IsDisposed && f.IsHandleCreated && f.Visible && m_seen.Add(f)))
+                foreach (Form f in open.Where(f => !(f is ToolsMainForm) && !f.IsDisposed && f.IsHandleCreated && f.Visible && m_seen.Add(f)))
                 {
                     try { f.BeginInvoke((Action)(() =>
                     {

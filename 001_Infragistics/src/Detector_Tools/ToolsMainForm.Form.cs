@@ -159,7 +159,7 @@ namespace Detector_Tools
             cBulkUSB.RegisterHandle(this);
             NavDar.RegisterHandle(this.Handle);
 
-            if (cSerial.Connected || cBulkUSB.Connected || NavDar.Connected)
+            if (cSerial.Connected || cBulkUSB.Connected || NavDar.Connected || Passport.Connected)
                 DeviceArrived(this, EventArgs.Empty);
             else
                 NoDeviceFound();
@@ -190,9 +190,14 @@ namespace Detector_Tools
 
             InitPreferences(DeviceType);
             InitTabs(DeviceType);
-            InitializeSettings(DeviceType);
+            // A bulk unit's page shows the preferences it reports, which InitializeSettings lays
+            // out, with the unit's values.
             if (cBulkUSB.Connected)
+            {
                 InitializeBulkUSBSettings();
+                GetBulkUSBSettings();
+            }
+            InitializeSettings(DeviceType);
             DefaultTabView(DeviceType);
 
             ValidateSerialNumber();
@@ -457,6 +462,8 @@ namespace Detector_Tools
                 return "PASSPORT iQ";
             if (cSerial.Connected && !string.IsNullOrEmpty(cSerial.DevicePublicName))
                 return cSerial.DevicePublicName;
+            if (cBulkUSB.Connected)
+                return cBulkUSB.DeviceName;
             if (Enum.IsDefined(typeof(Connection.GXUSBProductID), Device))
                 return ((Connection.GXUSBProductID)Device).ToString().Replace('_', ' ');
             return "Unknown Device";
@@ -559,6 +566,8 @@ namespace Detector_Tools
                 cBulkUSB.Disconnect();
                 cBulkUSB.Connect();
             }
+            else if (Passport.Connected)
+                Passport.Connect();
         }
 
         #endregion

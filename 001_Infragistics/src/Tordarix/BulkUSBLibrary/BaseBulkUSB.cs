@@ -466,6 +466,28 @@ namespace Tordarix.BulkUSBLibrary
             return eRetVal;
         }
 
+        /// <summary>
+        /// Clears the paired devices of the Bluetooth module through the BLUETOOTH ramcode; false
+        /// when the model has no Bluetooth module or the link to it does not come up.
+        /// </summary>
+        public bool ClearTrustedDevices(BulkUSBProgressDG progress)
+        {
+            if (!_dictRamcodeModules.ContainsKey(M5_RamcodeModule.BLUETOOTH)
+                || !_boot.LoadRamModule(_dictRamcodeModules[M5_RamcodeModule.BLUETOOTH], RAMCODE_LOAD_ADDRESS))
+                return false;
+
+            Bluetooth loader = new Bluetooth(_port, null);
+            try
+            {
+                return loader.Open() && loader.ClearTrustedDevices(progress);
+            }
+            finally
+            {
+                loader.Close();
+                _boot.ExitRamcode();
+            }
+        }
+
         protected ERROR_CODES EraseWholeDatabase(DataHandler ProgressHandler)
         {
             bool usingRamcode = false;
@@ -2186,6 +2208,27 @@ namespace Tordarix.BulkUSBLibrary
         }
        
         #region Version
+        /// <summary>
+        /// The USB serial number of the unit.
+        /// </summary>
+        public string SerialNumber { get { return _port.SerialNumber; } }
+
+        /// <summary>
+        /// The boot loader's own version, read through the boot loader (no ramcode) from its
+        /// version word as ANTENNA_BOOT is read, so that the ramcode fitting it can be chosen.
+        /// </summary>
+        public VERSION_INFO GetBootVersion()
+        {
+            VERSION_INFO ver = new VERSION_INFO();
+            byte[] verBuffer = new byte[4];
+            if (_boot.Read(BOOTLOADER_VERSION, ref verBuffer, 4) == 4)
+            {
+                ver.Major = BitConverter.ToUInt16(verBuffer, 0);
+                ver.Minor = BitConverter.ToUInt16(verBuffer, 2);
+            }
+            return ver;
+        }
+
         public VERSION_INFO GetVersion(BulkUSBProcessors processor)
         {
             VERSION_INFO ver = new VERSION_INFO();
