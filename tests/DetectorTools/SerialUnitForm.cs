@@ -28,6 +28,8 @@ namespace DetectorTools.Tests
         readonly HashSet<Form> m_seen = new HashSet<Form>();
         readonly Process m_unit;
         Thread m_ui;
+        object m_posts;
+        static readonly FieldInfo PostsTo = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
         readonly string m_link = "/dev/ttyUSB_form" + Process.GetCurrentProcess().Id;
         volatile bool m_stop;
 
@@ -62,10 +64,12 @@ namespace DetectorTools.Tests
                     try
                     {
                         // Under Mono every WindowsFormsSynchronizationContext posts to one control, made by
-                        // the first thread that used the type (an earlier test's); this window's takes it.
+                        // the first thread that used the type (an earlier test's); this window's takes it
+                        // while it is open.
                         Control posts = new Control();
                         posts.CreateControl();
-                        typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, posts);
+                        m_posts = PostsTo.GetValue(null);
+                        PostsTo.SetValue(null, posts);
                         Form = new ToolsMainForm();
                         Form.Shown += (s, e) => shown.Set();
                         Application.Run(Form);
@@ -94,6 +98,8 @@ namespace DetectorTools.Tests
         void Stop()
         {
             m_stop = true;
+            if (m_posts != null)
+                PostsTo.SetValue(null, m_posts);
             Environment.SetEnvironmentVariable("TORDARIX_SERIAL_PORTS", null);
             m_unit.Kill();
             File.Delete(m_link);
