@@ -89,6 +89,11 @@ namespace DetectorTools.Tests
                 {
                     server.Start();
                     Assert.Equal(new[] { nameof(IUpdateForm) }, Start(new string[0], f => ((Button)f.AcceptButton).PerformClick()));
+                    // The program ends after handing over to the update tool, and its process would take the
+                    // splash with it: here the splash is hidden and forgotten so the next start shows its own.
+                    SplashForm left = SplashForm.Splashy;
+                    left.Hide(true);
+                    typeof(SplashForm).GetField("m_frmSplash", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
                 }
                 Assert.True(File.Exists(Path.Combine(folder, "Release", "Update.ini")));
                 for (int i = 0; i < 100 && new FileInfo(log).Length == 0; i++)

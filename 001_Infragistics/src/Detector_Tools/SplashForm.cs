@@ -28,7 +28,7 @@ namespace Detector_Tools
         }
 
         /// <summary>
-        /// Starts the splash screen on its own UI thread and returns once it is up, so Splashy
+        /// Starts the splash screen on its own UI thread and returns once it is shown, so Splashy
         /// is set for the caller.
         /// </summary>
         public static void ShowSplashScreen()
@@ -44,7 +44,7 @@ namespace Detector_Tools
                 Thread thread = new Thread(() =>
                 {
                     SplashForm frmSplash = new SplashForm();
-                    frmSplash.Load += (sender, e) => { m_frmSplash = frmSplash; evUp.Set(); };
+                    frmSplash.Shown += (sender, e) => { m_frmSplash = frmSplash; evUp.Set(); };
                     Application.Run(frmSplash);
                 });
                 thread.IsBackground = true;
