@@ -90,9 +90,12 @@ namespace DetectorTools.Tests
         public void Dispose()
         {
             m_stop = true;
-            Form.BeginInvoke((Action)Form.Close);
-            m_ui.Join(30000);
-            Stop();
+            try
+            {
+                Form.BeginInvoke((Action)Form.Close);
+                m_ui.Join(30000);
+            }
+            finally { Stop(); }
         }
 
         void Stop()
