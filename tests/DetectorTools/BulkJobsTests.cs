@@ -28,6 +28,7 @@ namespace DetectorTools.Tests
         readonly StandInServer server = new StandInServer(8750);
         ToolsMainForm form;
         object unit;
+        Control posts;
 
         public BulkJobsTests() { server.Start(); }
 
@@ -36,6 +37,8 @@ namespace DetectorTools.Tests
             foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
                 open.Close();
             form?.Dispose();
+            if (posts != null)
+                SerialUnitForm.PostHere(posts);
             server.Dispose();
             WinUsbStream.Provider = saved;
         }
@@ -51,6 +54,7 @@ namespace DetectorTools.Tests
         {
             BulkUnitTests.Plug(unitConfig);
             unit = Get(WinUsbStream.Provider, "Unit");
+            posts = SerialUnitForm.PostHere();     // the workers' completions come back to this thread
             form = new ToolsMainForm();
             Call(form, "ToolsMainForm_Load", form, EventArgs.Empty);
         }

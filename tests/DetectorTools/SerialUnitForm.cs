@@ -28,7 +28,7 @@ namespace DetectorTools.Tests
         readonly HashSet<Form> m_seen = new HashSet<Form>();
         readonly Process m_unit;
         Thread m_ui;
-        object m_posts;
+        Control m_posts;
         static readonly FieldInfo PostsTo = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
         readonly string m_link = "/dev/ttyUSB_form" + Process.GetCurrentProcess().Id;
         volatile bool m_stop;
@@ -63,13 +63,7 @@ namespace DetectorTools.Tests
                 {
                     try
                     {
-                        // Under Mono every WindowsFormsSynchronizationContext posts to one control, made by
-                        // the first thread that used the type (an earlier test's); this window's takes it
-                        // while it is open.
-                        Control posts = new Control();
-                        posts.CreateControl();
-                        m_posts = PostsTo.GetValue(null);
-                        PostsTo.SetValue(null, posts);
+                        m_posts = PostHere();
                         Form = new ToolsMainForm();
                         Form.Shown += (s, e) => shown.Set();
                         Application.Run(Form);
@@ -102,12 +96,29 @@ namespace DetectorTools.Tests
         {
             m_stop = true;
             if (m_posts != null)
-                PostsTo.SetValue(null, m_posts);
+                PostHere(m_posts);
             Environment.SetEnvironmentVariable("TORDARIX_SERIAL_PORTS", null);
             m_unit.Kill();
             File.Delete(m_link);
             Server.Dispose();
             Directory.Delete(DataDir, true);
+        }
+
+        /// <summary>
+        /// Under Mono every WindowsFormsSynchronizationContext posts to one control, made by the first
+        /// thread that used the type (an earlier test's, maybe gone): a new control of this thread (or
+        /// the one given) takes the posts; returns the one that had them.
+        /// </summary>
+        public static Control PostHere(Control posts = null)
+        {
+            if (posts == null)
+            {
+                posts = new Control();
+                posts.CreateControl();
+            }
+            Control had = (Control)PostsTo.GetValue(null);
+            PostsTo.SetValue(null, posts);
+            return had;
         }
 
         /// <summary>The dialogs shown so far: the window's type name, or a message box's "caption: text".</summary>

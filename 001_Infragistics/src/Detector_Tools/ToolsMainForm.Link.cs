@@ -8,16 +8,10 @@ namespace Detector_Tools
     /// <summary>
     /// The parts of the main window's jobs that can only work through a unit's link or the web
     /// services. Each link's part is in ToolsMainForm.SerialLink.cs, .BulkLink.cs, .HidLink.cs and
-    /// .IQLink.cs; a part not written yet throws NotImplementedException, and a worker's exception
-    /// reaches its completed handler, which reports it.
+    /// .IQLink.cs; a worker's exception reaches its completed handler, which reports it.
     /// </summary>
     public partial class ToolsMainForm : Form
     {
-        private static NotImplementedException NotWritten(string what)
-        {
-            return new NotImplementedException(what + " is not written yet.");
-        }
-
         /// <summary>
         /// Reads the connected unit's device type, serial number, processor versions and record
         /// geometry into DeviceType, m_strCompleteSN, CurrentVersion, Processors and the record sizes,
