@@ -294,7 +294,7 @@ namespace BulkUnit
                     return;
                 bool enciphered = buffer[offset] == SOH;
                 int length = (buffer[offset + 1] << 8) | buffer[offset + 2];
-                if (count < length + 5 || Crc(buffer, offset + 3, length) != ((buffer[offset + 3 + length] << 8) | buffer[offset + 4 + length]))
+                if (count < length + 5 || CRC16_Boot.CalculateCRC(buffer, offset + 3, length) != ((buffer[offset + 3 + length] << 8) | buffer[offset + 4 + length]))
                     return;
                 byte[] payload = new byte[length];
                 Array.Copy(buffer, offset + 3, payload, 0, length);
@@ -335,23 +335,10 @@ namespace BulkUnit
             frame[1] = (byte)(reply.Length >> 8);
             frame[2] = (byte)reply.Length;
             reply.CopyTo(frame, 3);
-            ushort crc = Crc(reply, 0, reply.Length);
+            ushort crc = CRC16_Boot.CalculateCRC(reply);
             frame[3 + reply.Length] = (byte)(crc >> 8);
             frame[4 + reply.Length] = (byte)crc;
             return frame;
-        }
-
-        /// <summary>CRC-16/CCITT-FALSE.</summary>
-        static ushort Crc(byte[] data, int offset, int count)
-        {
-            ushort crc = 0xFFFF;
-            for (int i = offset; i < offset + count; i++)
-            {
-                crc ^= (ushort)(data[i] << 8);
-                for (int bit = 0; bit < 8; bit++)
-                    crc = (crc & 0x8000) != 0 ? (ushort)((crc << 1) ^ 0x1021) : (ushort)(crc << 1);
-            }
-            return crc;
         }
 
         static byte[] Ack(params byte[] data) { return new[] { ACK }.Concat(data).ToArray(); }
