@@ -55,6 +55,7 @@ namespace DetectorTools.Tests
             BulkUnitTests.Plug(unitConfig);
             unit = Get(WinUsbStream.Provider, "Unit");
             posts = SerialUnitForm.PostHere();     // the workers' completions come back to this thread
+            typeof(ToolsMainForm).GetField("backgroundWorker", All).SetValue(null, null);   // an earlier window's may still count as busy
             form = new ToolsMainForm();
             Call(form, "ToolsMainForm_Load", form, EventArgs.Empty);
         }
@@ -222,6 +223,22 @@ namespace DetectorTools.Tests
             Assert.Equal(0, Work("ClearTrustedBluetooth", null));
             Assert.DoesNotContain(keys.Keys, k => (k >= 691 && k <= 699) || (k >= 9783 && k <= 9791));
             Assert.Contains((ushort)0x028C, keys.Keys);                                   // its own serial number stays
+        }
+
+        [Fact]
+        public void AJobsErrorIsReportedAndLoggedOnTheDesktop()
+        {
+            Open("PassportMaxBT 67000018");
+            string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop), log = Path.Combine(desktop, "Detector Tools_ErrorLogs.txt");
+            Directory.CreateDirectory(desktop);
+            File.Delete(log);
+            List<string> shown = Answering(() => Call(form, "ClearTrustedBluetoothCompleted", null,
+                new RunWorkerCompletedEventArgs(null, new IOException("the unit went away"), false)));
+            Assert.Contains(shown, t => t.Contains("Unexpected Error"));
+            string text = File.ReadAllText(log);
+            Assert.Contains("ERROR Clearing Trusted-> Detector Tools Exception: Module:Detector Tools", text);
+            Assert.Contains("Serial Number: 67000018", text);
+            Assert.Contains("Message: the unit went away", text);
         }
     }
 }

@@ -59,6 +59,9 @@ namespace DetectorTools.Tests
             if (started.WaitOne(30000))
             {
                 Environment.SetEnvironmentVariable("TORDARIX_SERIAL_PORTS", ports);
+                // A started program has no worker yet; an earlier test's window may have left one
+                // that still counts as busy (its completion posted to a thread that is gone).
+                typeof(ToolsMainForm).GetField("backgroundWorker", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
                 Thread ui = m_ui = new Thread(() =>
                 {
                     try
