@@ -886,6 +886,20 @@ namespace Infragistics.Win.Misc
 
 		public UIElementBorderStyle BorderStyleInner { get { return this.borderStyleInner; } set { this.borderStyleInner = value; this.Invalidate(); } }
 		public UIElementBorderStyle BorderStyleOuter { get { return this.borderStyleOuter; } set { this.borderStyleOuter = value; this.Invalidate(); } }
+
+		/// <summary>Set from another thread (a worker's step), the text is set on the label's own thread, as a window's text is.</summary>
+		public override string Text
+		{
+			get { return base.Text; }
+			set
+			{
+				if ( this.InvokeRequired && this.IsHandleCreated )
+					this.Invoke( new MethodInvoker( () => base.Text = value ) );
+				else
+					base.Text = value;
+			}
+		}
+
 		public Color ImageTransparentColor { get { return this.imageTransparentColor; } set { this.imageTransparentColor = value; } }
 		public bool UseAppStyling { get { return this.useAppStyling; } set { this.useAppStyling = value; } }
 

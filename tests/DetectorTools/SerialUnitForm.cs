@@ -68,8 +68,7 @@ namespace DetectorTools.Tests
                     {
                         m_posts = PostHere();
                         Form = new ToolsMainForm();
-                        Unbuffered(Form);
-                        Form.Shown += (s, e) => { Unbuffered(Form); shown.Set(); };
+                        Form.Shown += (s, e) => shown.Set();
                         Application.Run(Form);
                     }
                     catch (Exception e) { failed = e; shown.Set(); }
@@ -123,20 +122,6 @@ namespace DetectorTools.Tests
             Control had = (Control)PostsTo.GetValue(null);
             PostsTo.SetValue(null, posts);
             return had;
-        }
-
-        static readonly MethodInfo SetStyle = typeof(Control).GetMethod("SetStyle", BindingFlags.Instance | BindingFlags.NonPublic);
-
-        /// <summary>
-        /// The jobs' workers set controls from their own thread, as the program does on Windows. Mono
-        /// keeps one GDI+ region per double-buffered control that such a call and the window's paint
-        /// both change, which can corrupt it: the window's controls paint unbuffered.
-        /// </summary>
-        static void Unbuffered(Control control)
-        {
-            SetStyle.Invoke(control, new object[] { ControlStyles.OptimizedDoubleBuffer | ControlStyles.DoubleBuffer, false });
-            foreach (Control child in control.Controls)
-                Unbuffered(child);
         }
 
         /// <summary>The dialogs shown so far: the window's type name, or a message box's "caption: text".</summary>

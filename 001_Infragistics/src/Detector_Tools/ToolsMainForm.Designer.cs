@@ -147,7 +147,7 @@ namespace Detector_Tools
             this.connectedPictureBox = new System.Windows.Forms.PictureBox();
             this.serialNumberLabel = new Infragistics.Win.Misc.UltraLabel();
             this.mainTabPageControl = new Infragistics.Win.UltraWinTabControl.UltraTabControl();
-            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.progressBar = new WorkerProgressBar();
             this.statusBarLabel = new Infragistics.Win.Misc.UltraLabel();
             this.softwareUpdateTabPage = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
             this.locationDatabaseTabPage = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
@@ -2451,7 +2451,7 @@ namespace Detector_Tools
         private System.Windows.Forms.PictureBox connectedPictureBox;
         private Infragistics.Win.Misc.UltraLabel serialNumberLabel;
         private Infragistics.Win.UltraWinTabControl.UltraTabControl mainTabPageControl;
-        private System.Windows.Forms.ProgressBar progressBar;
+        private WorkerProgressBar progressBar;
         private Infragistics.Win.Misc.UltraLabel statusBarLabel;
         private Infragistics.Win.UltraWinTabControl.UltraTabPageControl softwareUpdateTabPage;
         private Infragistics.Win.UltraWinTabControl.UltraTabPageControl locationDatabaseTabPage;

@@ -172,4 +172,21 @@ namespace Detector_Tools
             public bool RedLightCamera, SpeedCamera, SpeedTrap, Other, AvgSpeedCamera, Camera, Hov;
         }
     }
+
+    /// <summary>
+    /// The window's progress bar. The workers set it from their own thread, as the Windows control
+    /// allows (its messages reach the window's thread); Mono's control repaints at once on the
+    /// calling thread, beside the window's own painting, so a refresh from another thread is handed
+    /// to the window's thread.
+    /// </summary>
+    internal class WorkerProgressBar : System.Windows.Forms.ProgressBar
+    {
+        public override void Refresh()
+        {
+            if (!InvokeRequired)
+                base.Refresh();
+            else if (IsHandleCreated)
+                BeginInvoke(new System.Windows.Forms.MethodInvoker(base.Refresh));
+        }
+    }
 }
