@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Detector_Tools;
 using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinTabControl;
 using Tordarix.DetectorTools.Resources;
 using Tordarix.SerialLibrary;
 using Xunit;
@@ -51,6 +52,15 @@ namespace DetectorTools.Tests
                 System.Threading.Thread.Sleep(200);
             Assert.Contains(nameof(ValidationForm), m_form.Dialogs);
             Assert.Equal(System.Drawing.Color.Red, m_form.Control<Control>("serialNumberLabel").BackColor);
+        }
+
+        [Fact]
+        public void LocationsAreRestoredToHidUnitsOnly()
+        {
+            UltraTabControl tabs = m_form.Control<UltraTabControl>("mainTabPageControl");
+            m_form.Ui(() => tabs.SelectedTab = tabs.Tabs["UserLocations"]);
+            Assert.True(m_form.Ui(() => m_form.Control<Control>("downloadButton").Visible));
+            Assert.False(m_form.Ui(() => m_form.Control<Control>("uploadButton").Visible));
         }
 
         [Fact]
@@ -159,6 +169,13 @@ namespace DetectorTools.Tests
         readonly SerialUnitForm m_form;
 
         public SerialCordJobsTests(SerialSmartCordUnit form) { m_form = form; }
+
+        [Fact]
+        public void AUnitWithoutDatabaseOrSettingsHasOnlyTheUpdateAndBluetoothPages()
+        {
+            UltraTabControl tabs = m_form.Control<UltraTabControl>("mainTabPageControl");
+            Assert.Equal(new[] { "SoftwareUpdate", "Bluetooth" }, m_form.Ui(() => tabs.Tabs.Cast<UltraTab>().Where(t => t.Visible).Select(t => t.Key).ToArray()));
+        }
 
         [Fact]
         public void UpdateWritesTheServedMainSoftware()

@@ -424,14 +424,20 @@ namespace Detector_Tools
         /// <summary>
         /// Shows the tabs of the jobs the unit has: the PASSPORT iQ has its own settings page and
         /// no preferences page, police data is read from HID units, and Bluetooth devices are
-        /// cleared on Bluetooth units. With no known unit every tab is shown.
+        /// cleared on Bluetooth units. A serial or bulk unit without a database has no database
+        /// or location pages, a serial unit without settings no preferences page, and locations
+        /// are restored to HID units only. With no known unit every tab is shown.
         /// </summary>
         private void InitTabs(byte Device)
         {
             bool known = Device != 0;
             bool iq = Device == (byte)Tordarix.ETP.DEVICE_TYPES_SUPPORTED.PATRIOT;
+            bool noDatabase = (cSerial.Connected && !cSerial.HasDatabase) || (cBulkUSB.Connected && !cBulkUSB.HasDatabase);
 
-            mainTabPageControl.Tabs["Preferences"].Visible = !iq;
+            mainTabPageControl.Tabs["LocationDatabase"].Visible = !noDatabase;
+            mainTabPageControl.Tabs["UserLocations"].Visible = !noDatabase;
+            uploadButton.Visible = Passport.Connected || !(cSerial.Connected || cBulkUSB.Connected || NavDar.Connected);
+            mainTabPageControl.Tabs["Preferences"].Visible = !iq && !(cSerial.Connected && !cSerial.HasSettings);
             mainTabPageControl.Tabs["PoliceData"].Visible = !known || (!iq && !cSerial.Connected && !cBulkUSB.Connected && Device != 51);
             mainTabPageControl.Tabs["IQSettings"].Visible = !known || iq;
             mainTabPageControl.Tabs["Bluetooth"].Visible = !known || (cSerial.Connected && cSerial.HasBluetooth) || cBulkUSB.Connected;
