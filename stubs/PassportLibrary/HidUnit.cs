@@ -108,13 +108,14 @@ namespace PassportLibrary
         {
             m_model = model;
             Flash = new Memory(folder, "flash.bin", 256 * PAGE_SIZE, null);
+            bool fresh = folder == null || !File.Exists(Path.Combine(folder, "eeprom.bin"));
             Eeprom = new Memory(folder, "eeprom.bin", 2048, null);
             foreach (string entry in model.Processors.Split(','))
             {
                 byte type = byte.Parse(entry.Split('=')[0]);
                 string[] version = entry.Split('=')[1].Split('.');
                 byte[] seed = { byte.Parse(version[0]), (byte)short.Parse(version[1]), (byte)(short.Parse(version[1]) >> 8) };
-                if (type == 0)
+                if (type == 0 && fresh)
                 {
                     Eeprom.Write(model.MajorAt, seed, 1);
                     Eeprom.Write(model.MinorAt, new[] { seed[1], seed[2] }, 2);

@@ -153,6 +153,7 @@ namespace DetectorTools.Tests
             using (Bench bench = new Bench("stirPlus"))
             {
                 bench.Field<UltraOptionSet>("pilotOptions").Value = (byte)3;
+                bench.Field<UltraComboEditor>("cruiseAlertComboEditor").Value = 45u;
                 bench.Field<UltraCheckEditor>("kaBandN7CheckBox").Checked = true;
                 bench.Field<UltraCheckEditor>("speedTrapCheckEditor").Checked = false;
                 bench.Field<UltraCheckEditor>("laserCheckBox").CheckState = CheckState.Indeterminate;
@@ -163,13 +164,44 @@ namespace DetectorTools.Tests
                 Assert.Equal(0x10, eeprom[2 + 12] & 0x10);
                 Assert.Equal(0, eeprom[2 + 7] & 0x04);
                 Assert.Equal(2, eeprom[2 + 15]);
+                Assert.Equal(45, eeprom[2036]);
 
                 bench.Field<UltraOptionSet>("pilotOptions").Value = (byte)0;
+                bench.Field<UltraComboEditor>("cruiseAlertComboEditor").SelectedIndex = 0;
                 bench.Field<UltraCheckEditor>("kaBandN7CheckBox").Checked = false;
                 Assert.True((bool)bench.Call("GetUnitSettings"));
                 Assert.Equal((byte)3, bench.Field<UltraOptionSet>("pilotOptions").Value);
                 Assert.True(bench.Field<UltraCheckEditor>("kaBandN7CheckBox").Checked);
                 Assert.False(bench.Field<UltraCheckEditor>("speedTrapCheckEditor").Checked);
+                Assert.Equal(45u, bench.Field<UltraComboEditor>("cruiseAlertComboEditor").Value);
+            }
+        }
+
+        [Fact]
+        public void TheSensitivityListIsBuiltForTheModelAndItsHighwayIsKept()
+        {
+            using (Bench bench = new Bench("stirPlus"))
+            {
+                UltraOptionSet sensitivity = bench.Field<UltraOptionSet>("sensitivityOptions");
+                Assert.Equal(new[] { "AutoScan", "City", "City NoX", "Highway" }, sensitivity.Items.Select(i => i.DisplayText));
+                sensitivity.Value = (byte)3;
+                bench.Call("SetUnitSettings");
+                sensitivity.Value = (byte)0;
+                Assert.True((bool)bench.Call("GetUnitSettings"));
+                Assert.Equal((byte)3, sensitivity.Value);
+            }
+        }
+
+        [Fact]
+        public void AGX65InterfaceUpdateLeavesTheServedVersionOnTheUnit()
+        {
+            using (Bench bench = new Bench("GX65"))
+            {
+                bench.Call("GetCurrentHidVersions");
+                Assert.Equal(1, bench.Run("UpdateProcessors", bench.Field<ProcessorInfo[]>("Processors").Where(p => p.Type == 0).ToArray()));
+                bench.Call("GetVersionInfo");
+                ProcessorInfo face = bench.Field<ProcessorInfo[]>("Processors").Single(p => p.Type == 0);
+                Assert.Equal("2.11", face.Version.Major + "." + face.Version.Minor);
             }
         }
 

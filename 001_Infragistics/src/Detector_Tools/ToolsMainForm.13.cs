@@ -236,7 +236,7 @@ namespace Detector_Tools
 
                             System.Threading.Thread.Sleep(100);
                             Addenda[1] = 0;
-                            for (int j = 21; j < Addenda.Length; j++)
+                            for (int j = 23; j < Addenda.Length; j++)
                             {
                                 Addenda[j] = 0x00;
                             }

@@ -272,7 +272,9 @@ namespace Detector_Tools
                             laser3Options = true;
                             addAvgSpeMarker = true;
 
-                            // User alerts come from a separate 1-byte read at offset 2038.
+                            // The cruise alert is kept at offset 2036, as the XV's; user alerts come
+                            // from a separate 1-byte read at offset 2038.
+                            UnitSettings.CruiseAlert = Passport.ReadEEPROM(0, 2036, 1)[0];
                             settingsData = Passport.ReadEEPROM(0, 2038, 1);
                             UnitSettings.UserAlerts = settingsData[0];
 
@@ -342,6 +344,7 @@ namespace Detector_Tools
                                 laser3Options = true;
                                 addAvgSpeMarker = true;
 
+                                UnitSettings.CruiseAlert = Passport.ReadEEPROM(0, 2036, 1)[0];
                                 settingsData = Passport.ReadEEPROM(0, 2038, 1);
                                 UnitSettings.UserAlerts = settingsData[0];
                             }

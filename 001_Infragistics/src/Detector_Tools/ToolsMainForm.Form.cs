@@ -188,6 +188,14 @@ namespace Detector_Tools
             ConnectForm.deviceInfoLabel.Text = GetUnitName(DeviceType);
             ConnectForm.okButton.Enabled = true;
 
+            // A HID unit's option lists are built for its model; the layout then picks their first values.
+            if (Passport.Connected)
+            {
+                CreatePilotOptions(DeviceType);
+                CreateMeterOptions();
+                CreateShifterOptions();
+                CreateSensitivityOptions(DeviceType);
+            }
             InitPreferences(DeviceType);
             InitTabs(DeviceType);
             // A bulk unit's page shows the preferences it reports, which InitializeSettings lays

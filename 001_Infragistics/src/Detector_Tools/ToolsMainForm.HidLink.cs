@@ -99,6 +99,7 @@ namespace Detector_Tools
             }
             settings[15] = (byte)laserCheckBox.CheckState;
             Passport.WriteEEPROM(0, settings, 2, settings.Length);
+            Passport.WriteEEPROM(0, new[] { Convert.ToByte(cruiseAlertComboEditor.Value) }, 2036, 1);
             Passport.WriteEEPROM(0, new[] { Convert.ToByte(userAlertsOptions.Value) }, 2038, 1);
             if (DeviceType == (int)ProductCode.V1)
                 Passport.WriteEEPROM(0, new[] { Convert.ToByte(languageOptions.Value) }, 31, 1);
