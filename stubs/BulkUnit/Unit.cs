@@ -53,6 +53,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Tordarix.BulkUSBLibrary;
+using RECORD_TYPE = Tordarix.DetectorTools.Resources.CEnumerator.RECORD_TYPE;
 
 namespace BulkUnit
 {
@@ -209,6 +210,10 @@ namespace BulkUnit
             AntennaFlash.Write(0xEE84, new byte[] { 0, 1, 0, 1 });
             AntennaFlash.Write(0xF000, new byte[] { 0, 1, 0, 0 });
             AntennaXFlash.Write(0x180000, new byte[] { 0, 1, 0, 3 });
+            // User locations the driver marked: a red light camera, two speed cameras, a speed trap and an other.
+            RECORD_TYPE[] kinds = { RECORD_TYPE.SPEED_CAM_RED, RECORD_TYPE.SPEED_CAM_FIXED, RECORD_TYPE.SPEED_TRAP, RECORD_TYPE.SPEED_CAM_FIXED, RECORD_TYPE.BAD_ROAD };
+            for (int i = 0; i < kinds.Length; i++)
+                LocationFlash.Write(8 * i, UserLocation(kinds[i], i), 0, 8);
             Serial = SerialNumber;
             Bluetooth = new CsrChip(serial);
             BluetoothLE = new BleChip(serial);
@@ -217,6 +222,30 @@ namespace BulkUnit
 
         /// <summary>This unit's ramcode image of a module.</summary>
         public static byte[] Ramcode(M5_RamcodeModule module) { return Encoding.ASCII.GetBytes(module + "\0"); }
+
+        /// <summary>
+        /// A user location as the location flash keeps it: the place (six bytes), the kind and the
+        /// low byte of their sum; the sum is stored XOR 0xBA, and bytes 6, 5 and 2 XOR a key that
+        /// starts as the sum (high) and 0x55 (low) and takes four steps before each byte.
+        /// </summary>
+        static byte[] UserLocation(RECORD_TYPE kind, int place)
+        {
+            byte[] record = { (byte)place, 0x22, 0x33, 0x44, 0x55, 0x66, (byte)kind, 0 };
+            for (int i = 0; i < 7; i++)
+                record[7] += record[i];
+            int key = record[7] << 8 | 0x55;
+            foreach (int i in new[] { 6, 5, 2 })
+            {
+                for (int step = 0; step < 4; step++)
+                {
+                    bool carry = ((key >> 8 << 3 ^ key >> 8) & 0x80) != 0;
+                    key = (key + 1) & 0xFFFF | (carry ? 1 : 0);
+                }
+                record[i] ^= (byte)key;
+            }
+            record[7] ^= 0xBA;
+            return record;
+        }
 
         static byte[] Words(params uint[] words) { return words.SelectMany(BitConverter.GetBytes).ToArray(); }
         static byte[] Words16(ushort major, ushort minor) { return Words(major | (uint)minor << 16); }

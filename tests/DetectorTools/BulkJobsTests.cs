@@ -70,7 +70,7 @@ namespace DetectorTools.Tests
         }
 
         /// <summary>Runs an action on this thread and closes the message boxes it shows; returns their texts.</summary>
-        static List<string> Answering(Action action)
+        internal static List<string> Answering(Action action)
         {
             List<string> shown = new List<string>();
             Timer timer = new Timer { Interval = 200 };
@@ -86,20 +86,6 @@ namespace DetectorTools.Tests
             try { action(); }
             finally { timer.Dispose(); }
             return shown;
-        }
-
-        /// <summary>A location record of the kind: found with the program's own record code, which takes out a record of the kind it is asked for.</summary>
-        static byte[] Record(CEnumerator.ERASE_OPTIONS kind)
-        {
-            byte[] record = { 0, 0x22, 0x33, 0x44, 0x55, 0x66, 0, 0 };
-            for (int n = 0; ; n++)
-            {
-                record[0] = (byte)n;
-                record[6] = (byte)(n >> 8);
-                record[7] = (byte)(n >> 16);
-                if (CLocationManagement.RemoveRecordsByType(CEnumerator.DB_FILE_TYPE.lcb, true, record, kind).All(b => b == 0))
-                    return record;
-            }
         }
 
         [Fact]
@@ -147,12 +133,11 @@ namespace DetectorTools.Tests
         [Fact]
         public void DownloadWritesTheUserLocationsToAnEncryptedFile()
         {
-            Open("Passport360 78000013");
-            Store("LocationFlash", 0, Record(CEnumerator.ERASE_OPTIONS.SPEED_TRAP).Concat(Record(CEnumerator.ERASE_OPTIONS.RED_LIGHT)).ToArray());
+            Open("Passport360 78000013");   // the unit holds five user locations
             string file = Path.GetTempFileName();
             try
             {
-                Assert.Equal(2, Work("BulkUSBDownloadRecords", file));
+                Assert.Equal(5, Work("BulkUSBDownloadRecords", file));
                 byte[] plain = new IEncryption.FileEncryption().Decrypt(file, "ENCRYPTION_KEY_PLACEHOLDER", false);
                 Assert.Equal(Memory("LocationFlash", 0, 0x20000), plain.Take(0x20000));
             }
@@ -162,14 +147,14 @@ namespace DetectorTools.Tests
         [Fact]
         public void EraseTakesOutOnlyTheChosenKindOfUserLocation()
         {
-            Open("PassportMaxBT 67000014");
-            byte[] trap = Record(CEnumerator.ERASE_OPTIONS.SPEED_TRAP), redLight = Record(CEnumerator.ERASE_OPTIONS.RED_LIGHT);
-            Store("LocationFlash", 0, trap.Concat(redLight).ToArray());
+            Open("PassportMaxBT 67000014");   // a red light, a speed camera, a speed trap, a speed camera, an other
+            byte[] locations = Memory("LocationFlash", 0, 40);
 
             Assert.Equal(0, Work("BulkUSBEraseRecords", new List<CEnumerator.ERASE_OPTIONS> { CEnumerator.ERASE_OPTIONS.SPEED_TRAP }));
-            Assert.Equal(new byte[8].Concat(redLight), Memory("LocationFlash", 0, 16));
+            Array.Clear(locations, 16, 8);
+            Assert.Equal(locations, Memory("LocationFlash", 0, 40));
             Assert.Equal(0, Work("BulkUSBEraseRecords", new List<CEnumerator.ERASE_OPTIONS> { CEnumerator.ERASE_OPTIONS.ALL }));
-            Assert.True(Memory("LocationFlash", 0, 16).All(b => b == 0xFF));
+            Assert.True(Memory("LocationFlash", 0, 40).All(b => b == 0xFF));
         }
 
         [Fact]

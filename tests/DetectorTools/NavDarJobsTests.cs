@@ -88,6 +88,16 @@ namespace DetectorTools.Tests
         }
 
         [Fact]
+        public void RestoringAFileThatIsNoSettingsArchiveIsReported()
+        {
+            string file = Path.Combine(unit, "locks.loc");
+            File.WriteAllBytes(file, new byte[64]);
+            Exception error = Assert.ThrowsAny<Exception>(() => Work("NavDarSettings", new[] { "RESTORE", file })).InnerException;
+            var shown = BulkJobsTests.Answering(() => Call("NavDarSettingsCompleted", null, new RunWorkerCompletedEventArgs(null, error, false)));
+            Assert.Contains("Error working with your PASSPORTiQ settings file.", shown);
+        }
+
+        [Fact]
         public void LockoutsAreDownloadedToAFileAndErasedFromTheUnit()
         {
             string file = Path.Combine(unit, "locks.loc"), flash = Path.Combine(unit, "lockout-flash.bin");

@@ -145,6 +145,8 @@ namespace DetectorTools.Tests
             Assert.Contains(m_form.Job("defaultsButton_Click"), d => d.Contains("factory"));
             Assert.Equal(0, m_form.Unit.GetSettings(ref written));
             Assert.Equal(new byte[] { 0, 0, 4, 0, 1, 0x1B }, new[] { 0, 1, 2, 3, 4, 9 }.Select(i => written[i]));
+            // The band control's bold bands: K, K POP 2, Ka1 to Ka4 and laser.
+            Assert.Equal(new byte[] { 0x62, 0x2F }, written.Skip(11).Take(2));
         }
 
         [Fact]

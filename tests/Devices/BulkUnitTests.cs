@@ -84,7 +84,7 @@ namespace DetectorTools.Tests
 
             Assert.Equal(0, device.ReadUserLocations(ref read, null, false, true));
             Assert.Equal(2 * 0x10000, read.Length);
-            Assert.True(read.All(b => b == 0xFF));                                    // no user locations marked yet
+            Assert.True(read.Skip(5 * 8).All(b => b == 0xFF));                        // the unit's five user locations, the rest erased
         }
 
         [Fact]

@@ -718,7 +718,7 @@ namespace Detector_Tools
             {
                 IMessage.SendToDesktop(IMessage.HandleException(m_strCompleteSN, ModuleName, ex), true);
                 MessageBox.Show(this, "Error working with your PASSPORTiQ settings file.", 
-                    rslt[0] + " SETTINGS Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    (rslt.Length > 0 ? rslt[0] + " " : string.Empty) + "SETTINGS Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

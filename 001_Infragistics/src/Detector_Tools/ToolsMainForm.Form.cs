@@ -552,6 +552,9 @@ namespace Detector_Tools
 
             foreach (UltraCheckEditor band in BandSettings_All)
                 band.CheckState = band.Appearance.FontData.Bold == DefaultableBoolean.True ? CheckState.Checked : CheckState.Unchecked;
+            // Models 32 and 33 show the Band8500ciPlusIntl control in place of the band boxes.
+            if (bandsGroupBox.Controls.Count > 0 && bandsGroupBox.Controls[0] is Band8500ciPlusIntl)
+                SetBandDefaults(bandsGroupBox.Controls[0]);
             foreach (UltraCheckEditor marker in new[] { speedTrapCheckEditor, speedCameraCheckEditor, redLightCameraCheckEditor,
                 otherCheckEditor, averageSpeedCamerasCheckEditor, redLightSpeedCameraCheckEditor, hovLaneCameraCheckEditor })
             {
@@ -562,6 +565,20 @@ namespace Detector_Tools
                 cruiseAlertComboEditor.SelectedIndex = 0;
             if (speedLimitComboEditor.Items.Count > 9)
                 speedLimitComboEditor.SelectedIndex = 9;
+        }
+
+        /// <summary>Puts the band control's boxes and K POP choice to their bold (default) states.</summary>
+        private static void SetBandDefaults(Control Parent)
+        {
+            foreach (Control control in Parent.Controls)
+            {
+                if (control is UltraCheckEditor)
+                    ((UltraCheckEditor)control).CheckState = ((UltraCheckEditor)control).Appearance.FontData.Bold == DefaultableBoolean.True
+                        ? CheckState.Checked : CheckState.Unchecked;
+                else if (control is RadioButton)
+                    ((RadioButton)control).Checked = control.Font.Bold;
+                SetBandDefaults(control);
+            }
         }
 
         /// <summary>Reads (Read true) or writes a serial unit's settings bytes; 0 on success.</summary>
