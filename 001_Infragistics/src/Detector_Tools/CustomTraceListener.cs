@@ -34,8 +34,8 @@ namespace Detector_Tools
           // The indent level stays set after this call and applies to later writes too.
           IndentLevel = Convert.ToInt32(category);
           // A byte array's ToString gives its type name, so this matches byte arrays; a null obj
-          // throws here.
-          if (obj.ToString() == "System.Byte[]")
+          // falls through to the plain write.
+          if (obj != null && obj.ToString() == "System.Byte[]")
           { // push out hexdump
             Byte[] buffer = (Byte[])obj;
             for (int i = 0; i < buffer.Length; i++)
@@ -50,7 +50,7 @@ namespace Detector_Tools
           }
           break;
         default:
-          if (obj.ToString() == "System.Byte[]")
+          if (obj != null && obj.ToString() == "System.Byte[]")
           { // push out hexdump
             Byte[] buffer = (Byte[])obj;
             // The category goes straight before the first hex byte with no separator.
