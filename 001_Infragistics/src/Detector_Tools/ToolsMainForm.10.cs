@@ -502,9 +502,15 @@ namespace Detector_Tools
 										bool flag4 = false;
 										while (num1 < RecordsPerPage)
 										{
-											// Same split-page layout as the write path: records
-											// after the first half jump to the page's midpoint.
-											if (Passport.FlashInfo.PageSize > 264 && num1 == RecordsPerPage / 2)
+											// Same split-page layout as the write path: on 1056-byte
+											// pages a new 264-byte block starts every 10 records;
+											// otherwise records after the first half jump to the
+											// page's midpoint.
+											if (Passport.FlashInfo.PageSize == 1056 && num1 > 0 && num1 % 10 == 0)
+											{
+												pageOffset = (num1 / 10) * 264;
+											}
+											else if (Passport.FlashInfo.PageSize > 264 && num1 == RecordsPerPage / 2)
 											{
 												pageOffset = Passport.FlashInfo.PageSize / 2;
 											}
