@@ -48,11 +48,11 @@ namespace Detector_Tools
 
             // Set Initial Values
             gpsOptions.Value = 1;
-            if (tDeviceType != eRDDeviceTypes.STiR_Plus_Int ||
-                tDeviceType != eRDDeviceTypes.STiR_Plus_Na ||
-                tDeviceType != eRDDeviceTypes.STiR_Plus_Mtr_Ctk ||
-                tDeviceType != eRDDeviceTypes.Sabre_Extreme ||
-                tDeviceType != eRDDeviceTypes.Bogart_Extreme || 
+            if (tDeviceType != eRDDeviceTypes.STiR_Plus_Int &&
+                tDeviceType != eRDDeviceTypes.STiR_Plus_Na &&
+                tDeviceType != eRDDeviceTypes.STiR_Plus_Mtr_Ctk &&
+                tDeviceType != eRDDeviceTypes.Sabre_Extreme &&
+                tDeviceType != eRDDeviceTypes.Bogart_Extreme && 
                 tDeviceType != eRDDeviceTypes.Bogart) 
             {
                 // The default sensitivity option for the page.
@@ -75,7 +75,8 @@ namespace Detector_Tools
             voiceOptions.Value = 1;
             // Selects the first cruise-alert item. The list is rebuilt further down, and the first
             // item it gets is "Off".
-            cruiseAlertComboEditor.SelectedIndex = 0;
+            if (cruiseAlertComboEditor.Items.Count > 0)
+                cruiseAlertComboEditor.SelectedIndex = 0;
             // Index 9 requires the speed-limit list to hold at least ten items at this point, or
             // the assignment fails.
             speedLimitComboEditor.SelectedIndex = 9;
@@ -575,8 +576,8 @@ namespace Detector_Tools
                         bandsInfoFormattedTextEditor.Value =   GetResourceValue("Bands_STiRPlusMTR_Info_2");
                         bandsKeyFormattedTextEditor.Location = new Point(103, 442);
                     }
-                    else if (CurrentVersion[0].Major >= 4 &&
-                             CurrentVersion[0].Minor >= 49)
+                    else if (CurrentVersion[0].Major > 4 ||
+                             (CurrentVersion[0].Major == 4 && CurrentVersion[0].Minor >= 49))
                     {
                         mtrctCheckBox.Appearance.FontData.Bold = DefaultableBoolean.True;
                         mtrctCheckBox.Location = new Point(12,127);
@@ -949,6 +950,7 @@ namespace Detector_Tools
             {
                 cruiseAlertComboEditor.Items.Add(new ValueListItem(nCount,nCount.ToString()));
             }
+            cruiseAlertComboEditor.SelectedIndex = 0;
 
             // Initialize Bands
             xBandCheckBox.Checked = true;

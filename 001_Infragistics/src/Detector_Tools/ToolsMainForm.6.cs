@@ -439,7 +439,7 @@ namespace Detector_Tools
                                         UnitSettings.BandEnables.Laser = settingsData[15];
                                     }
                                     else
-                                        if (CurrentVersion[0].Major >= 4 && CurrentVersion[0].Minor >= 49)
+                                        if (CurrentVersion[0].Major > 4 || (CurrentVersion[0].Major == 4 && CurrentVersion[0].Minor >= 49))
                                         {
                                             UnitSettings.BandEnables.Ka_Band = settingsData[11] >> 6 &
                                                 0x01;
