@@ -369,10 +369,10 @@ namespace Detector_Tools
                                     band1 |= 0x40;
                                 }
                                 if (kaBandN3CheckBox.Checked) {
-                                    band1 |= 0x80;
+                                    band1 |= 0x08;
                                 }
                                 if (kaBandN4CheckBox.Checked) {
-                                    band1 |= 0x80;
+                                    band1 |= 0x10;
                                 }
                                 if (kaBandN5CheckBox.Checked) {
                                     band1 |= 0x80;
