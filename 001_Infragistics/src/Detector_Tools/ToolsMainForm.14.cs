@@ -107,7 +107,8 @@ namespace Detector_Tools
           csvFile.WriteLine(buffer_str);
 
           //The the total number of pages to check.
-          progressBar.Maximum = iPoliceDataStart;
+          MethodInvoker setRange = delegate { progressBar.Maximum = iPoliceDataStart; };
+          if (progressBar.InvokeRequired) progressBar.Invoke(setRange); else setRange();
 
           // Loop through each page
           for (long page = (iNumPages / 2); page < iNumPages; page++)
@@ -305,10 +306,14 @@ namespace Detector_Tools
       {
         int iPageStart = Passport.FlashInfo.NumPages / 2;
 
-        progressBar.Step = 1;
+        MethodInvoker setRange = delegate
+        {
+          progressBar.Step = 1;
 
-        progressBar.Minimum = 0;
-        progressBar.Maximum = iPageStart;
+          progressBar.Minimum = 0;
+          progressBar.Maximum = iPageStart;
+        };
+        if (progressBar.InvokeRequired) progressBar.Invoke(setRange); else setRange();
 
         e.Result = -1;
         backgroundWorker.ReportProgress(0, "Removing Police Data...");
