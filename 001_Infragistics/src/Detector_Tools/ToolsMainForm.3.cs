@@ -367,14 +367,14 @@ namespace Detector_Tools
               }
               break;
             case SerialResources.PROCESSORS.BLUETOOTH:
-              // Here any exception is logged and swallowed, and the result becomes 0 so the loop
-              // goes on. An empty image does not return early either, unlike the other cases.
+              // Here any exception is logged and stops the list with a write error (-3). An empty
+              // image does not return early, unlike the other cases.
               try
               {
                   if (rgbFlash != null && rgbFlash.Length > 0)
                   {
-                      // -1 stays the result only until the download call returns. Success or an
-                      // exception both lead to 0 below.
+                      // -1 stays the result only until the download call returns. Success leads
+                      // to 0 below.
                       e.Result = -1;
                       progressBar.Step = 1;
                       progressBar.Minimum = 0;
@@ -400,6 +400,8 @@ namespace Detector_Tools
               catch (Exception exc)
               {
                   IMessage.SendToDesktop("ERROR Updating Bluetooth-> " + IMessage.HandleException(m_strCompleteSN, ModuleName, exc), true);
+                  e.Result = -3; //write error
+                  return;
               }
               e.Result = 0;
               break;
@@ -416,7 +418,7 @@ namespace Detector_Tools
           cSerial.DeviceVersions.Add(eProcessorFile, strFileVer);
 
           Thread.Sleep(1000);
-          statusBarLabel.Text = string.Format(GetResourceValue("Update_Step_Complete"),(pos+1).ToString(),arrFiles.Count.ToString());
+          this.Invoke((MethodInvoker)delegate { statusBarLabel.Text = string.Format(GetResourceValue("Update_Step_Complete"),(pos+1).ToString(),arrFiles.Count.ToString()); });
         }
         // Reached only when no case returned, so 1 means all files were handled.
         e.Result = 1;
@@ -552,8 +554,8 @@ namespace Detector_Tools
 
     /// <summary>
     /// Bulk USB update worker. e.Result holds the last value from UpdateFirmware, -5 when a file
-    /// could not be obtained, or 0 for an empty list. A non-zero firmware result stops the list and
-    /// is returned as it stands.
+    /// could not be obtained, -3 when an update throws, or 0 for an empty list. A non-zero firmware
+    /// result stops the list and is returned as it stands.
     /// </summary>
     private void UpdateBulkUSBFiles(object sender, DoWorkEventArgs e)
     {
@@ -621,9 +623,11 @@ namespace Detector_Tools
           }
           catch (Exception exc)
           {
-            // An exception from the update is logged and the loop moves on to the next file,
-            // leaving e.Result as it was.
+            // An exception from the update is logged and stops the list with -3, which the
+            // completed handler shows through its default message.
             IMessage.SendToDesktop("ERROR Updating " + eProcessorFile.ToString() + "-> " + IMessage.HandleException(m_strCompleteSN, ToolsMainForm.ModuleName, exc), true);
+            e.Result = -3;
+            return;
           }
           statusBarLabel.Text = string.Format(GetResourceValue("Update_Step_Complete"), (pos + 1).ToString(), arrFiles.Count.ToString());
         }
