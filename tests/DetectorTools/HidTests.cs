@@ -272,6 +272,11 @@ namespace DetectorTools.Tests
 
                 Assert.Equal(-1, bench.Run("UpdateDatabase", new byte[0]));
                 Assert.Equal(-1, bench.Run("UpdateDatabase", trueLock));
+                // A database that fills the unit leaves no room for the kept record: the flash is not erased.
+                int capacity = bench.Field<int>("NumRecordPages") * bench.Field<int>("RecordsPerPage");
+                byte[] full = Enumerable.Repeat(database, capacity / 30 + 1).SelectMany(b => b).Take(capacity * 24).ToArray();
+                Assert.Equal(-1, bench.Run("UpdateDatabase", full));
+                Assert.Equal(trueLock, RecordsOf(bench.Memory("flash.bin"), 0).First());
                 Assert.Equal(30, bench.Run("UpdateDatabase", database));
                 byte[] flash = bench.Memory("flash.bin");
                 byte[][] stored = RecordsOf(flash, 0).Concat(RecordsOf(flash, 1)).ToArray();

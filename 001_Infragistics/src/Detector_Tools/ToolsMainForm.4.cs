@@ -203,8 +203,8 @@ namespace Detector_Tools
 
                 tmpFlash = new byte[0];
 
-                // If an exception escapes to the catch at the end, e.Result keeps whatever value
-                // was last set. That is 0 unless a later step changed it.
+                // If an exception escapes to the catch at the end, e.Result is set to an error
+                // code there.
                 e.Result = 0;
                 int DatabaseRecordCount;
                 byte marker;
@@ -451,6 +451,13 @@ namespace Detector_Tools
                 saveFile.Close();
 
                 System.Threading.Thread.Sleep(3);
+
+                // The kept and new records must fit in the save buffer before the flash is erased.
+                if ((saveBufferRecordCount + DatabaseRecordCount) * PackedRecordSize > saveBuffer.Length)
+                {
+                    e.Result = -1;
+                    return;
+                }
 
                 backgroundWorker.ReportProgress(0, GetResourceValue("UpdateDatabase_Erasing"));
                 if ((this.DeviceType == (byte)DetectorType.Passport_Max2) || (this.DeviceType == (byte)DetectorType.Passport_Max360) || (this.DeviceType == (byte)DetectorType.Redflex_Gatso) || (this.DeviceType == (byte)DetectorType.Redflex_Gatso_with_Mini_Display))
@@ -704,8 +711,9 @@ namespace Detector_Tools
             }
             catch (Exception ex)
             {
-                // After an exception the result is left as last set, and the exception is logged
-                // rather than passed to the completion handler.
+                // After an exception the result is set to an error code, and the exception is
+                // logged rather than passed to the completion handler.
+                e.Result = (int)PassportResult.ERROR_DOWNLOAD_WRITE;
                 IMessage.SendToDesktop(IMessage.HandleException(m_strCompleteSN, "Detector Tools:" + MethodInfo.GetCurrentMethod(), ex), true);
             }
         }
