@@ -508,8 +508,8 @@ namespace Detector_Tools
 
         /// <summary>
         /// Builds the pilot list. A fixed four-item list is loaded first, and is then replaced by
-        /// entries from the Pilot_Options resource. The array length comes from the resource count,
-        /// so the first block needs at least 4 entries there.
+        /// entries from the Pilot_Options resource. The first block uses a four-slot array, and the
+        /// second uses an array sized to the resource count.
         /// </summary>
         private void CreatePilotOptions(byte tDeviceType)
         {
@@ -518,7 +518,7 @@ namespace Detector_Tools
             // Create Default options
             Infragistics.Win.Appearance optAppearance = new Infragistics.Win.Appearance();
             optionStrings = GetResourceValue("Pilot_Options").Split(';');
-            ValueListItem[] optionArray = new ValueListItem[(int)optionStrings.Length];
+            ValueListItem[] optionArray = new ValueListItem[4];
 
             optAppearance.FontData.BoldAsString = "True";
             optionArray[0] = new ValueListItem();
@@ -572,6 +572,7 @@ namespace Detector_Tools
 
             // Item 0 is rebuilt bold to mark it as the default. In the loop below, DataValue
             // equals the position, which is the index SetBulkUSBSettings maps to the device value.
+            optionArray = new ValueListItem[(int)optionStrings.Length];
             optionArray[0] = new ValueListItem();
             optionArray[0].Appearance = optAppearance;
             optionArray[0].DataValue = (byte)0x00;
