@@ -128,8 +128,10 @@ namespace Detector_Tools {
 								}
 								if(bShowMessage)
 									break;
-                                if (ConnectForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+                                if (ConnectForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) {
+                                    ChangeButtonEnables(true);
                                     return;
+                                }
 							}
 						}
 						else
@@ -495,8 +497,10 @@ namespace Detector_Tools {
                                 }
                                 if(bShowMessage)
                                     break;
-                                if(ConnectForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+                                if(ConnectForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) {
+                                    ChangeButtonEnables(true);
                                     return;
+                                }
                             }
                         }
                         else
