@@ -183,7 +183,7 @@ namespace Infragistics.Win
 					//
 					try
 					{
-						graphics.FillRectangle(hatchBrush, invalidRect);
+						graphics.FillRectangle(hatchBrush, Rectangle.Intersect(rect, invalidRect));
 					}
 					finally
 					{
@@ -199,6 +199,8 @@ namespace Infragistics.Win
 
 				return;
 			}
+
+			Rectangle elementRect = rect;
 
 			// Check to see if appearance should translate offsets relative to parent
 			if (control != null)
@@ -634,6 +636,7 @@ namespace Infragistics.Win
 
 					// Fill in the invalid part of the rectangle with the gradient
 					invalidRectInsideBorders.Intersect(invalidRect);
+					invalidRectInsideBorders.Intersect(elementRect);
 
 					if (!invalidRectInsideBorders.IsEmpty)
 						graphics.FillRectangle( brushBrs, invalidRectInsideBorders );
@@ -642,6 +645,7 @@ namespace Infragistics.Win
 					if (null != glassHighlightBrs)
 					{
 						glassHighlightRect.Intersect(invalidRect);
+						glassHighlightRect.Intersect(elementRect);
 
 						if (!glassHighlightRect.IsEmpty)
 							graphics.FillRectangle(glassHighlightBrs, glassHighlightRect);
