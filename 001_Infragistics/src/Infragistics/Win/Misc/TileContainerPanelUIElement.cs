@@ -46,7 +46,7 @@ namespace Infragistics.Win.Misc
             // With element alignment the base gradient is used. Otherwise the gradient spans the
             // whole owning panel, shifted into this container's coordinates, so adjacent
             // containers show one continuous gradient.
-            if (drawParams.AppearanceData.BackGradientAlignment != Infragistics.Win.GradientAlignment.Element)
+            if (drawParams.AppearanceData.BackGradientAlignment == Infragistics.Win.GradientAlignment.Element)
             {
                 base.DrawBackColor(ref drawParams);
                 return;
