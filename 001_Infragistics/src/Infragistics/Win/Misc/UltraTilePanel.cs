@@ -187,11 +187,12 @@ namespace Infragistics.Win.Misc
                 this.tilePanel.AreScrollBarsVisible(state, out verticalScrollBar, out horizontalScrollBar);
 
                 // PositionScrollBars takes the rectangle by reference and may shrink it, so the
-                // location read afterwards is the area left for the container once the scrollbars
+                // rectangle read afterwards is the area left for the container once the scrollbars
                 // are placed.
                 this.PositionScrollBars(tileContainer, ref rect, horizontalScrollBar, verticalScrollBar, oldElements);
 
                 tileContainer.InternalSetLocation(rect.Location);
+                tileContainer.InternalSetSize(rect.Size);
             }
             finally
             {
