@@ -85,6 +85,10 @@ namespace Infragistics.Win.Misc
                 {
                     case "AppearancesManager":
                         appearancesManager = (AppearancesManager)Utils.DeserializeProperty(entry, typeof(AppearancesManager), appearancesManager);
+                        if (appearancesManager != null)
+                        {
+                            appearancesManager.SubObjectPropChanged += SubObjectPropChangeHandler;
+                        }
                         break;
                     case "BorderStyle":
                         borderStyle = (UIElementBorderStyle)Utils.DeserializeProperty(entry, typeof(UIElementBorderStyle), borderStyle);
