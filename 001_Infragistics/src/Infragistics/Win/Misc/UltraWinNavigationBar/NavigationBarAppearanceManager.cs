@@ -589,12 +589,6 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
                     if(expanded || (!hotTracked && !hotTrackedDropDown && !(listItemHotTracked)))
                         break;
 
-                    // The text button never takes the hot-track phase. A hot-tracked text button
-                    // is resolved through the Active phase instead, and only its drop-down button
-                    // and list items get hot-track settings.
-                    if(context == LocationElementKind.TextButton)
-                        break;
-
 					roleState = Infragistics.Win.AppStyling.RoleState.HotTracked;
 
                     {
