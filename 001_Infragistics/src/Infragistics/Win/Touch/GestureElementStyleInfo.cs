@@ -50,7 +50,7 @@ namespace Infragistics.Win.Touch
                 if (this.componentRole != null)
                 {
                     if (this.componentRole.StyleManager == this.styleManager)
-                        return this.styleManagerVersion != this.styleManager.Version;
+                        return this.styleManager != null && this.styleManagerVersion != this.styleManager.Version;
 
                     return true;
                 }
