@@ -610,9 +610,9 @@ namespace Infragistics.Win.Touch
             short low;
             short high;
 
-            // The press-to-tap offset is in the upper 32 bits: the high 16 bits give the X offset
+            // The press-to-tap offset is in the low 32 bits: the high 16 bits give the X offset
             // and the low 16 bits the Y offset.
-            TouchSupport.SplitInt32(hi, out low, out high);
+            TouchSupport.SplitInt32(lo, out low, out high);
 
             this.HorizontalDelta = high;
             this.VerticalDelta = low;
