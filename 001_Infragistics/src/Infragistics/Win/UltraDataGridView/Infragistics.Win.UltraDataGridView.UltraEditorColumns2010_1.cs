@@ -161,7 +161,7 @@ namespace Infragistics.Win.UltraDataGridView
 
 			// With the caret at the end of the value's text, Right goes to the grid. For example,
 			// a value "Red" has length 3, so a selection start of 3 hands the key back.
-			if (keyData == Keys.Right && this.Editor.IsInEditMode && this.Editor.SelectionStart == this.Editor.Value.ToString().Length)
+			if (keyData == Keys.Right && this.Editor.IsInEditMode && this.Editor.SelectionStart == Convert.ToString(this.Editor.Value).Length)
 				return false;
 
 			// Any key not handled above follows the base rule, which takes into account whether
@@ -414,6 +414,8 @@ namespace Infragistics.Win.UltraDataGridView
 			// Detaches the handler so the list no longer calls back into this column.
 			if (this.valueList != null)
 				this.valueList.SubObjectPropChanged -= this.SubObjectPropChangeEventHandler;
+
+			base.Dispose(disposing);
 		}
 
 		/// <summary>
