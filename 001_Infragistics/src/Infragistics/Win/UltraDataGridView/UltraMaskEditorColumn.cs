@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraDataGridView
 		#region Private Vars
 
 
-        private char padChar;
+        private char padChar = ' ';
 		
 		private AppearanceHolder maskLiteralsAppearanceHolder;
 		private AppearanceHolder promptCharAppearanceHolder;
@@ -1515,14 +1515,15 @@ namespace Infragistics.Win.UltraDataGridView
 
 		#region DefaultValueType
 
-        // Integer parses to int and Double to double;
+        // Integer parses to int, Double to double and Decimal to decimal;
 		// otherwise the base class type is used.
         protected internal override Type DefaultValueType
         {
             get
             {
-				// NumericType.Integer parses to int and NumericType.Double to double. Any other
-				// numeric type uses the base type, which is string in the mask column.
+				// NumericType.Integer parses to int, NumericType.Double to double and
+				// NumericType.Decimal to decimal. Any other numeric type uses the base type,
+				// which is string in the mask column.
 				switch( this.numericType )
 				{
 					case Infragistics.Win.UltraWinEditors.NumericType.Integer:
@@ -1530,6 +1531,9 @@ namespace Infragistics.Win.UltraDataGridView
 
 					case Infragistics.Win.UltraWinEditors.NumericType.Double:
 						return typeof( double );
+
+					case Infragistics.Win.UltraWinEditors.NumericType.Decimal:
+						return typeof( decimal );
 
 					default:
 						return base.DefaultValueType;								
