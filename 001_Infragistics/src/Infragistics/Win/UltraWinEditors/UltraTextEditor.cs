@@ -977,7 +977,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 			// We don't need to make space bar an input key.
 			//
-			if ( ( keyData & Keys.Space ) == Keys.Space )
+			if ( ( keyData & Keys.KeyCode ) == Keys.Space )
 				return false;
 
 			return this.control.InternalIsInputKey( keyData );
