@@ -1558,6 +1558,9 @@ namespace Infragistics.Win.UltraWinTabs
             this.ImageList       = null;
             this.ScrollArrowStyle = ScrollArrowStyleDefault;
             this.TabsPerRow     = TabsPerRowDefault;
+            this.TabHeight      = TabHeightDefault;
+            this.ScaleImages    = ScaleImageDefault;
+            this.MaxTabWidth    = MaxTabWidthDefault;
         }
 
         /// <summary>
