@@ -47,6 +47,7 @@ namespace DetectorTools.Tests
             Assert.Equal("2.14 1.9 5", $"{app.Major}.{app.Minor} {lockout.Major}.{lockout.Minor} {iq.GeVersionReceiver()}");
             Assert.False(iq.IsVersionCurrent("3.3", NavDarConstants.BACKSCREEN));
             Assert.True(iq.IsVersionCurrent("1.1.8.0.0", NavDarConstants.NAVIGATION));
+            Assert.True(iq.IsVersionCurrent("1.0.9.9.9", NavDarConstants.NAVIGATION));
         }
 
         [Fact]

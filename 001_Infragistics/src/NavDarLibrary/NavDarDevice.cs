@@ -892,18 +892,24 @@ namespace NavDarLibrary
                         if (strDevVersions[0] != strupdateversions[0])
                             return null;
 
-                        // The parts are compared one after another, and the first part where the
-                        // device is older returns false. A later part is still checked even if an
-                        // earlier part on the device is newer. For example, a device at 1.3.0.0.0
-                        // against an update at 1.2.5.0.0 returns false.
+                        // The parts are compared one after another, and the first part that differs
+                        // decides: an older device part returns false and a newer one returns true.
+                        // For example, a device at 1.3.0.0.0 against an update at 1.2.5.0.0 returns
+                        // true.
                         if (Convert.ToInt32(strDevVersions[1]) < Convert.ToInt32(strupdateversions[1]))
                             return false;
+                        if (Convert.ToInt32(strDevVersions[1]) > Convert.ToInt32(strupdateversions[1]))
+                            return true;
 
                         if (Convert.ToInt32(strDevVersions[2]) < Convert.ToInt32(strupdateversions[2]))
                             return false;
+                        if (Convert.ToInt32(strDevVersions[2]) > Convert.ToInt32(strupdateversions[2]))
+                            return true;
 
                         if (Convert.ToInt32(strDevVersions[3]) < Convert.ToInt32(strupdateversions[3]))
                             return false;
+                        if (Convert.ToInt32(strDevVersions[3]) > Convert.ToInt32(strupdateversions[3]))
+                            return true;
 
                         if (Convert.ToInt32(strDevVersions[4]) < Convert.ToInt32(strupdateversions[4]))
                             return false;
@@ -1739,12 +1745,12 @@ namespace NavDarLibrary
                     dgProgress(nBytesWritten++, 3);
                 
                 // The receiver update is placed as a file on the storage card for the device to
-                // use. OpenOrCreate does not truncate, so a shorter image leaves old bytes at the
-                // end of the file.
+                // use. Create replaces any existing file, so a shorter image leaves no old bytes
+                // at the end of the file.
                 nFileHandle = FileCreate(@"\Storage Card\iq_Receiver_Update.swu",
                                      System.IO.FileAccess.ReadWrite,
                                      System.IO.FileShare.ReadWrite,
-                                     System.IO.FileMode.OpenOrCreate,
+                                     System.IO.FileMode.Create,
                                      (uint)NavDarDevice.FILE_ATTRIBUTES.NORMAL);
 
                 if (nFileHandle < 1)
