@@ -64,9 +64,9 @@ namespace Tordarix.BluetoothLE
          {
             this.Payload = payload;
             // Length counts 16-bit words and includes the 10-byte header, so a 6-byte payload
-            // gives (10+6)/2 = 8, raised to 9. An odd payload length rounds down and ToByteArray
-            // will not have room for the last byte.
-            this.Length = (UInt16)((10 + payload.Length) / 2);
+            // gives (10+6)/2 = 8, raised to 9. An odd payload length rounds up so ToByteArray
+            // has room for the last byte.
+            this.Length = (UInt16)((10 + payload.Length + 1) / 2);
             if (this.Length < 9)
             {
                // Nine words is 18 bytes: the 10-byte header plus 8 payload bytes, the same size
