@@ -49,9 +49,9 @@ namespace Tordarix.BluetoothLE
             int payloadLength = ((packet[1] >> 4) & 0x000F) | (packet[2] << 4);
             Payload = new byte[payloadLength];
 
-            // The copy runs only when the payload fits before the trailing bytes; otherwise
+            // The copy runs only when the payload fits within the received length; otherwise
             // Payload is left as zeros of the declared length.
-            if ((payloadLength > 0) && (payloadLength < (length-4)))
+            if ((payloadLength > 0) && (payloadLength <= (length-4)))
                 Array.Copy(packet, 4, Payload, 0, payloadLength);
 
             if ((packet[0] & CRC_PRESENT) != 0)
