@@ -93,6 +93,12 @@ namespace DetectorTools.Tests
             Assert.Equal(new byte[] { 2, 3, 5 }, new[] { got.Channel, got.Ack, got.Seq });
             bytes[5] ^= 1;
             Assert.False(new BcspPacket().Parse(bytes, bytes.Length));
+
+            sent.CrcPresent = false;
+            bytes = sent.ToByteArray();
+            got = new BcspPacket();
+            Assert.True(got.Parse(bytes, bytes.Length - 2));                 // header and payload, no CRC
+            Assert.Equal(sent.Payload, got.Payload);
         }
 
         [Fact]

@@ -62,7 +62,7 @@ namespace Tordarix.BulkUSBLibrary
 
             // The payload is copied only when it fits before the trailing bytes; otherwise it
             // stays all zeros at the declared length.
-            if (payloadLength > 0 && payloadLength < length - 4)
+            if (payloadLength > 0 && payloadLength <= length - 4)
             {
                 Array.Copy(packet, 4, Payload, 0, payloadLength);
             }
