@@ -306,7 +306,7 @@ namespace Tordarix.BulkUSBLibrary
                 // addresses.
                 if (Info.flash2_StartAddress != 0 && Info.flash2_EndAddress != 0)
                 {
-                    addr = Info.flash2_StartAddress;
+                    addr = (int)flash2.baseAddress;
                     numToWrite = f2Data.Length;
                     offset = 0;
                     if (ProgressHandler != null)
@@ -787,7 +787,8 @@ namespace Tordarix.BulkUSBLibrary
                 OldPFlashInfo Info = loader.GetOFlashInfo();
                 PFlashInfo NewInfo = loader.GetFlashInfo();
                 int addr = 0;
-                // The user area starts at 0 and the database at DATABASE_ADDRESS. A userBackup of
+                // The user area starts at 0 and the database at DATABASE_ADDRESS, or at sector
+                // database_start when the new flash info is reported. A userBackup of
                 // true overrides either with USER_BACKUP_DATABASE_ADDRESS but keeps the size
                 // chosen by userDB.
                 int offset = userDB ? 0 : DATABASE_ADDRESS;
@@ -796,7 +797,11 @@ namespace Tordarix.BulkUSBLibrary
                 // The size is the sector size times the sector count. For example, 4096 * 64 =
                 // 262144 bytes, read in 256 packets of 1024.
                 if (NewInfo.sector_size > 0)
+                {
                     numBytes = (int)NewInfo.sector_size * (userDB ? NewInfo.user_count : NewInfo.database_count);
+                    if (!userDB)
+                        offset = NewInfo.database_start * (int)NewInfo.sector_size;
+                }
                 else
                     numBytes = (int)Info.sectorSize * (userDB ? (int)Info.userSectors : (int)Info.dataSectors);
 
