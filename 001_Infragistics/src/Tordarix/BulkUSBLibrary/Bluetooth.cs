@@ -515,6 +515,8 @@ namespace Tordarix.BulkUSBLibrary
             {
                 return ERROR_CODES.FAILED;
             }
+            try
+            {
             if (onProgress != null)
             {
                 onProgress(ProcessMessages.Connecting, 100, 100);
@@ -733,6 +735,11 @@ namespace Tordarix.BulkUSBLibrary
 			}
 			
 			return ERROR_CODES.FAILED;
+            }
+            finally
+            {
+                Close();
+            }
         }
         
         /// <summary>
