@@ -412,7 +412,7 @@ namespace Tordarix.BulkUSBLibrary
                 if (WriteCommand(COMMAND_MEMORY_READ, buffer, 0, 6))
                 {
                     int responseLength = UartRead(buffer, 1000);
-                    if (responseLength > 0)
+                    if (responseLength >= blocklen)
                     {
                         byte[] ack = { ACK };
                         UartWrite(ack, 1);
@@ -482,8 +482,8 @@ namespace Tordarix.BulkUSBLibrary
             uint remainingBytes = hex.MaxAddress - hex.MinAddress;
             uint dataLength = 0;
             int size = 0;
-            // The second argument is the image's end address, not its byte count.
-            if (!BeginDownload(currAddr, hex.MaxAddress))
+            // The second argument is the image's byte count.
+            if (!BeginDownload(currAddr, hex.MaxAddress - hex.MinAddress))
             {
                 return false;
             }
@@ -491,8 +491,8 @@ namespace Tordarix.BulkUSBLibrary
             while (remainingBytes > 0)
             {
                 dataLength = Math.Min(remainingBytes, MAX_PACKET_DATA);
-                // currAddr is passed as the offset into data, which starts at MinAddress.
-                if (!SendData(data, currAddr, dataLength))
+                // The offset into data is taken relative to MinAddress, where data starts.
+                if (!SendData(data, currAddr - hex.MinAddress, dataLength))
                 {
                     return false;
                 }
@@ -540,7 +540,7 @@ namespace Tordarix.BulkUSBLibrary
             uint remainingBytes = hex.MaxAddress - hex.MinAddress;
             uint dataLength = 0;
             int size = 0;
-            if (!BeginDownload(currAddr, hex.MaxAddress))
+            if (!BeginDownload(currAddr, hex.MaxAddress - hex.MinAddress))
             {
                 return ERROR_CODES.FAILED;
             }
@@ -548,7 +548,7 @@ namespace Tordarix.BulkUSBLibrary
             while (remainingBytes > 0)
             {
                 dataLength = Math.Min(remainingBytes, MAX_PACKET_DATA);
-                if (!SendData(buffer, currAddr, dataLength))
+                if (!SendData(buffer, currAddr - hex.MinAddress, dataLength))
                 {
                     return ERROR_CODES.FAIL_WRITE;
                 }
