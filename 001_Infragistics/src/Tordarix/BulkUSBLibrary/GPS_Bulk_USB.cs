@@ -541,10 +541,9 @@ namespace Tordarix.BulkUSBLibrary
                  
                     if (rfChip == GRF3BT_RF_CHIP)     // 26 MHz chip ?
                     {
-                        // Bits 10..7 would give 0..15, but this mask keeps only bits 9..7, so the
-                        // index is 0..7. That means cases 8 and 9 and the default are never
-                        // reached.
-                        int rfChipIdx = ( chipConfig & 0x0380 ) >> 7;
+                        // Bits 10..7 give an index of 0..15. Cases 8 and 9 select the 19.8 and
+                        // 39.6 MHz clocks, and any higher index reaches the default.
+                        int rfChipIdx = ( chipConfig & 0x0780 ) >> 7;
 
                         switch (rfChipIdx)
                         {
