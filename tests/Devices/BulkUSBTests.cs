@@ -72,14 +72,16 @@ namespace DetectorTools.Tests
         }
 
         [Fact]
-        public void IntelHexImageSkipsBadChecksumLines()
+        public void IntelHexImageRefusesABadChecksumLine()
         {
-            string hex = ":020000040001F9\n:0400100001020304E2\n:02001400AABB85\n:02001600CCDD00\n:00000001FF\n";
+            string hex = ":020000040001F9\n:0400100001020304E2\n:02001400AABB85\n:00000001FF\n";
             var ih = new IntelHex();
             ih.Parse(new MemoryStream(Encoding.ASCII.GetBytes(hex)));
             Assert.Equal(0x10010u, ih.MinAddress);
-            Assert.Equal(0x10016u, ih.MaxAddress);                            // the bad last record is left out
+            Assert.Equal(0x10016u, ih.MaxAddress);
             Assert.Equal(new byte[] { 1, 2, 3, 4, 0xAA, 0xBB, 0xFF }, ih.GetData(0x10010, 0x10017));
+            string bad = hex.Replace(":00000001FF", ":02001600CCDD00\n:00000001FF");
+            Assert.ThrowsAny<Exception>(() => new IntelHex().Parse(new MemoryStream(Encoding.ASCII.GetBytes(bad))));
         }
 
         [Fact]

@@ -47,12 +47,16 @@ namespace Tordarix.BulkUSBLibrary
                 int index = buffer[0];
                 byte num3 = 0;
                 // Sums every byte except the stored checksum, then takes the two's complement;
-                // lines whose checksum fails are skipped silently.
+                // lines whose checksum fails cause an exception.
                 for (int i = 0; i < (buffer.Length - 1); i++)
                 {
                     num3 = (byte) (num3 + buffer[i]);
                 }
                 num3 = (byte) (~num3 + 1);
+                if (num3 != buffer[buffer.Length - 1])
+                {
+                    throw new Exception("Intel Hex record checksum mismatch");
+                }
                 if (num3 == buffer[buffer.Length - 1])
                 {
                     switch (((RecordType) buffer[3]))
