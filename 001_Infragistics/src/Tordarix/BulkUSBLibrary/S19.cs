@@ -44,7 +44,7 @@ namespace Tordarix.BulkUSBLibrary
             {
                 // Writes the low addrLen bytes of the address, most significant first, from the
                 // little-endian BitConverter output.
-                text.AppendFormat("{0:X2}", addrBytes[3 - i]);
+                text.AppendFormat("{0:X2}", addrBytes[addrLen - 1 - i]);
             }
 
             // Only types below 5 carry data in text; for the other types data is always empty
