@@ -105,12 +105,11 @@ namespace Tordarix.BulkUSBLibrary
             }//foreach(byte b in ba)
             if (!string.IsNullOrEmpty(line))
             {
-                // This matches a literal backslash-r-backslash-n, not a line break, so a real CRLF
-                // after the last record is kept.
-                if (line.Contains("\\r\\n"))
+                // CRLF after the last record is removed; a lone LF or CR stays in the line.
+                if (line.Contains("\r\n"))
                 {
-                    line = line.Replace("\\r\\n", string.Empty);
-                }//if (line.Contains("\\r\\n"))
+                    line = line.Replace("\r\n", string.Empty);
+                }//if (line.Contains("\r\n"))
                 strings.Add(line);
             }//if (!string.IsNullOrEmpty(line))
             return strings.ToArray();
