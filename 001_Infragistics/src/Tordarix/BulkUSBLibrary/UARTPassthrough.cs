@@ -41,6 +41,8 @@ namespace Tordarix.BulkUSBLibrary
             // The mutex is held across the whole chunk loop so another write or read cannot
             // interleave packets on the stream.
             portMutex.WaitOne();
+            try
+            {
             while (binLength > 0)
             {
                 // Data is sent in chunks of at most 1024 bytes; 2500 bytes go out as 1024, 1024
@@ -66,6 +68,12 @@ namespace Tordarix.BulkUSBLibrary
                 binLength -= copyLength;
                 copyIndex += copyLength;
             }
+            }
+            catch
+            {
+                portMutex.ReleaseMutex();
+                throw;
+            }
             portMutex.ReleaseMutex();
             return length;
         }
@@ -82,6 +90,8 @@ namespace Tordarix.BulkUSBLibrary
             data[3] = (byte)(timeout >> 24);
 
             portMutex.WaitOne();
+            try
+            {
             stream.WritePacket(BOOT_UART_READ, data, true);
             // The response wait is the device read timeout plus 10 ms so the device can answer
             // after its own timeout expires.
@@ -93,6 +103,12 @@ namespace Tordarix.BulkUSBLibrary
                 Array.Copy(response, 5, buffer, 0, bytesRead);
                 portMutex.ReleaseMutex();
                 return (int)bytesRead;
+            }
+            }
+            catch
+            {
+                portMutex.ReleaseMutex();
+                throw;
             }
             portMutex.ReleaseMutex();
             return 0;
