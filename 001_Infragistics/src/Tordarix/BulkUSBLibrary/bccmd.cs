@@ -54,9 +54,9 @@ namespace Tordarix.BulkUSBLibrary
             if(payload != null) 
             {
                 Payload = payload;
-                // Length counts 16-bit words: 5 header words plus the payload, rounded down for
+                // Length counts 16-bit words: 5 header words plus the payload, rounded up for
                 // odd byte counts. A 4-byte payload gives (10+4)/2 = 7, raised to the floor of 9.
-                Length = (UInt16)((10 + payload.Length)/2); // Length is in 16 bit words, not bytes
+                Length = (UInt16)((10 + payload.Length + 1)/2); // Length is in 16 bit words, not bytes
                 if(Length < 9) Length = 9;
             }
             else 
