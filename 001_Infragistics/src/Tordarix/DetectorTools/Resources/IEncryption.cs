@@ -47,7 +47,7 @@ namespace Tordarix.DetectorTools.Resources
       internal void Encrypt(string fileIn, string fileOut, string Password)
       {
         FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-        FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+        FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
         
         PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, Salt);
         
@@ -206,11 +206,11 @@ namespace Tordarix.DetectorTools.Resources
               UInt64 Tag = DecryptedReader.ReadUInt64();
 
               if (Tag != 0xFEEDBC0DEADF00F7) throw new Exception("File Corrupted: Tag");
-              OutputLength = RijndaelStream.Read(buff, 0, InputLength);
+              OutputLength = RijndaelStream.Read(buff, 0, (int)Length);
 
               if (OutputLength != Length) throw new Exception("File Corrupted: Size");
 
-              ComputeHashStream.Write(buff, 0, InputLength);
+              ComputeHashStream.Write(buff, 0, (int)Length);
               ComputeHashStream.Flush();
               ComputeHashStream.Close();
 
@@ -219,7 +219,7 @@ namespace Tordarix.DetectorTools.Resources
               OutputLength = RijndaelStream.Read(Hash, 0, Hash.Length);
 
               if (Hash.Length != OutputLength || !CheckByteArrays(Hash, Hash2)) throw new Exception("File Corrupted: Hash");
-              return InputLength;
+              return (int)Length;
             }
           }
         }
@@ -259,7 +259,7 @@ namespace Tordarix.DetectorTools.Resources
     {
       FileEncryption fe = new FileEncryption();
       string strData = fe.Decrypt(strEncText, strPass);
-      if (!string.IsNullOrEmpty(strData)) { return strData.Replace("?", string.Empty); }
+      if (!string.IsNullOrEmpty(strData)) { return strData.TrimStart('?'); }
       else return string.Empty;
     }
 
@@ -271,7 +271,7 @@ namespace Tordarix.DetectorTools.Resources
       if (byteData != null && byteData.Length > 1 && byteData[byteData.Length - 1] == Convert.ToByte('?'))
       {
         int n = byteData.Length;
-        while (byteData[n - 1] == Convert.ToByte('?')) { n = n - 1; }
+        while (n > 0 && byteData[n - 1] == Convert.ToByte('?')) { n = n - 1; }
         Byte[] byte_temp = (Byte[])byteData.Clone();
         byteData = new Byte[n];
         for (int i = 0; i < byteData.Length; i++) { byteData[i] = byte_temp[i]; }
