@@ -44,7 +44,7 @@ namespace Tordarix.SerialLibrary
                 Marshal.FreeHGlobal(devBroadcastDeviceInterfaceBuffer);
 
                 // A zero handle means Windows refused the registration. If an exception is caught
-                // instead, true is still returned.
+                // instead, false is returned.
                 if (deviceNotificationHandle.ToInt32() == IntPtr.Zero.ToInt32())
                 {
                     return false;
@@ -54,6 +54,7 @@ namespace Tordarix.SerialLibrary
             catch
             {
                 HandleException(ClassName + ":" + MethodBase.GetCurrentMethod());
+                return false;
             }
             return true;
 
