@@ -106,7 +106,9 @@ namespace Tordarix.SerialLibrary.Devices
                     }
 
                     // The last five chars are the status trailer and must contain "00". With fewer
-                    // than five chars received, GetRange throws.
+                    // than five chars received, the status is treated as bad.
+                    if (settings.Count < 5)
+                        return 21;
                     foreach (char ch in settings.GetRange(settings.Count - 5, 5).ToArray())
                         strCommand += ch;
                     if (!strCommand.Contains(SerialResources.SERIAL_MODULE_SUCCESS))
