@@ -135,6 +135,7 @@ namespace Tordarix.SerialLibrary
             // Required by the Windows.Forms Designer
             //
             InitializeComponent();
+            AllowableNames = new Hashtable();
         }
 
         public void InitializeVariables()
@@ -943,7 +944,7 @@ namespace Tordarix.SerialLibrary
                     m_cDevice.ResetModuleAccess( PortName );
                 }
 
-                if (nResult < 0)
+                if (nResult != 0)
                 {
                     return 11;
                 }
@@ -967,7 +968,7 @@ namespace Tordarix.SerialLibrary
                     m_nAttempts--;
                     m_cDevice.ResetModuleAccess( PortName );
                 }
-                if (nResult < 0)
+                if (nResult != 0)
                 {
                     return 11;
                 }
@@ -1116,10 +1117,11 @@ namespace Tordarix.SerialLibrary
                 int iReadSize = (packetTotal - packetCount) * m_cDevice.XFlashInfo.PacketSize;
                 while (true)
                 {
-                    // This loop runs only when the size is neither packet- nor page-aligned. Each
+                    // This loop runs only when the data kept so far does not end on a page
+                    // boundary. Each
                     // step grows the request by one byte and drops one byte already read, so the
                     // read can restart at a clean boundary.
-                    while ((iReadSize % m_cDevice.XFlashInfo.PacketSize != 0) && (iReadSize % m_cDevice.XFlashInfo.PageSize != 0))
+                    while (lstData.Count % m_cDevice.XFlashInfo.PageSize != 0)
                     {
                         iReadSize++;
                         if (lstData.Count > 0) lstData.RemoveAt( lstData.Count - 1 );
@@ -1239,7 +1241,7 @@ namespace Tordarix.SerialLibrary
                     m_cDevice.ResetModuleAccess( PortName );
                 }
 
-                if (nResult < 0)
+                if (nResult != 0)
                 {
                     return 11;
                 }
@@ -1710,8 +1712,8 @@ namespace Tordarix.SerialLibrary
                     //  Determine the data to send as the next block:
                     Byte[] Xfer = new Byte[Length - (dataCount * m_cDevice.MainInfo.PacketSize)];
                     Array.Copy( newData, dataCount * m_cDevice.MainInfo.PacketSize, Xfer, 0, Xfer.Length );
-                    // The start value is the sector index plus StartAddress.
-                    int iStartByte = (dataCount * m_cDevice.MainInfo.PacketSize) / m_cDevice.MainInfo.SectorSize + m_cDevice.MainInfo.StartAddress;
+                    // The start value is the byte offset plus StartAddress.
+                    int iStartByte = (dataCount * m_cDevice.MainInfo.PacketSize) + m_cDevice.MainInfo.StartAddress;
                     Result = m_cDevice.Flash_XTransfer( Xfer, iStartByte, new EventHandler( PacketHandler ) );
                     if (Result == 0 || (Length - (dataCount * m_cDevice.MainInfo.PacketSize)) == 0)
                     {
