@@ -29,6 +29,17 @@ namespace DetectorTools.Tests
             Assert.Null(unit.IsVersionCurrent(SerialResources.PROCESSORS.MAIN, Version(5, 0)));
         }
 
+        // The main flash image is parsed from the served S19 file before it is written.
+        [Fact]
+        public void S19ParserFillsTheImageAndRefusesABadChecksum()
+        {
+            string lines = "S30900004000AABBCCDDA8\nS70500000000FA\n";
+            var parser = new S19Parser(Encoding.ASCII.GetBytes(lines), 8, 0x4000);
+            Assert.True(parser.ParseFile());
+            Assert.Equal(new byte[] { 0xAA, 0xBB, 0xCC, 0xDD, 0xFF, 0xFF, 0xFF, 0xFF }, parser.ParsedData);
+            Assert.False(new S19Parser(Encoding.ASCII.GetBytes(lines.Replace("DDA8", "DDA9")), 8, 0x4000).ParseFile());
+        }
+
         // Boot versions, the unlock's random key and the XFlash geometry come as these strings.
         [Fact]
         public void SerialResourcesParseTheUnitsReplies()

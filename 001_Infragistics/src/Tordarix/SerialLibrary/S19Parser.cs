@@ -135,8 +135,8 @@ namespace Tordarix.SerialLibrary
                             // An address of 0x80000000 or higher does not fit in int.Parse's
                             // signed range. That throws OverflowException, so the parse fails.
                             stRecord.Address = int.Parse(stRecord.Line.Substring(ADDRESS_POS, ADDRESS_SIZE), System.Globalization.NumberStyles.HexNumber);
-                            // Checksum and Length are parsed but never checked, so a corrupt
-                            // record is still copied in.
+                            // Length is parsed but never checked. The checksum is verified
+                            // before the data is copied, and a mismatch fails the parse.
                             stRecord.Checksum = int.Parse(stRecord.Line.Substring(iEndSpot, CHECKSUM_SIZE), System.Globalization.NumberStyles.HexNumber);
 							string sDataLine = stRecord.Line.Substring(DATA_POS, iEndSpot - DATA_POS);
 							// An odd number of data characters makes the last iteration index past
@@ -147,6 +147,12 @@ namespace Tordarix.SerialLibrary
 								// Get the data
 								stRecord.Data[iPos / 2] = (byte)int.Parse(sDataLine[iPos].ToString() + sDataLine[iPos + 1].ToString(), System.Globalization.NumberStyles.HexNumber);
 							}
+
+							int iSum = 0;
+							for (int iPos = LENGTH_POS; iPos < iEndSpot; iPos += 2)
+								iSum += int.Parse(stRecord.Line.Substring(iPos, 2), System.Globalization.NumberStyles.HexNumber);
+							if ((byte)~iSum != stRecord.Checksum)
+								return false;
 
 							// Check the range before we save the data
 							if ((stRecord.Address - iBase)>=0 &&
@@ -189,9 +195,8 @@ namespace Tordarix.SerialLibrary
         }
 
         /// <summary>
-        /// Each byte becomes one char, so only single-byte text keeps its meaning. CR LF pairs are
-        /// stripped, but a lone LF or CR is kept and becomes part of the record, which shifts the
-        /// checksum position.
+        /// Each byte becomes one char, so only single-byte text keeps its meaning. All CR and LF
+        /// characters are stripped from each record.
         /// </summary>
         private string[] ConvertBytesToStrings(Byte[] ba)
         {
@@ -208,8 +213,8 @@ namespace Tordarix.SerialLibrary
                     // Save the line and start a new one
                     if (!String.IsNullOrEmpty(sLine))
                     {
-                        if (sLine.Contains("\r\n"))
-                            sLine = sLine.Replace("\r\n", string.Empty);
+                        if (sLine.Contains("\r") || sLine.Contains("\n"))
+                            sLine = sLine.Replace("\r", string.Empty).Replace("\n", string.Empty);
                         L.Add(sLine);
                     }
                     sLine = C.ToString();
@@ -221,8 +226,8 @@ namespace Tordarix.SerialLibrary
             // Save ending line
             if (!String.IsNullOrEmpty(sLine))
             {
-                if (sLine.Contains("\r\n"))
-                    sLine = sLine.Replace("\r\n", string.Empty);
+                if (sLine.Contains("\r") || sLine.Contains("\n"))
+                    sLine = sLine.Replace("\r", string.Empty).Replace("\n", string.Empty);
                 L.Add(sLine);
             }
             return L.ToArray();
