@@ -572,7 +572,7 @@ namespace Tordarix.SerialLibrary
             public int cbSize;
             public System.Guid InterfaceClassGuid;
             public int Flags;
-            public int Reserved;
+            public IntPtr Reserved;
         }
 
         /// <summary>
@@ -603,7 +603,7 @@ namespace Tordarix.SerialLibrary
             public int cbSize;
             public System.Guid ClassGuid;
             public int DevInst;
-            public int Reserved;
+            public IntPtr Reserved;
         }
 
         #endregion
