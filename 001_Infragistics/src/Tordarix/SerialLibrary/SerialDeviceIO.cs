@@ -336,9 +336,13 @@ namespace Tordarix.SerialLibrary
                     nWaitCount--;
                 }
 
-                // Read can return fewer than nCount bytes, and the count is ignored, so true does
-                // not mean ba was filled.
-                cPort.Read(ba, 0, nCount);
+                // Read can return fewer than nCount bytes, so it is repeated until nCount bytes
+                // are in ba; a timeout ends with false.
+                int nRead = 0;
+                while (nRead < nCount)
+                {
+                    nRead += cPort.Read(ba, nRead, nCount - nRead);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -465,7 +469,7 @@ namespace Tordarix.SerialLibrary
 
                 // Bytes that are neither the expected byte nor zero are skipped without resetting
                 // the match. Zero bytes use up nTimeout, and a matching byte refills it to 10.
-                while (ReadByte(cPort, ref bReceived) && (nCount < Response.Length))
+                while ((nCount < Response.Length) && ReadByte(cPort, ref bReceived))
                 {
                     if (bReceived == Response[nCount])
                     {
