@@ -142,6 +142,8 @@ namespace Daldano.DriverInstall
         #region PRIVATE FUNCTIONS
         private void RunCommand(string strArg)
         {
+            if (string.IsNullOrEmpty(strArg))
+                return;
             if (strArg.Contains("/l "))
                 strArg = strArg.Replace("/l ", "/L ");
 
@@ -152,7 +154,7 @@ namespace Daldano.DriverInstall
             commandInfo.UseShellExecute = false;
             commandInfo.CreateNoWindow = true;
             commandInfo.FileName = "cmd";
-            commandInfo.Arguments = strArg.ToLower ();            
+            commandInfo.Arguments = strArg.ToLowerInvariant ();            
             commandInfo.WindowStyle = ProcessWindowStyle.Hidden;
             
             using (Process commandProcess = Process.Start(commandInfo))
@@ -178,15 +180,15 @@ namespace Daldano.DriverInstall
                         bIsChinese = true;
 
                     // "/c" makes cmd run the dpinst path that follows and then exit.
-                    strCommand = "/c " + INSTALLPath.ToLower();
+                    strCommand = "/c " + INSTALLPath.ToLowerInvariant();
                     if (bIsChinese)
                         strCommand += " /L 0x804";
 
                     // /lm is added only when LegacyOS is true.
                     if (LegacyOS)
-                        strCommand += " /lm /sw /f /path " + Path.GetDirectoryName(infFile).ToLower();
+                        strCommand += " /lm /sw /f /path " + Path.GetDirectoryName(infFile).ToLowerInvariant();
                     else
-                        strCommand += " /sw /f /path " + Path.GetDirectoryName(infFile).ToLower();
+                        strCommand += " /sw /f /path " + Path.GetDirectoryName(infFile).ToLowerInvariant();
 
                 }
             }
@@ -194,7 +196,7 @@ namespace Daldano.DriverInstall
             {
                 throw ex;
             }
-            return strCommand.ToLower();
+            return strCommand.ToLowerInvariant();
         }
         private static string ArgUninstallDriver(string infFile)
         {
@@ -205,7 +207,7 @@ namespace Daldano.DriverInstall
                 {
                     // Uninstall names the .inf file itself after /u, where install passes its
                     // folder after /path.
-                    strCommand = " /c  " + INSTALLPath + " /u " + infFile.ToLower() + " /d";
+                    strCommand = " /c  " + INSTALLPath + " /u " + infFile.ToLowerInvariant() + " /d";
 
                     CultureInfo cultureWinInfo = CultureInfo.CurrentUICulture;
                     bool bIsChinese = false;
@@ -221,7 +223,7 @@ namespace Daldano.DriverInstall
             {
                 throw ex;
             }
-            return strCommand.ToLower();
+            return strCommand.ToLowerInvariant();
         }
         #endregion
 
