@@ -572,7 +572,7 @@ namespace Detector_Tools
 
             // Item 0 is rebuilt bold to mark it as the default. In the loop below, DataValue
             // equals the position, which is the index SetBulkUSBSettings maps to the device value.
-            optionArray = new ValueListItem[(int)optionStrings.Length];
+            optionArray = new ValueListItem[optionStrings.Length];
             optionArray[0] = new ValueListItem();
             optionArray[0].Appearance = optAppearance;
             optionArray[0].DataValue = (byte)0x00;

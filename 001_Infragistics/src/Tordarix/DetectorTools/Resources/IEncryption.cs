@@ -179,7 +179,6 @@ namespace Tordarix.DetectorTools.Resources
       {
         using (FileStream FileSource = File.OpenRead(file))
         {
-          int InputLength = (int)FileSource.Length;
           int OutputLength = -1;
           byte[] Salt = new byte[16];
           byte[] IV = new byte[16];

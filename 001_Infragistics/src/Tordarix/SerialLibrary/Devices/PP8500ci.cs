@@ -481,7 +481,7 @@ namespace Tordarix.SerialLibrary.Devices
                             lstBytes.Add((byte)((usFormatted >> 8) & 0x00FF));
 
                             // Send the command
-                            if (!SerialDeviceIO.WriteBytes(this.m_cPort, lstBytes.ToArray(), (int)lstBytes.Count))
+                            if (!SerialDeviceIO.WriteBytes(this.m_cPort, lstBytes.ToArray(), lstBytes.Count))
                             {
                                 // Update the response
                                 return ((int)SerialResources.ERROR.SEND_FAILED);
@@ -508,7 +508,7 @@ namespace Tordarix.SerialLibrary.Devices
                             for (int i = 0; i < 3; i++)
                             {
                                 // Send the command
-                                if (!SerialDeviceIO.WriteBytes(this.m_cPort, lstBytes.ToArray(), (int)lstBytes.Count))
+                                if (!SerialDeviceIO.WriteBytes(this.m_cPort, lstBytes.ToArray(), lstBytes.Count))
                                 {
                                     // Update the response
                                     return ((int)SerialResources.ERROR.SEND_FAILED);
