@@ -235,7 +235,7 @@ namespace Detector_Tools
                             case (byte)MarkerType.GPS_Location:
                                 break;
                             default:
-                                e.Result = -1;
+                                e.Result = (int)PassportResult.ERROR_DATA;
                                 return;
                         }
                         // Record marker that we parsed
@@ -255,7 +255,7 @@ namespace Detector_Tools
                 {
                     // An empty input is rejected with the same code as a malformed one.
                     backgroundWorker.ReportProgress(0);
-                    e.Result = -1;
+                    e.Result = (int)PassportResult.ERROR_DATA;
                     return;
                 }
 
@@ -316,7 +316,7 @@ namespace Detector_Tools
                             {
                                 if (blnFlashReadFailed == true)
                                 {
-                                    e.Result = -5;
+                                    e.Result = (int)PassportResult.ERROR_DOWNLOAD_READ;
                                     return;
                                 }
                                 else
@@ -455,7 +455,7 @@ namespace Detector_Tools
                 // The kept and new records must fit in the save buffer before the flash is erased.
                 if ((saveBufferRecordCount + DatabaseRecordCount) * PackedRecordSize > saveBuffer.Length)
                 {
-                    e.Result = -1;
+                    e.Result = (int)PassportResult.ERROR_DATA;
                     return;
                 }
 
@@ -465,7 +465,7 @@ namespace Detector_Tools
                     // this is a 64MB or 32MB unit so we only want to erase half the flash
                     if (!Passport.EraseFlash(0, Passport.FlashInfo.NumPages / 2))
                     {
-                        e.Result = -2;
+                        e.Result = (int)PassportResult.ERROR_ERASE;
                         return;
                     }
                 }
@@ -475,7 +475,7 @@ namespace Detector_Tools
                     // Erase and reset the flash to defaults
                     if (!Passport.EraseFlash())
                     {
-                        e.Result = -2;
+                        e.Result = (int)PassportResult.ERROR_ERASE;
                         return;
                     }
                 }
@@ -542,13 +542,13 @@ namespace Detector_Tools
                     // Write the record page 
                     if (!Passport.WriteFlashPage(i, recordPage)) // original MEM2
                     {
-                        e.Result = -3;
+                        e.Result = (int)PassportResult.ERROR_DOWNLOAD_WRITE;
                         return;
                     }
                     // Write the record page 
                     if (!Passport.WriteFlashPage(NumRecordPages + i, recordPage)) // Added for MEM3
                     {
-                        e.Result = -3;
+                        e.Result = (int)PassportResult.ERROR_DOWNLOAD_WRITE;
                         return;
                     }
                     // Update progress bar
@@ -585,7 +585,7 @@ namespace Detector_Tools
                         }
                         if (blnFlashReadFailed == true)
                         {
-                            e.Result = -4;
+                            e.Result = (int)PassportResult.ERROR_WRITE_VERIFY;
                             return;
                         }
                         blnFlashReadFailed = true;
@@ -607,7 +607,7 @@ namespace Detector_Tools
                         }
                         if (blnMirrorReadFailed == true)
                         {
-                            e.Result = -4;
+                            e.Result = (int)PassportResult.ERROR_WRITE_VERIFY;
                             return;
                         }
                         blnMirrorReadFailed = true;
@@ -617,7 +617,7 @@ namespace Detector_Tools
                     {
                         if (recordPage[j] != tmpRecord[j])
                         {
-                            e.Result = -4;
+                            e.Result = (int)PassportResult.ERROR_WRITE_VERIFY;
                             return;  //  mirrored page failed so abort writing rest of database to flash
                         }
                     }
@@ -663,7 +663,7 @@ namespace Detector_Tools
                                     // packed order.
                                     if (recordPage[memoryOffset + j] != saveBuffer[verifyBufferOffset + j])
                                     {
-                                        e.Result = -4;  //  verify failed so abort writing rest of database to flash
+                                        e.Result = (int)PassportResult.ERROR_WRITE_VERIFY;  //  verify failed so abort writing rest of database to flash
                                         return;
                                     }
                                 }
@@ -671,7 +671,7 @@ namespace Detector_Tools
                                 break;
                             // An invalid record means flash does not hold what was written.
                             case (byte)MarkerType.LaserCode:
-                                e.Result = -4;
+                                e.Result = (int)PassportResult.ERROR_WRITE_VERIFY;
                                 return;
                             // These kinds are accepted without being compared or counted; so are
                             // the erased slots after the last record of the last page, while the
@@ -701,7 +701,7 @@ namespace Detector_Tools
                 // shortfall fails the update.
                 if (VerificationRecordCount != CombinedRecordCount)
                 {
-                    e.Result = -4;
+                    e.Result = (int)PassportResult.ERROR_WRITE_VERIFY;
                     return;
                 }
 
