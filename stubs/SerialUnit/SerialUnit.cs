@@ -1,7 +1,7 @@
 // Stand-in for a serial radar-detector unit (PASSPORT 8500ci Plus family, SmartCord family,
 // SmartRadar), which cannot be had here. It answers, on the master side of a pseudo-terminal,
 // the serial protocol described at the top of
-// 001_Infragistics/src/Tordarix/SerialLibrary/SerialDevice.cs, and keeps its main flash, XFlash
+// src/Tordarix/SerialLibrary/SerialDevice.cs, and keeps its main flash, XFlash
 // (location records, audio), GPS, display and antenna memory, settings and Bluetooth keys in
 // memory for as long as it runs. Versions and the serial number come from that memory.
 //

@@ -82,7 +82,7 @@ namespace DetectorTools.Tests
             string folder = UpdateFolder(), log = Path.GetTempFileName(), tool = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoUpdateTool.exe");
             Environment.SetEnvironmentVariable("AUTOUPDATETOOL_STANDIN_LOG", log);
             // The program starts AutoUpdateTool.exe from its own folder, where the build puts the stand-in.
-            File.Copy(Path.Combine(Repo.Root, "001_Infragistics", "src", "Detector_Tools", "bin", "Debug", "AutoUpdateTool.exe"), tool, true);
+            File.Copy(Path.Combine(Repo.Root, "src", "Detector_Tools", "bin", "Debug", "AutoUpdateTool.exe"), tool, true);
             try
             {
                 using (StandInServer server = new StandInServer(8750))
