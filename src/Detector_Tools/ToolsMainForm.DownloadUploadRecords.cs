@@ -20,62 +20,62 @@ namespace Detector_Tools
 		/// </summary>
 		private void QiDownloadRecords(object sender, DoWorkEventArgs e)
 		{
-			string str = (string)e.Argument;
+			string fileName = (string)e.Argument;
 			FileEncryption fileEncryption = new FileEncryption();
-			string str1 = "ENCRYPTION_KEY_PLACEHOLDER";
-			int num = 0;
-			int num1 = 0;
-			int num2 = 0;
-			byte[] numArray = new byte[0];
-			byte[] numArray1 = new byte[0];
-			byte[] numArray2 = new byte[0];
-			byte[] numArray3 = new byte[this.RecordsPerPage * this.PackedRecordSize];
-			byte[] numArray4 = new byte[this.PackedRecordSize * this.NumRecordPages * this.RecordsPerPage];
+			string filePassword = "ENCRYPTION_KEY_PLACEHOLDER";
+			int recordResult = 0;
+			int pageOffset = 0;
+			int keptOffset = 0;
+			byte[] record = new byte[0];
+			byte[] xflash = new byte[0];
+			byte[] backupXFlash = new byte[0];
+			byte[] pageKeptRecords = new byte[this.RecordsPerPage * this.PackedRecordSize];
+			byte[] keptRecords = new byte[this.PackedRecordSize * this.NumRecordPages * this.RecordsPerPage];
 			try
 			{
 				e.Result = -1;
 				ProgressDG progressDG = new ProgressDG(this.BackgroundProgress);
-				byte[] numArray5 = new byte[100000];
+				byte[] scratch = new byte[100000];
 				// Scratch buffer whose first byte is seeded with DeviceType; a new array is all
 				// zero, so the test is always true.
-				this.m_baCrap = numArray5;
+				this.m_baCrap = scratch;
 				if (this.m_baCrap[0] == 0)
 				{
 					this.m_baCrap[0] = this.DeviceType;
 				}
-				if (!string.IsNullOrEmpty(str))
+				if (!string.IsNullOrEmpty(fileName))
 				{
 					ToolsMainForm.backgroundWorker.ReportProgress(0, this.GetResourceValue("UpdateDatabase_Downloading"));
 					// The whole external flash is read in one go; the page loop then slices it by
 					// PageSize.
-					if (this.cSerial.ReadXFlash(progressDG, false, ref numArray1) == 0)
+					if (this.cSerial.ReadXFlash(progressDG, false, ref xflash) == 0)
 					{
 						this.progressBar.Step = 1;
 						this.progressBar.Minimum = 0;
 						this.progressBar.Maximum = this.cSerial.XFlashInfo.NumPages;
 						ToolsMainForm.backgroundWorker.ReportProgress(0, this.GetResourceValue("Download_Downloading"));
-						int num3 = 0;
-						bool flag = false;
-						bool flag1 = false;
+						int keptCount = 0;
+						bool fromBackup = false;
+						bool pageRetried = false;
 						long numPages = 0;
 						while (numPages < this.cSerial.XFlashInfo.NumPages)
 						{
-							flag = false;
-							flag1 = false;
-							int num4 = 0;
+							fromBackup = false;
+							pageRetried = false;
+							int keptOnPage = 0;
 							while (true)
 							{
-								byte[] numArray6 = new byte[this.cSerial.XFlashInfo.PageSize];
-								if (!flag)
+								byte[] page = new byte[this.cSerial.XFlashInfo.PageSize];
+								if (!fromBackup)
 								{
-									System.Array.Copy(numArray1, numPages * this.cSerial.XFlashInfo.PageSize, numArray6, 0, this.cSerial.XFlashInfo.PageSize);
+									System.Array.Copy(xflash, numPages * this.cSerial.XFlashInfo.PageSize, page, 0, this.cSerial.XFlashInfo.PageSize);
 								}
 								else
 								{
-									if (numArray2 == null || numArray2.Length < 1)
+									if (backupXFlash == null || backupXFlash.Length < 1)
 									{
 										ToolsMainForm.backgroundWorker.ReportProgress(0, "Rereading Your TrueLock & Marked Locations...");
-										if (this.cSerial.ReadXFlash(progressDG, true, ref numArray2) != 0)
+										if (this.cSerial.ReadXFlash(progressDG, true, ref backupXFlash) != 0)
 										{
 											e.Result = -2;
 											return;
@@ -85,88 +85,88 @@ namespace Detector_Tools
 											ToolsMainForm.backgroundWorker.ReportProgress(0, this.GetResourceValue("Download_Downloading"));
 										}
 									}
-									System.Array.Copy(numArray2, numPages * this.cSerial.XFlashInfo.PageSize, numArray6, 0, this.cSerial.XFlashInfo.PageSize);
+									System.Array.Copy(backupXFlash, numPages * this.cSerial.XFlashInfo.PageSize, page, 0, this.cSerial.XFlashInfo.PageSize);
 								}
 								// A new array always has PageSize bytes, so this retry branch does
 								// not run here.
-								if (numArray6.Length < this.cSerial.XFlashInfo.PageSize)
+								if (page.Length < this.cSerial.XFlashInfo.PageSize)
 								{
-									if (flag1)
+									if (pageRetried)
 									{
 										e.Result = -2;
 										return;
 									}
-									flag1 = true;
+									pageRetried = true;
 									continue;
 								}
-								num4 = 0;
-								num1 = 0;
-								bool flag3 = false;
-								int num5 = 0;
-								while (num5 < RecordsPerPage)
+								keptOnPage = 0;
+								pageOffset = 0;
+								bool rereadPage = false;
+								int slot = 0;
+								while (slot < RecordsPerPage)
 								{
 									// On pages larger than 264 bytes the second half of the
 									// records starts at the page's midpoint, not right after the
 									// first half; the bytes between stay unused.
-									if (this.cSerial.XFlashInfo.PageSize > 264 && num5 == this.RecordsPerPage / 2)
+									if (this.cSerial.XFlashInfo.PageSize > 264 && slot == this.RecordsPerPage / 2)
 									{
-										num1 = this.cSerial.XFlashInfo.PageSize / 2;
+										pageOffset = this.cSerial.XFlashInfo.PageSize / 2;
 									}
-									bool flag2 = false;
-									num = this.DecryptRecord(ref numArray6, num1, ref numArray);
-									switch (num)
+									bool keep = false;
+									recordResult = this.DecryptRecord(ref page, pageOffset, ref record);
+									switch (recordResult)
 									{
 										case 0:
 											{
-												flag2 = true;
+												keep = true;
 												break;
 											}
 										case 1:
 											{
 												// Result 1 records are kept only for these marker
 												// types; result 0 records are always kept.
-												byte markerType = this.GetMarkerType(ref numArray6, num1);
+												byte markerType = this.GetMarkerType(ref page, pageOffset);
 												if (markerType == 245 || markerType == 246 || markerType == 254 || markerType == 255)
 												{
-													flag2 = true;
+													keep = true;
 												}
 												break;
 											}
 										// Result 5 makes the page be read again from the second
 										// copy, taken from a full reread. It happens at most once
-										// per page, because flag stays set for the later passes.
+										// per page, because fromBackup stays set for the later passes.
 										case 5:
 											{
-												if (!flag)
+												if (!fromBackup)
 												{
-													flag = true;
-													flag3 = true;
+													fromBackup = true;
+													rereadPage = true;
 												}
 												break;
 											}
 									}
-									if (flag3)
+									if (rereadPage)
 									{
 										break;
 									}
-									if (flag2)
+									if (keep)
 									{
-										num2 = num4 * PackedRecordSize;
-										System.Array.Copy(numArray6, num1, numArray3, num2, PackedRecordSize);
-										num4++;
+										keptOffset = keptOnPage * PackedRecordSize;
+										System.Array.Copy(page, pageOffset, pageKeptRecords, keptOffset, PackedRecordSize);
+										keptOnPage++;
 									}
-									num5++;
-									num1 = num1 + PackedRecordSize;
+									slot++;
+									pageOffset = pageOffset + PackedRecordSize;
 								}
-								if (!flag3)
+								if (!rereadPage)
 								{
 									break;
 								}
 							}
-							if (num4 > 0)
+							if (keptOnPage > 0)
 							{
-								System.Array.Copy(numArray3, 0, numArray4, num3 * PackedRecordSize, num4 * PackedRecordSize);
-								num3 += num4;
+								System.Array.Copy(pageKeptRecords, 0, keptRecords, keptCount * PackedRecordSize, keptOnPage * PackedRecordSize);
+								keptCount += keptOnPage;
 							}
 							ToolsMainForm.backgroundWorker.ReportProgress((int)numPages);
 							numPages++;
@@ -174,13 +174,13 @@ namespace Detector_Tools
 						ToolsMainForm.backgroundWorker.ReportProgress(this.cSerial.XFlashInfo.NumPages);
 						try
 						{
-							// The output holds only the records kept, num3 records of
+							// The output holds only the records kept, keptCount records of
 							// PackedRecordSize bytes each.
-							System.Array.Resize<byte>(ref numArray4, num3 * PackedRecordSize);
-							fileEncryption.Encrypt(numArray4, str, str1);
+							System.Array.Resize<byte>(ref keptRecords, keptCount * PackedRecordSize);
+							fileEncryption.Encrypt(keptRecords, fileName, filePassword);
 							// A positive result is the number of records written to the backup
 							// file.
-							e.Result = num3;
+							e.Result = keptCount;
 						}
 						catch (Exception)
 						{
@@ -290,27 +290,27 @@ namespace Detector_Tools
 		/// </summary>
 		private void BulkUSBDownloadRecords(object sender, DoWorkEventArgs e)
 		{
-			string str = (string)e.Argument;
+			string fileName = (string)e.Argument;
 			FileEncryption fileEncryption = new FileEncryption();
-			string str1 = "ENCRYPTION_KEY_PLACEHOLDER";
+			string filePassword = "ENCRYPTION_KEY_PLACEHOLDER";
 			try
 			{
 				e.Result = -1;
 				BulkUSBProgressDG bulkUSBProgressDG = new BulkUSBProgressDG(this.BulkUSBProgress);
-				if (!string.IsNullOrEmpty(str))
+				if (!string.IsNullOrEmpty(fileName))
 				{
 					this.progressBar.Step = 1;
 					this.progressBar.Minimum = 0;
 					this.progressBar.Maximum = 100;
 					this.m_stProgress.Status = string.Format(this.GetResourceValue("Download_Downloading"), new object[0]);
-					byte[] numArray = new byte[0];
-					bool flag = false;
-					int userLocations = this.cBulkUSB.ReadUserLocations(ref numArray, bulkUSBProgressDG, new bool?(flag), true);
-					if (userLocations == 0 && numArray != null && numArray.Length > 0)
+					byte[] locations = new byte[0];
+					bool userBackup = false;
+					int userLocations = this.cBulkUSB.ReadUserLocations(ref locations, bulkUSBProgressDG, new bool?(userBackup), true);
+					if (userLocations == 0 && locations != null && locations.Length > 0)
 					{
 						// The returned count is computed before encryption; if encryption then
 						// fails, -3 replaces it.
-						e.Result = CLocationManagement.GetValidRecordCount(CEnumerator.DB_FILE_TYPE.lcb, true, numArray, null);
+						e.Result = CLocationManagement.GetValidRecordCount(CEnumerator.DB_FILE_TYPE.lcb, true, locations, null);
 					}
 					else if (userLocations != 0)
 					{
@@ -320,7 +320,7 @@ namespace Detector_Tools
 					try
 					{
 						// Encryption runs even when the read failed or came back empty.
-						fileEncryption.Encrypt(numArray, str, str1);
+						fileEncryption.Encrypt(locations, fileName, filePassword);
 					}
 					catch (Exception)
 					{
@@ -418,27 +418,27 @@ namespace Detector_Tools
 			try
 			{
 				e.Result = -1;
-				string str = (string)e.Argument;
-				byte[] numArray = new byte[this.Passport.FlashInfo.PageSize];
-				byte[] numArray1 = new byte[this.Passport.FlashInfo.PageSize];
-				byte[] numArray2 = new byte[0];
-				byte[] numArray3 = new byte[0];
-				byte[] numArray4 = new byte[((this.NumRecordPages * this.RecordsPerPage) * this.PackedRecordSize)];
-				byte[] numArray5 = new byte[(this.RecordsPerPage * this.PackedRecordSize)];
+				string fileName = (string)e.Argument;
+				byte[] page = new byte[this.Passport.FlashInfo.PageSize];
+				byte[] mirrorPage = new byte[this.Passport.FlashInfo.PageSize];
+				byte[] fileRecords = new byte[0];
+				byte[] record = new byte[0];
+				byte[] allRecords = new byte[((this.NumRecordPages * this.RecordsPerPage) * this.PackedRecordSize)];
+				byte[] pageKeptRecords = new byte[(this.RecordsPerPage * this.PackedRecordSize)];
 				FileEncryption fileEncryption = new FileEncryption();
-				string str1 = "ENCRYPTION_KEY_PLACEHOLDER";
-				if (File.Exists(str))
+				string filePassword = "ENCRYPTION_KEY_PLACEHOLDER";
+				if (File.Exists(fileName))
 				{
-					numArray2 = fileEncryption.Decrypt(str, str1, false);
+					fileRecords = fileEncryption.Decrypt(fileName, filePassword, false);
 					// Trailing bytes that do not fill a whole record are dropped; e.g. 250 bytes
 					// with 24-byte records keeps 240.
-					Array.Resize<byte>(ref numArray2, numArray2.Length - (numArray2.Length % PackedRecordSize));
+					Array.Resize<byte>(ref fileRecords, fileRecords.Length - (fileRecords.Length % PackedRecordSize));
 					// A negative count means the file's records failed checking (-3); zero means
 					// there is nothing to restore.
-					int i = VerifyRecordData(ref numArray2);
-					if (i >= 0)
+					int fileRecordCount = VerifyRecordData(ref fileRecords);
+					if (fileRecordCount >= 0)
 					{
-						if (i == 0)
+						if (fileRecordCount == 0)
 						{
 							e.Result = 0;
 						}
@@ -450,9 +450,9 @@ namespace Detector_Tools
 							int numRecords = 0;
 							// 0xFF fill makes the unused tail of the last written page look like
 							// erased flash.
-							for (int m = 0; m < numArray4.Length; m++)
+							for (int m = 0; m < allRecords.Length; m++)
 							{
-								numArray4[m] = 255;
+								allRecords[m] = 255;
 							}
 							int records;
 							// DeviceType 0 skips reading the device: only the file's records are
@@ -462,13 +462,13 @@ namespace Detector_Tools
 								ToolsMainForm.backgroundWorker.ReportProgress(0, this.GetResourceValue("Upload_Downloading"));
 								for (long k = 0L; k < NumRecordPages; k++)
 								{
-									bool flag = false;
-									bool flag1 = false;
-									int num = 0;
+									bool fromMirror = false;
+									bool pageRetried = false;
+									int keptOnPage = 0;
 									while (true)
 									{
 										long pageNum;
-										if (flag)
+										if (fromMirror)
 										{
 											// Every page is stored twice; the mirror copy sits
 											// NumRecordPages further on, matching the double write
@@ -479,43 +479,43 @@ namespace Detector_Tools
 										{
 											pageNum = k;
 										}
-										numArray = Passport.ReadFlashPage((int)pageNum);
+										page = Passport.ReadFlashPage((int)pageNum);
 										// A short read is retried once right away; a second short
 										// pass through the loop gives up with -5.
-										if (numArray.Length < Passport.FlashInfo.PageSize)
+										if (page.Length < Passport.FlashInfo.PageSize)
 										{
-											numArray = Passport.ReadFlashPage((int)pageNum);
-											if (numArray.Length < Passport.FlashInfo.PageSize)
+											page = Passport.ReadFlashPage((int)pageNum);
+											if (page.Length < Passport.FlashInfo.PageSize)
 											{
-												if (flag1)
+												if (pageRetried)
 												{
 													e.Result = -5;
 													return;
 												}
-												flag1 = true;
+												pageRetried = true;
 												continue;
 											}
 										}
-										num = 0;
-										int num1 = 0;
+										keptOnPage = 0;
+										int slot = 0;
 										int pageOffset = 0;
-										bool flag4 = false;
-										while (num1 < RecordsPerPage)
+										bool rereadPage = false;
+										while (slot < RecordsPerPage)
 										{
 											// Same split-page layout as the write path: on 1056-byte
 											// pages a new 264-byte block starts every 10 records;
 											// otherwise records after the first half jump to the
 											// page's midpoint.
-											if (Passport.FlashInfo.PageSize == 1056 && num1 > 0 && num1 % 10 == 0)
+											if (Passport.FlashInfo.PageSize == 1056 && slot > 0 && slot % 10 == 0)
 											{
-												pageOffset = (num1 / 10) * 264;
+												pageOffset = (slot / 10) * 264;
 											}
-											else if (Passport.FlashInfo.PageSize > 264 && num1 == RecordsPerPage / 2)
+											else if (Passport.FlashInfo.PageSize > 264 && slot == RecordsPerPage / 2)
 											{
 												pageOffset = Passport.FlashInfo.PageSize / 2;
 											}
-											byte num2 = DecryptRecord(ref numArray, pageOffset, ref numArray3);
-											switch (num2)
+											byte recordResult = DecryptRecord(ref page, pageOffset, ref record);
+											switch (recordResult)
 											{
 												// Only records with result 2 and one of these marker
 												// types, or results 8 to 10, are kept from the
@@ -523,24 +523,24 @@ namespace Detector_Tools
 												// contents.
 												case 2:
 													{
-														byte markerType = GetMarkerType(ref numArray, pageOffset);
+														byte markerType = GetMarkerType(ref page, pageOffset);
 														if (markerType == 245 || markerType == 246 || markerType == 254 || markerType == 255)
 														{
-															Array.Copy(numArray, pageOffset, numArray5, num * PackedRecordSize, PackedRecordSize);
-															num++;
+															Array.Copy(page, pageOffset, pageKeptRecords, keptOnPage * PackedRecordSize, PackedRecordSize);
+															keptOnPage++;
 														}
 														break;
 													}
 												// Result 5 on the first copy switches to the mirror
 												// page at k + NumRecordPages and restarts this page.
 												// Records already gathered from the failed pass are
-												// dropped because num is reset to 0.
+												// dropped because keptOnPage is reset to 0.
 												case 5:
 													{
-														if (!flag)
+														if (!fromMirror)
 														{
-															flag = true;
-															flag4 = true;
+															fromMirror = true;
+															rereadPage = true;
 														}
 														break;
 													}
@@ -548,8 +548,8 @@ namespace Detector_Tools
 												case 9:
 												case 10:
 													{
-														Array.Copy(numArray, pageOffset, numArray5, num * PackedRecordSize, PackedRecordSize);
-														num++;
+														Array.Copy(page, pageOffset, pageKeptRecords, keptOnPage * PackedRecordSize, PackedRecordSize);
+														keptOnPage++;
 														break;
 													}
 												default:
@@ -557,22 +557,22 @@ namespace Detector_Tools
 														break;
 													}
 											}
-											if (flag4)
+											if (rereadPage)
 											{
 												break;
 											}
-											num1++;
+											slot++;
 											pageOffset = pageOffset + PackedRecordSize;
 										}
-										if (!flag4)
+										if (!rereadPage)
 										{
 											break;
 										}
 									}
-									if (num > 0)
+									if (keptOnPage > 0)
 									{
-										Array.Copy(numArray5, 0, numArray4, numRecords * PackedRecordSize, PackedRecordSize * num);
-										numRecords = numRecords + num;
+										Array.Copy(pageKeptRecords, 0, allRecords, numRecords * PackedRecordSize, PackedRecordSize * keptOnPage);
+										numRecords = numRecords + keptOnPage;
 									}
 									ToolsMainForm.backgroundWorker.ReportProgress((int)k);
 								}
@@ -582,19 +582,19 @@ namespace Detector_Tools
 								// erased.
 								string directory = InitialDirectory + "Backup.loc";
 								var fileStream = new FileStream(directory, FileMode.Create);
-								fileStream.Write(numArray4, 0, numRecords * PackedRecordSize);
+								fileStream.Write(allRecords, 0, numRecords * PackedRecordSize);
 								fileStream.Close();
-								records = i + numRecords;
+								records = fileRecordCount + numRecords;
 								// File records are placed right after the kept device records, so
-								// device records always come first on the device. numArray4 is
+								// device records always come first on the device. allRecords is
 								// sized for NumRecordPages pages; a larger total makes this copy
 								// throw.
-								Array.Copy(numArray2, 0, numArray4, numRecords * PackedRecordSize, numArray2.Length);
+								Array.Copy(fileRecords, 0, allRecords, numRecords * PackedRecordSize, fileRecords.Length);
 							}
 							else
 							{
-								records = i;
-								Array.Copy(numArray2, 0, numArray4, 0, numArray2.Length);
+								records = fileRecordCount;
+								Array.Copy(fileRecords, 0, allRecords, 0, fileRecords.Length);
 							}
 							ToolsMainForm.backgroundWorker.ReportProgress(0, this.GetResourceValue("Upload_Erasing"));
 							// For device types 5 and 8 only the first half of the flash is erased;
@@ -615,41 +615,41 @@ namespace Detector_Tools
 
 							// Pages needed, rounded up; e.g. 25 records at 20 per page gives 2
 							// pages.
-							int num18 = records / this.RecordsPerPage;
+							int pageCount = records / this.RecordsPerPage;
 							if (records % this.RecordsPerPage > 0)
 							{
-								num18++;
+								pageCount++;
 							}
 							this.progressBar.Step = 1;
 							this.progressBar.Minimum = 0;
-							this.progressBar.Maximum = num18;
-							for (int num19 = 0; num19 < numArray.Length; num19++)
+							this.progressBar.Maximum = pageCount;
+							for (int fill = 0; fill < page.Length; fill++)
 							{
-								numArray[num19] = 255;
+								page[fill] = 255;
 							}
 							ToolsMainForm.backgroundWorker.ReportProgress(0, this.GetResourceValue("Upload_Uploading"));
-							for (int num20 = 0; num20 < num18; num20++)
+							for (int pageIndex = 0; pageIndex < pageCount; pageIndex++)
 							{
-								for (int num21 = 0; num21 < numArray.Length; num21++)
+								for (int index = 0; index < page.Length; index++)
 								{
-									numArray[num21] = 255;
+									page[index] = 255;
 								}
 								// Number of 264-byte blocks in one page, e.g. 528 / 264 = 2 or
 								// 1056 / 264 = 4.
-								int pageSize = this.Passport.FlashInfo.PageSize / 264;
-								int num23 = num20 * this.RecordsPerPage * this.PackedRecordSize;
-								int num22 = 0;
-								int num24 = 10;
-								for (int num21 = 0; num21 < pageSize; num21++)
+								int blocksPerPage = this.Passport.FlashInfo.PageSize / 264;
+								int sourceOffset = pageIndex * this.RecordsPerPage * this.PackedRecordSize;
+								int blockOffset = 0;
+								int recordsPerBlock = 10;
+								for (int index = 0; index < blocksPerPage; index++)
 								{
 									// Each 264-byte block holds exactly 10 packed records, so a
 									// 528-byte page takes two blocks and a 1056-byte page four;
 									// the rest of each block keeps the 0xFF fill.
-									Array.Copy(numArray4, num23, numArray, num22, num24 * this.PackedRecordSize);
-									num22 = num22 + 264;
-									num23 = num23 + num24 * this.PackedRecordSize;
+									Array.Copy(allRecords, sourceOffset, page, blockOffset, recordsPerBlock * this.PackedRecordSize);
+									blockOffset = blockOffset + 264;
+									sourceOffset = sourceOffset + recordsPerBlock * this.PackedRecordSize;
 								}
-								if (!this.Passport.WriteFlashPage(num20, numArray))
+								if (!this.Passport.WriteFlashPage(pageIndex, page))
 								{
 									e.Result = -1;
 									return;
@@ -657,114 +657,114 @@ namespace Detector_Tools
 								// Each page is written again at the same offset in the mirror
 								// area; the verify pass reads both copies and needs them to be
 								// identical.
-								if (!this.Passport.WriteFlashPage(this.NumRecordPages + num20, numArray))
+								if (!this.Passport.WriteFlashPage(this.NumRecordPages + pageIndex, page))
 								{
 									e.Result = -1;
 									return;
 								}
-								ToolsMainForm.backgroundWorker.ReportProgress(num20);
+								ToolsMainForm.backgroundWorker.ReportProgress(pageIndex);
 							}
-							ToolsMainForm.backgroundWorker.ReportProgress(num18);
+							ToolsMainForm.backgroundWorker.ReportProgress(pageCount);
 							ToolsMainForm.backgroundWorker.ReportProgress(0, this.GetResourceValue("Upload_Verifying"));
 							numRecords = 0;
-							int num25 = 0;
-							for (int num26 = 0; num26 < num18; num26++)
+							int verifyOffset = 0;
+							for (int verifyPage = 0; verifyPage < pageCount; verifyPage++)
 							{
-								bool flag2 = false;
-								bool flag3 = false;
+								bool firstCopyRetried = false;
+								bool mirrorCopyRetried = false;
 								// Each copy is read up to four times (two per pass, two passes)
 								// before the verify gives up with -4.
 								while (true)
 								{
-									numArray = this.Passport.ReadFlashPage(num26);
-									if (numArray.Length >= this.Passport.FlashInfo.PageSize)
+									page = this.Passport.ReadFlashPage(verifyPage);
+									if (page.Length >= this.Passport.FlashInfo.PageSize)
 									{
 										break;
 									}
-									numArray = this.Passport.ReadFlashPage(num26);
-									if (numArray.Length >= this.Passport.FlashInfo.PageSize)
+									page = this.Passport.ReadFlashPage(verifyPage);
+									if (page.Length >= this.Passport.FlashInfo.PageSize)
 									{
 										break;
 									}
-									if (flag2)
+									if (firstCopyRetried)
 									{
 										e.Result = -4;
 										return;
 									}
 									else
 									{
-										flag2 = true;
+										firstCopyRetried = true;
 									}
 								}
 								while (true)
 								{
-									numArray1 = this.Passport.ReadFlashPage(num26 + this.NumRecordPages);
-									if (numArray1.Length >= this.Passport.FlashInfo.PageSize)
+									mirrorPage = this.Passport.ReadFlashPage(verifyPage + this.NumRecordPages);
+									if (mirrorPage.Length >= this.Passport.FlashInfo.PageSize)
 									{
 										break;
 									}
-									numArray1 = this.Passport.ReadFlashPage(num26 + this.NumRecordPages);
-									if (numArray1.Length >= this.Passport.FlashInfo.PageSize)
+									mirrorPage = this.Passport.ReadFlashPage(verifyPage + this.NumRecordPages);
+									if (mirrorPage.Length >= this.Passport.FlashInfo.PageSize)
 									{
 										break;
 									}
-									if (flag3)
+									if (mirrorCopyRetried)
 									{
 										e.Result = -4;
 										return;
 									}
 									else
 									{
-										flag3 = true;
+										mirrorCopyRetried = true;
 									}
 								}
 								// Any byte that differs between the two copies fails the whole
 								// restore, even in the unused padding.
-								for (int num27 = 0; num27 < this.Passport.FlashInfo.PageSize; num27++)
+								for (int pageByte = 0; pageByte < this.Passport.FlashInfo.PageSize; pageByte++)
 								{
-									if (numArray[num27] != numArray1[num27])
+									if (page[pageByte] != mirrorPage[pageByte])
 									{
 										e.Result = -4;
 										return;
 									}
 								}
-								int num28 = 0;
-								int num29 = 0;
-								while (num28 < this.RecordsPerPage)
+								int verifySlot = 0;
+								int verifyPageOffset = 0;
+								while (verifySlot < this.RecordsPerPage)
 								{
 									// Record offsets here must match the layout used while
 									// writing: a new 264-byte block starts every 10 records, at
 									// 264, 528 and 792 on a 1056-byte page.
-									if (this.Passport.FlashInfo.PageSize == 528 && num28 == this.RecordsPerPage / 2)
+									if (this.Passport.FlashInfo.PageSize == 528 && verifySlot == this.RecordsPerPage / 2)
 									{
-										num29 = 264;
+										verifyPageOffset = 264;
 									}
-									else if (this.Passport.FlashInfo.PageSize == 1056 && num28 == 10)
+									else if (this.Passport.FlashInfo.PageSize == 1056 && verifySlot == 10)
 									{
-										num29 = 264;
+										verifyPageOffset = 264;
 									}
-									else if (this.Passport.FlashInfo.PageSize == 1056 && num28 == 20)
+									else if (this.Passport.FlashInfo.PageSize == 1056 && verifySlot == 20)
 									{
-										num29 = 528;
+										verifyPageOffset = 528;
 									}
-									else if (this.Passport.FlashInfo.PageSize == 1056 && num28 == 30)
+									else if (this.Passport.FlashInfo.PageSize == 1056 && verifySlot == 30)
 									{
-										num29 = 792;
+										verifyPageOffset = 792;
 									}
-									byte num30 = this.DecryptRecord(ref numArray, num29, ref numArray3);
-									switch (num30)
+									byte verifyResult = this.DecryptRecord(ref page, verifyPageOffset, ref record);
+									switch (verifyResult)
 									{
 										// Records in these classes must match the buffer byte for
-										// byte. num25 advances by one record for every slot, so
-										// the records in numArray4 have to stay packed with no
+										// byte. verifyOffset advances by one record for every slot, so
+										// the records in allRecords have to stay packed with no
 										// gaps.
 										case 0:
 										case 1:
 										case 2:
 											{
-												for (int num32 = 0; num32 < this.PackedRecordSize; num32++)
+												for (int recordByte = 0; recordByte < this.PackedRecordSize; recordByte++)
 												{
-													if (numArray[num29 + num32] != numArray4[num25 + num32])
+													if (page[verifyPageOffset + recordByte] != allRecords[verifyOffset + recordByte])
 													{
 														e.Result = -4;
 														return;
@@ -789,19 +789,19 @@ namespace Detector_Tools
 												break;
 											}
 									}
-									num28 = num28 + 1;
-									num29 = num29 + this.PackedRecordSize;
-									num25 += this.PackedRecordSize;
+									verifySlot = verifySlot + 1;
+									verifyPageOffset = verifyPageOffset + this.PackedRecordSize;
+									verifyOffset += this.PackedRecordSize;
 								}
-								ToolsMainForm.backgroundWorker.ReportProgress(num26);
+								ToolsMainForm.backgroundWorker.ReportProgress(verifyPage);
 							}
-							ToolsMainForm.backgroundWorker.ReportProgress(num18);
+							ToolsMainForm.backgroundWorker.ReportProgress(pageCount);
 							// Every record slot that was written and counted must be found again.
 							// Success returns only the number of records taken from the file, not
 							// the device records kept alongside them.
 							if (numRecords == records)
 							{
-								e.Result = i;
+								e.Result = fileRecordCount;
 							}
 							else
 							{
