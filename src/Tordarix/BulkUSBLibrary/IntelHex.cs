@@ -32,32 +32,32 @@ namespace Tordarix.BulkUSBLibrary
         public void Parse(Stream stream)
         {
             StreamReader reader = new StreamReader(stream);
-            long num = 0L;
+            long upperAddress = 0L;
             while (!reader.EndOfStream)
             {
-                string str = reader.ReadLine();
+                string line = reader.ReadLine();
                 Record item = new Record();
                 // An empty line throws IndexOutOfRangeException here, not the format exception.
-                if (str[0] != ':')
+                if (line[0] != ':')
                 {
                     throw new Exception("Stream is not Intel Hex format");
                 }
-                byte[] buffer = SplitBytes(str);
+                byte[] buffer = SplitBytes(line);
                 // First byte of a record is the data byte count.
                 int index = buffer[0];
-                byte num3 = 0;
+                byte sum = 0;
                 // Sums every byte except the stored checksum, then takes the two's complement;
                 // lines whose checksum fails cause an exception.
                 for (int i = 0; i < (buffer.Length - 1); i++)
                 {
-                    num3 = (byte) (num3 + buffer[i]);
+                    sum = (byte) (sum + buffer[i]);
                 }
-                num3 = (byte) (~num3 + 1);
-                if (num3 != buffer[buffer.Length - 1])
+                sum = (byte) (~sum + 1);
+                if (sum != buffer[buffer.Length - 1])
                 {
                     throw new Exception("Intel Hex record checksum mismatch");
                 }
-                if (num3 == buffer[buffer.Length - 1])
+                if (sum == buffer[buffer.Length - 1])
                 {
                     switch (((RecordType) buffer[3]))
                     {
@@ -65,7 +65,7 @@ namespace Tordarix.BulkUSBLibrary
                         {
                             // The 16-bit record offset is added to the current upper address, e.g.
                             // upper 0x00010000 plus offset 0x0200 gives 0x00010200.
-                            item.Address = (uint) (num + ((buffer[1] << 8) | buffer[2]));
+                            item.Address = (uint) (upperAddress + ((buffer[1] << 8) | buffer[2]));
                             item.Data = new byte[index];
                             Array.Copy(buffer, 4, item.Data, 0, index);
                             this.records.Add(item);
@@ -83,7 +83,7 @@ namespace Tordarix.BulkUSBLibrary
                         case RecordType.ExtendedLinearAddress:
                             // Sets bits 16-31 from the two data bytes and stays in force for
                             // following data records. Segment address records are ignored.
-                            num = (uint) ((buffer[4] << 0x18) | (buffer[5] << 0x10));
+                            upperAddress = (uint) ((buffer[4] << 0x18) | (buffer[5] << 0x10));
                             continue;
                         default:
                             continue;
@@ -125,13 +125,13 @@ namespace Tordarix.BulkUSBLibrary
         private static byte[] SplitBytes(string line)
         {
             // Skips the leading colon; a trailing odd character is dropped.
-            int num = (line.Length - 1) / 2;
-            byte[] buffer = new byte[num];
-            int num2 = 1;
-            for (int i = 0; i < num; i++)
+            int count = (line.Length - 1) / 2;
+            byte[] buffer = new byte[count];
+            int position = 1;
+            for (int i = 0; i < count; i++)
             {
-                buffer[i] = byte.Parse(line.Substring(num2, 2), NumberStyles.HexNumber);
-                num2 += 2;
+                buffer[i] = byte.Parse(line.Substring(position, 2), NumberStyles.HexNumber);
+                position += 2;
             }
             return buffer;
         }

@@ -261,9 +261,9 @@ namespace Tordarix.SerialLibrary
             }
             catch (Exception ex)
             {
-                string str2 = "Write String: " + ex.Message;
-                str2 += "\n";
-                System.Console.Write(str2);
+                string message = "Write String: " + ex.Message;
+                message += "\n";
+                System.Console.Write(message);
             }
 
             return blWritten;
