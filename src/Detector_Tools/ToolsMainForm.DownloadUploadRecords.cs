@@ -38,10 +38,10 @@ namespace Detector_Tools
 				byte[] scratch = new byte[100000];
 				// Scratch buffer whose first byte is seeded with DeviceType; a new array is all
 				// zero, so the test is always true.
-				this.m_baCrap = scratch;
-				if (this.m_baCrap[0] == 0)
+				this.m_baScratch = scratch;
+				if (this.m_baScratch[0] == 0)
 				{
-					this.m_baCrap[0] = this.DeviceType;
+					this.m_baScratch[0] = this.DeviceType;
 				}
 				if (!string.IsNullOrEmpty(fileName))
 				{

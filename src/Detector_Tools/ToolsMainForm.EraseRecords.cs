@@ -700,10 +700,10 @@ namespace Detector_Tools
                 else//we read in the old image, determine what we want to erase, then rewrite only those records back to the unit
                 {
                     //backup logic
-                    m_baCrap = new byte[100000];
+                    m_baScratch = new byte[100000];
                     //Populate device
-                    if (m_baCrap[0] == new byte())
-                        m_baCrap[0] = DeviceType;
+                    if (m_baScratch[0] == new byte())
+                        m_baScratch[0] = DeviceType;
                     //Read flash
                     backgroundWorker.ReportProgress(0, GetResourceValue("LocationErase_Download"));
                     // The whole flash is read in one call. Per-page slices are cut from Buffer

@@ -46,7 +46,7 @@ namespace Detector_Tools
         private string m_strCurrentDBDate = string.Empty;
         private byte LastDatabaseType;
         private Progress m_stProgress = new Progress();
-        private byte[] m_baCrap = new byte[0];
+        private byte[] m_baScratch = new byte[0];
         private Control.ControlCollection m_cCtrls;
 
         // A HID unit's processors, and the newest version of each processor type.
