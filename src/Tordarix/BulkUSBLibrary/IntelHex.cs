@@ -57,37 +57,34 @@ namespace Tordarix.BulkUSBLibrary
                 {
                     throw new Exception("Intel Hex record checksum mismatch");
                 }
-                if (sum == buffer[buffer.Length - 1])
+                switch (((RecordType) buffer[3]))
                 {
-                    switch (((RecordType) buffer[3]))
+                    case RecordType.Data:
                     {
-                        case RecordType.Data:
+                        // The 16-bit record offset is added to the current upper address, e.g.
+                        // upper 0x00010000 plus offset 0x0200 gives 0x00010200.
+                        item.Address = (uint) (upperAddress + ((buffer[1] << 8) | buffer[2]));
+                        item.Data = new byte[index];
+                        Array.Copy(buffer, 4, item.Data, 0, index);
+                        this.records.Add(item);
+                        if (item.Address < this.minAddress)
                         {
-                            // The 16-bit record offset is added to the current upper address, e.g.
-                            // upper 0x00010000 plus offset 0x0200 gives 0x00010200.
-                            item.Address = (uint) (upperAddress + ((buffer[1] << 8) | buffer[2]));
-                            item.Data = new byte[index];
-                            Array.Copy(buffer, 4, item.Data, 0, index);
-                            this.records.Add(item);
-                            if (item.Address < this.minAddress)
-                            {
-                                this.minAddress = item.Address;
-                            }
-                            // maxAddress is exclusive: one past the last data byte.
-                            if (((item.Address + item.Data.Length) > this.maxAddress))
-                            {
-                                this.maxAddress = (uint) (item.Address + item.Data.Length);
-                            }
-                            continue;
+                            this.minAddress = item.Address;
                         }
-                        case RecordType.ExtendedLinearAddress:
-                            // Sets bits 16-31 from the two data bytes and stays in force for
-                            // following data records. Segment address records are ignored.
-                            upperAddress = (uint) ((buffer[4] << 0x18) | (buffer[5] << 0x10));
-                            continue;
-                        default:
-                            continue;
+                        // maxAddress is exclusive: one past the last data byte.
+                        if (((item.Address + item.Data.Length) > this.maxAddress))
+                        {
+                            this.maxAddress = (uint) (item.Address + item.Data.Length);
+                        }
+                        continue;
                     }
+                    case RecordType.ExtendedLinearAddress:
+                        // Sets bits 16-31 from the two data bytes and stays in force for
+                        // following data records. Segment address records are ignored.
+                        upperAddress = (uint) ((buffer[4] << 0x18) | (buffer[5] << 0x10));
+                        continue;
+                    default:
+                        continue;
                 }
             }
             reader.Close();
