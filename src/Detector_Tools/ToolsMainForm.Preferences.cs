@@ -73,10 +73,6 @@ namespace Detector_Tools
             autoVolumeOptions.Value = 1;
             unitsOptions.Value = 0;
             voiceOptions.Value = 1;
-            // Selects the first cruise-alert item. The list is rebuilt further down, and the first
-            // item it gets is "Off".
-            if (cruiseAlertComboEditor.Items.Count > 0)
-                cruiseAlertComboEditor.SelectedIndex = 0;
             // Index 9 requires the speed-limit list to hold at least ten items at this point, or
             // the assignment fails.
             speedLimitComboEditor.SelectedIndex = 9;
@@ -950,6 +946,7 @@ namespace Detector_Tools
             {
                 cruiseAlertComboEditor.Items.Add(new ValueListItem(nCount,nCount.ToString()));
             }
+            // The first item, "Off", is selected.
             cruiseAlertComboEditor.SelectedIndex = 0;
 
             // Initialize Bands
