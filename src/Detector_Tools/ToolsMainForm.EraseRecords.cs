@@ -645,9 +645,8 @@ namespace Detector_Tools
             {
                 e.Result = -1;
                 ProgressDG dele = new ProgressDG(BackgroundProgress);
-                // When all eight boxes are checked, only ALL is added and the whole flash is
-                // erased. The average speed camera box is not part of this test, and in that case
-                // it is not consulted.
+                // When all nine boxes, the average speed camera box included, are checked, only
+                // ALL is added and the whole flash is erased.
                 if (
                         eraseOthersCheckEditor.Checked &&
                         eraseRedLightsCheckEditor.Checked &&
@@ -656,7 +655,8 @@ namespace Detector_Tools
                         eraseSpeedCamerasDBCheckEditor.Checked &&
                         eraseSpeedTrapsCheckEditor.Checked &&
                         eraseSpeedTrapsDBCheckEditor.Checked &&
-                        eraseTrueLocksCheckEditor.Checked
+                        eraseTrueLocksCheckEditor.Checked &&
+                        eraseAverageSpeedCamerasCheckEditor.Checked
                     )
                     sEraseOptions.Add(CEnumerator.ERASE_OPTIONS.ALL);
                 else
@@ -677,6 +677,8 @@ namespace Detector_Tools
                         sEraseOptions.Add(CEnumerator.ERASE_OPTIONS.SPEED_TRAP_DB);
                     if (eraseTrueLocksCheckEditor.Checked)
                         sEraseOptions.Add(CEnumerator.ERASE_OPTIONS.LOCK_LOCATIONS);
+                    if (eraseAverageSpeedCamerasCheckEditor.Checked)
+                        sEraseOptions.Add(CEnumerator.ERASE_OPTIONS.AVG_SPEED_CAMERA);
                 }
 
                 // A full erase uses no backup and no verify. Its return code maps straight to 0 or

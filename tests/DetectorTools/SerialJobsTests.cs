@@ -101,6 +101,20 @@ namespace DetectorTools.Tests
             Assert.Contains(m_form.Job("eraseButton_Click"), d => d.EndsWith("The selected locations were erased."));
             m_form.Ui(() => m_form.Control<UltraCheckEditor>("eraseTrueLocksCheckEditor").Checked = m_form.Control<UltraCheckEditor>("eraseSpeedCamerasCheckEditor").Checked = false);
             Assert.Equal(Hex(Records[1], Records[3], Records[4]), UnitRecords());
+
+            // The average speed camera box erases those, and unchecked it keeps them when every other box is checked.
+            UltraCheckEditor average = m_form.Control<UltraCheckEditor>("eraseAverageSpeedCamerasCheckEditor");
+            m_form.Ui(() => average.Checked = true);
+            m_form.Job("eraseButton_Click");
+            m_form.Ui(() => average.Checked = false);
+            Assert.Equal(Hex(Records[1], Records[3]), UnitRecords());
+            LoadRecords(Records);
+            UltraCheckEditor[] others = new[] { "Others", "RedLights", "RedLightsDB", "SpeedCameras", "SpeedCamerasDB", "SpeedTraps", "SpeedTrapsDB", "TrueLocks" }
+                .Select(box => m_form.Control<UltraCheckEditor>("erase" + box + "CheckEditor")).ToArray();
+            m_form.Ui(() => others.All(box => box.Checked = true));
+            m_form.Job("eraseButton_Click");
+            m_form.Ui(() => others.All(box => !(box.Checked = false)));
+            Assert.Equal(Hex(Records[4]), UnitRecords());
         }
 
         [Fact]
