@@ -32,7 +32,7 @@ namespace SerialUnit
             new Model("PP8500ci", "PASSPORT 8500ci Plus", 2048, 528, 512, 8),
             new Model("PP8500ciIntl", "PASSPORT 8500ci Plus International", 2048, 528, 512, 8),
             new Model("PP8500ciESP", "PASSPORT 8500ci Plus International ESP", 2048, 528, 512, 8),
-            new Model("PP8500ciAsia", "PASSPORT 8500ci Plus Asia", 4096, 1064, 1024, 8),
+            new Model("PP8500ciAsia", "PASSPORT 8500ci Plus Asia", 4096, 1056, 1024, 8),
             new Model("SmartCord", "SmartCord Live", 8192, 256, 512, 16),
             new Model("SmartCordDroid", "SmartCord Live Android", 8192, 256, 512, 16),
             new Model("SmartCord_DW", "SmartCord DW", 8192, 256, 512, 16),

@@ -53,9 +53,10 @@ namespace Tordarix.SerialLibrary.Devices
             m_nResponse = 0;        
             m_stXFlash = new SerialResources.XFlash_Information();
             m_stXFlash.NumPages = 4096;
-            // Each page is 532 * 2 = 1064 bytes. With 8 pages per sector, 1024 sectors give 8192
-            // pages, more than NumPages (4096).
-            m_stXFlash.PageSize = (532 * 2);
+            // Each page is 528 * 2 = 1056 bytes, so a sector of 8 pages is the 66 packets of 128
+            // bytes below. With 8 pages per sector, 1024 sectors give 8192 pages, more than
+            // NumPages (4096).
+            m_stXFlash.PageSize = (528 * 2);
             m_stXFlash.NumSectors = 1024;
             m_stXFlash.PagePerSector = 8;
             // 33792 = 1024 sectors x 33 packets, yet PacketPerSector is 66 and 66 x 128 = 8448
