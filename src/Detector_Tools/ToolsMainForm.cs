@@ -167,13 +167,14 @@ namespace Detector_Tools {
 									}
 									else if(Processors[i].Type == (byte)ProcessorTypes.RECEIVER) {
 										if(DeviceType == (byte)NavDarLibrary.UpdateManager.DYNAMIC_LINKS.RM2RF_UNIT) {
+											processorValid = ValidateHidReceiver();
 											for(int j = 0; j < CurrentVersion.Length; j++) {
-												// On an RM2RF unit, if a newest version of 2.69
-												// exists and the receiver reports 2.74, the reported
-												// version is rewritten as 3.1. processorValid stays
-												// false, so the receiver is then marked INVALID and
-												// skipped. No further CurrentVersion entries are
-												// checked once this happens.
+												// An RM2RF receiver is validated as any other, but if
+												// a newest version of 2.69 exists and the receiver
+												// reports 2.74, the reported version is rewritten as
+												// 3.1 and processorValid is cleared, so the receiver
+												// is marked INVALID and skipped. No further
+												// CurrentVersion entries are checked once this happens.
 												if(CurrentVersion[j].Major == 2 && CurrentVersion[j].Minor == 69 && Processors[i].Version.Major == 2 && Processors[i].Version.Minor == 74) {
 													Processors[i].Version.Major = 3;
 													Processors[i].Version.Minor = 1;
@@ -538,8 +539,8 @@ namespace Detector_Tools {
                                                 else if (i == (byte)ProcessorTypes.RECEIVER) {
                                                     // For the RM2RF receiver, the reported 2.74 is
                                                     // treated as 3.1 when the newest version is 2.69.
-                                                    // Unlike in the forced path, the receiver is still
-                                                    // validated and compared here.
+                                                    // Unlike in the forced path, a rewritten receiver
+                                                    // is still validated and compared here.
                                                     if(DeviceType == (byte)NavDarLibrary.UpdateManager.DYNAMIC_LINKS.RM2RF_UNIT && CurrentVersion[i].Major == 2 && CurrentVersion[i].Minor == 69 && Processors[j].Version.Major == 2 && Processors[j].Version.Minor == 74) {
                                                         Processors[j].Version.Major = 3;
                                                         Processors[j].Version.Minor = 1;
