@@ -68,6 +68,12 @@ namespace Detector_Tools
             pilotOptions.Value = 0;
             speedAlertOptions.Value = 1;
             autoLearnOptions.Value = 1;
+            // The rows some models relabel start from their own texts.
+            tsrCheckBox.Text = "TSR";
+            kBandCheckBox.Text = "K-Band";
+            kaBandN5CheckBox.Text = "Ka Narrow 5";
+            kaBandN6CheckBox.Text = "Ka Narrow 6";
+            kaBandN7CheckBox.Text = "Ka Narrow 7";
             meterOptions.Value = 0;
             autoMuteOptions.Value = 1;
             autoVolumeOptions.Value = 1;
