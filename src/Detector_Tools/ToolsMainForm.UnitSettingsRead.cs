@@ -1166,9 +1166,10 @@ namespace Detector_Tools
                 else
                     userAlertsOptions.Value = (byte)0xFF;
 
-                // Only V1 and XV decode a language byte. Other models leave the language selector
-                // unchanged.
-                if (DeviceType == (int)ProductCode.V1 || DeviceType == (int)ProductCode.TordarixRedLionXV)
+                // V1, XV and the interceptor cord decode a language byte. Other models leave the
+                // language selector unchanged.
+                if (DeviceType == (int)ProductCode.V1 || DeviceType == (int)ProductCode.TordarixRedLionXV
+                    || DeviceType == (int)ProductCode.TordarixInterceptorCord)
                     languageOptions.Value = UnitSettings.LanguageOptions;
 
                 // Forces the settings panel to repaint after the controls were moved, removed or
