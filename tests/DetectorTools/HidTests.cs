@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using Detector_Tools;
 using DetectorToolsWS;
 using Infragistics.Win.UltraWinEditors;
+using PassportLibrary;
 using Tordarix.DetectorTools.Resources;
 using Xunit;
 using ProcessorInfo = Detector_Tools.ProcessorInfo;
@@ -174,6 +175,12 @@ namespace DetectorTools.Tests
                 Assert.True(bench.Field<UltraCheckEditor>("kaBandN7CheckBox").Checked);
                 Assert.False(bench.Field<UltraCheckEditor>("speedTrapCheckEditor").Checked);
                 Assert.Equal(45u, bench.Field<UltraComboEditor>("cruiseAlertComboEditor").Value);
+
+                // An interceptor cord's language byte, at 22, is shown.
+                bench.Field<PassportDevice>("Passport").WriteEEPROM(0, new byte[] { 1 }, 22, 1);
+                typeof(ToolsMainForm).GetField("DeviceType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bench.Form, (byte)ProductCode.TordarixInterceptorCord);
+                Assert.True((bool)bench.Call("GetUnitSettings"));
+                Assert.Equal((byte)1, bench.Field<UltraOptionSet>("languageOptions").Value);
             }
         }
 
@@ -189,6 +196,12 @@ namespace DetectorTools.Tests
                 sensitivity.Value = (byte)0;
                 Assert.True((bool)bench.Call("GetUnitSettings"));
                 Assert.Equal((byte)3, sensitivity.Value);
+
+                // The rows a Sabre relabels get their own texts back for the next model.
+                bench.Call("InitPreferences", (byte)eRDDeviceTypes.Sabre_Extreme);
+                Assert.Equal("K Narrow 1", bench.Field<UltraCheckEditor>("kaBandN5CheckBox").Text);
+                bench.Call("InitPreferences", (byte)eRDDeviceTypes.STiR_Plus_Int);
+                Assert.Equal(new[] { "TSR", "Ka Narrow 5" }, new[] { "tsrCheckBox", "kaBandN5CheckBox" }.Select(box => bench.Field<UltraCheckEditor>(box).Text));
             }
         }
 
