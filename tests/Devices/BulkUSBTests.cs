@@ -69,6 +69,9 @@ namespace DetectorTools.Tests
 
             var bad = new S19File(Encoding.ASCII.GetBytes(good.Replace("AABB85", "AABB84")));
             Assert.Throws<Exception>(() => bad.FilteredData(0, 0x100));
+
+            // 24-bit records end with a type 8 record.
+            Assert.Equal(new byte[] { 0xAA, 0xBB }, new S19File(Encoding.ASCII.GetBytes("S206000010AABB84\r\nS804000000FB\r\n")).FilteredData(0, 0x100).data);
         }
 
         [Fact]

@@ -206,11 +206,8 @@ namespace Tordarix.BulkUSBLibrary
                     return false;
                 if ((line[1] < '0') || (line[1] > '9'))
                     return false;
-                // Type 4 and type 8 files are both rejected here, even though Parse handles type
-                // 8.
+                // Type 4 is rejected here; type 8 ends a file of 24-bit records, which Parse handles.
                 if (line[1] == '4')
-                    return false;
-                if (line[1] == '8')
                     return false;
             }
 
@@ -226,8 +223,6 @@ namespace Tordarix.BulkUSBLibrary
                 if ((line[1] < '0') || (line[1] > '9'))
                     return false;
                 if (line[1] == '4')
-                    return false;
-                if (line[1] == '8')
                     return false;
             }
 
