@@ -23,6 +23,8 @@ namespace Tordarix.BulkUSBLibrary.Devices
             _dictVersions.Add(BulkUSBProcessors.BT_LE, null);
 
             this.SERIAL_PREFIX = "83";
+            // Set because this model carries a Bluetooth LE module.
+            blBTExists = true;
         }
     }
 }
