@@ -101,9 +101,9 @@ namespace Infragistics.Win.Printing
 				textBaseXPosHorz += rectf.Width / 2;
 			}
 
-			// Reads the shared generic format and changes its flags before measuring the label
-			// ranges. The finally block disposes it.
-			StringFormat format = StringFormat.GenericDefault;
+			// A copy of the shared generic format gets the flags for measuring the label ranges.
+			// The finally block disposes it.
+			StringFormat format = (StringFormat)StringFormat.GenericDefault.Clone();
 
 			format.FormatFlags &= ~StringFormatFlags.FitBlackBox;
 			format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
