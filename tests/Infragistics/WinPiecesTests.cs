@@ -43,6 +43,15 @@ namespace DetectorTools.Tests
         }
 
         [Fact]
+        public void AnUntouchedCustomColorIsNotSaved()
+        {
+            var color = new CustomColor(3);
+            Assert.False(color.ColorShouldSerialize);
+            color.Color = Color.Red;
+            Assert.True(color.ColorShouldSerialize);
+        }
+
+        [Fact]
         public void PreviewSettingsCheckTheirValuesAndReportChanges()
         {
             using (var preview = new UltraPrintPreviewControl())

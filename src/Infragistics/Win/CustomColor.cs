@@ -52,16 +52,16 @@ namespace Infragistics.Win
 
         internal void Reset()
         {
-            color = System.Drawing.Color.FromArgb(16777215);
+            color = System.Drawing.Color.FromArgb(255, 255, 255);
         }
 
         internal bool ColorShouldSerialize
         {
             get
             {
-                // Drives whether Color is saved; any value that differs from the one Reset assigns
-                // counts as changed, so resetting and then checking always reports false.
-                bool result = Color != Color.FromArgb(16777215);
+                // Drives whether Color is saved; any value that differs from the opaque white that
+                // Reset and the index-only constructor assign counts as changed.
+                bool result = Color != Color.FromArgb(255, 255, 255);
                 return result;
             }
         }
