@@ -56,9 +56,13 @@ namespace Detector_Tools
                     // with 16-byte records a 50-byte input gives 3 records.
                     recordCount = inputArray.Length / PackedRecordSize;
 
-                    progressBar.Step = 1;
-                    progressBar.Minimum = 0;
-                    progressBar.Maximum = recordCount;
+                    MethodInvoker setRange = delegate
+                    {
+                        progressBar.Step = 1;
+                        progressBar.Minimum = 0;
+                        progressBar.Maximum = recordCount;
+                    };
+                    if (progressBar.InvokeRequired) progressBar.Invoke(setRange); else setRange();
                     backgroundWorker.ReportProgress(0, GetResourceValue("UpdateDatabase_Reading"));
 
                     for (int i = 0; i < recordCount; i++)
@@ -100,9 +104,13 @@ namespace Detector_Tools
                     return;
                 }
 
-                progressBar.Step = 1;
-                progressBar.Minimum = 0;
-                progressBar.Maximum = cSerial.XFlashInfo.NumPages;
+                MethodInvoker setPages = delegate
+                {
+                    progressBar.Step = 1;
+                    progressBar.Minimum = 0;
+                    progressBar.Maximum = cSerial.XFlashInfo.NumPages;
+                };
+                if (progressBar.InvokeRequired) progressBar.Invoke(setPages); else setPages();
                 backgroundWorker.ReportProgress(0, GetResourceValue("UpdateDatabase_Erasing"));
 
                 int j = 0;
