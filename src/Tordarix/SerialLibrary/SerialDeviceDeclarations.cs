@@ -93,8 +93,8 @@ namespace Tordarix.SerialLibrary
         /// If the function fails, it returns INVALID_HANDLE_VALUE. 
         /// </returns>      
         [DllImport("setupapi.dll", SetLastError = true)]
-        internal static extern Int32 SetupDiCreateDeviceInfoList
-            (ref Guid ClassGuid, Int32 hwndParent);
+        internal static extern IntPtr SetupDiCreateDeviceInfoList
+            (ref Guid ClassGuid, IntPtr hwndParent);
 
         /// <summary>
         /// The SetupDiDestroyDeviceInfoList function deletes a device 
