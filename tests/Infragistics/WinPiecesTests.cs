@@ -129,6 +129,14 @@ namespace DetectorTools.Tests
                 char passwordChar;
                 Assert.True(copy.Owner.GetPasswordChar(null, out passwordChar));
                 Assert.Equal('*', passwordChar);
+
+                var progress = new UltraProgressBarEditorColumn();
+                progress.FillAppearance.BackColor = Color.Green;
+                Assert.True(progress.ShouldSerializeFillAppearance());
+                Assert.Same(progress.FillAppearance, ((Infragistics.Win.UltraWinProgressBar.ProgressBarEditor)progress.Editor).FillAppearance);
+                Assert.Equal(Color.Green, ((UltraProgressBarEditorColumn)progress.Clone()).FillAppearance.BackColor);
+                progress.ResetFillAppearance();
+                Assert.False(progress.ShouldSerializeFillAppearance());
             }
         }
 

@@ -637,9 +637,23 @@ namespace Infragistics.Win.UltraDataGridView
         [LocalizedCategory("LC_Appearance")]
         public AppearanceBase FillAppearance
         {
-            // Reads and writes pass straight through to the editor's appearance.
-            get { return this.ProgressBarEditor.FillAppearance; }
-            set { this.ProgressBarEditor.FillAppearance = value; }
+            // The column's holder keeps the appearance, and the editor is handed the same one to
+            // draw the fill with.
+            get
+            {
+                if (null == this.fillAppearanceHolder)
+                    this.fillAppearanceHolder = new AppearanceHolder();
+                if (!this.fillAppearanceHolder.HasAppearance)
+                    this.ProgressBarEditor.FillAppearance = this.fillAppearanceHolder.Appearance;
+                return this.fillAppearanceHolder.Appearance;
+            }
+            set
+            {
+                if (null == this.fillAppearanceHolder)
+                    this.fillAppearanceHolder = new AppearanceHolder();
+                this.fillAppearanceHolder.Appearance = value;
+                this.ProgressBarEditor.FillAppearance = value;
+            }
         }
 
         [Browsable(false)]
